@@ -1,0 +1,239 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Pays out a challenge reward when its button is tapped. The parent object's name picks the
+/// challenge, and the reward is shown by animating the main coin or gem label from the stored total
+/// up to the new one.
+/// </summary>
+public class Button_Collect : MonoBehaviour {
+
+    private int gem;
+    private int coin;
+
+    private UILabel visibleLabel;
+
+    private void OnClick() {
+        // Disabling the collider stops a second tap from starting another payout while the first
+        // animation is still running.
+        gameObject.GetComponent<Collider>().enabled = false;
+
+        // Only parents named Challenge1 to Challenge18 match. Any other name falls through with no
+        // payout, and the collider stays disabled.
+        switch(this.transform.parent.name) {
+            case "Challenge1":
+                // The target total is computed now, from the stored value. The stored total is
+                // only written when the count-up ends, so it stays at the old value for the whole
+                // animation. With 1200 stored, this would count from 1200 to 1450.
+                coin = PlayerPrefs.GetInt("CoinTotal") + 250;
+                // The lifetime coin statistic is written at once, but the spendable total waits
+                // for the coroutine.
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 250);
+                // Storing the key under its own name marks this reward as collected. Challenge N
+                // uses key index N-1.
+                PlayerPrefs.SetString("ChallengeReward0", "ChallengeReward0");
+                // Challenge N uses reward entry 2N-1 (1, 3, 5 ... 35). The even entries are not
+                // touched here.
+                visibleLabel = ChallengesManager.instance.rewards[1].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge2":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 250;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 250);
+                PlayerPrefs.SetString("ChallengeReward1", "ChallengeReward1");
+                visibleLabel = ChallengesManager.instance.rewards[3].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge3":
+                // Gem rewards do not add to any lifetime statistic, unlike coin rewards.
+                gem = PlayerPrefs.GetInt("GemTotal") + 5;
+                PlayerPrefs.SetString("ChallengeReward2", "ChallengeReward2");
+                visibleLabel = ChallengesManager.instance.rewards[5].GetComponent<UILabel>();
+                StartCoroutine("CountUpGem", gem);
+                break;
+            case "Challenge4":
+                gem = PlayerPrefs.GetInt("GemTotal") + 5;
+                PlayerPrefs.SetString("ChallengeReward3", "ChallengeReward3");
+                visibleLabel = ChallengesManager.instance.rewards[7].GetComponent<UILabel>();
+                StartCoroutine("CountUpGem", gem);
+                break;
+            case "Challenge5":
+                gem = PlayerPrefs.GetInt("GemTotal") + 5;
+                PlayerPrefs.SetString("ChallengeReward4", "ChallengeReward4");
+                visibleLabel = ChallengesManager.instance.rewards[9].GetComponent<UILabel>();
+                StartCoroutine("CountUpGem", gem);
+                break;
+            case "Challenge6":
+                gem = PlayerPrefs.GetInt("GemTotal") + 5;
+                PlayerPrefs.SetString("ChallengeReward5", "ChallengeReward5");
+                visibleLabel = ChallengesManager.instance.rewards[11].GetComponent<UILabel>();
+                StartCoroutine("CountUpGem", gem);
+                break;
+            case "Challenge7":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 1000;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 1000);
+                PlayerPrefs.SetString("ChallengeReward6", "ChallengeReward6");
+                visibleLabel = ChallengesManager.instance.rewards[13].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge8":
+                gem = PlayerPrefs.GetInt("GemTotal") + 5;
+                PlayerPrefs.SetString("ChallengeReward7", "ChallengeReward7");
+                visibleLabel = ChallengesManager.instance.rewards[15].GetComponent<UILabel>();
+                StartCoroutine("CountUpGem", gem);
+                break;
+            case "Challenge9":
+                gem = PlayerPrefs.GetInt("GemTotal") + 10;
+                PlayerPrefs.SetString("ChallengeReward8", "ChallengeReward8");
+                visibleLabel = ChallengesManager.instance.rewards[17].GetComponent<UILabel>();
+                StartCoroutine("CountUpGem", gem);
+                break;
+            case "Challenge10":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 500;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 500);
+                PlayerPrefs.SetString("ChallengeReward9", "ChallengeReward9");
+                visibleLabel = ChallengesManager.instance.rewards[19].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge11":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 500;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 500);
+                PlayerPrefs.SetString("ChallengeReward10", "ChallengeReward10");
+                visibleLabel = ChallengesManager.instance.rewards[21].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge12":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 50;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 50);
+                PlayerPrefs.SetString("ChallengeReward11", "ChallengeReward11");
+                visibleLabel = ChallengesManager.instance.rewards[23].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge13":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 100;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 100);
+                PlayerPrefs.SetString("ChallengeReward12", "ChallengeReward12");
+                visibleLabel = ChallengesManager.instance.rewards[25].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge14":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 100;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 100);
+                PlayerPrefs.SetString("ChallengeReward13", "ChallengeReward13");
+                visibleLabel = ChallengesManager.instance.rewards[27].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge15":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 250;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 250);
+                PlayerPrefs.SetString("ChallengeReward14", "ChallengeReward14");
+                visibleLabel = ChallengesManager.instance.rewards[29].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge16":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 150;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 150);
+                PlayerPrefs.SetString("ChallengeReward15", "ChallengeReward15");
+                visibleLabel = ChallengesManager.instance.rewards[31].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge17":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 500;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 500);
+                PlayerPrefs.SetString("ChallengeReward16", "ChallengeReward16");
+                visibleLabel = ChallengesManager.instance.rewards[33].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+            case "Challenge18":
+                coin = PlayerPrefs.GetInt("CoinTotal") + 10000;
+                PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 10000);
+                PlayerPrefs.SetString("ChallengeReward17", "ChallengeReward17");
+                visibleLabel = ChallengesManager.instance.rewards[35].GetComponent<UILabel>();
+                StartCoroutine("CountUpCoin", coin);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// The reward label shrinks to zero over half a second. Then the main coin label counts up to c
+    /// over another half second. Finally the total is saved and the label is restored.
+    /// </summary>
+    private IEnumerator CountUpCoin(int c) {
+        UILabel mainCoin = ChallengesManager.instance.coinLabel;
+
+        Vector3 startScale = visibleLabel.transform.localScale;
+        Vector3 endScale = Vector3.zero;
+
+        AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.weaponSwoosh);
+
+        for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
+            float scale = sizeTime / 0.5f;
+            visibleLabel.transform.localScale = Vector3.Lerp(startScale, endScale, scale);
+            yield return null;
+        }
+
+        visibleLabel.transform.localScale = endScale;
+        AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.enemyBlock);
+
+        for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
+            float scale = sizeTime / 0.5f;
+            // The start value is read from PlayerPrefs on every frame. This only works because
+            // CoinTotal is not written until after this loop.
+            int coinCounter = (int)Mathf.Lerp((float)PlayerPrefs.GetInt("CoinTotal"), (float)c, scale);
+            mainCoin.text = coinCounter.ToString();
+            yield return null;
+        }
+
+        // The frame-stepped loop can stop short of t = 1, so the exact final value is set here.
+        mainCoin.text = c.ToString();
+        PlayerPrefs.SetInt("CoinTotal", c);
+        // The in-memory coin manager is updated together with PlayerPrefs so the two do not
+        // differ.
+        CoinManager.instance.coinTotal = c;
+
+        AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsMenu);
+        // The label's original scale comes back at the end, so the label must not be destroyed
+        // while the animation is running.
+        visibleLabel.transform.localScale = startScale;
+
+        ChallengesManager.instance.DisplayUpdates();
+    }
+
+    /// <summary>
+    /// Mirrors CountUpCoin for gems. Only PlayerPrefs is updated here, not any in-memory gem count.
+    /// </summary>
+    private IEnumerator CountUpGem(int g) {
+        UILabel mainGem = ChallengesManager.instance.gemLabel;
+
+        Vector3 startScale = visibleLabel.transform.localScale;
+        Vector3 endScale = Vector3.zero;
+
+        AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.weaponSwoosh);
+
+        for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
+            float scale = sizeTime / 0.5f;
+            visibleLabel.transform.localScale = Vector3.Lerp(startScale, endScale, scale);
+            yield return null;
+        }
+
+        visibleLabel.transform.localScale = endScale;
+        AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.enemyBlock);
+
+        for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
+            float scale = sizeTime / 0.5f;
+            // The start value is read from GemTotal, which stays unchanged until the loop ends.
+            int gemCounter = (int)Mathf.Lerp((float)PlayerPrefs.GetInt("GemTotal"), (float)g, scale);
+            mainGem.text = gemCounter.ToString();
+            yield return null;
+        }
+
+        mainGem.text = g.ToString();
+        PlayerPrefs.SetInt("GemTotal", g);
+
+        AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsMenu);
+        visibleLabel.transform.localScale = startScale;
+
+        ChallengesManager.instance.DisplayUpdates();
+    }
+}
