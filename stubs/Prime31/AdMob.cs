@@ -1,0 +1,19 @@
+// Stand-in for Prime31's AdMob plug-in: banners and interstitials print what they would show;
+// no interstitial is ever ready.
+using UnityEngine;
+
+namespace Prime31
+{
+	public enum AdMobAndroidAd { phone320x50, tablet300x250, tablet468x60, tablet728x90, smartBanner }
+	public enum AdMobAdPlacement { TopLeft, TopCenter, TopRight, Centered, BottomLeft, BottomCenter, BottomRight }
+
+	public static class AdMobAndroid
+	{
+		public static void createBanner(string adUnitId, AdMobAndroidAd type, AdMobAdPlacement placement) =>
+			EngineLoop.output($"[admob] banner {adUnitId} {placement}");
+		public static void destroyBanner() => EngineLoop.output("[admob] banner removed");
+		public static void requestInterstitial(string adUnitId) => EngineLoop.output("[admob] interstitial requested " + adUnitId);
+		public static bool isInterstitialReady() => false;
+		public static void displayInterstitial() => EngineLoop.output("[admob] interstitial shown");
+	}
+}
