@@ -1,0 +1,6 @@
+public enum DeathObstacleType
+{
+	Stumble,
+	Dazed,
+	Death
+}

@@ -1,0 +1,5 @@
+public enum EnemyType
+{
+	Charge,
+	Appear
+}

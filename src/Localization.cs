@@ -1,0 +1,122 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine.SceneManagement;
+
+public class Localization : MonoBehaviour
+{
+	public static Localization instance;
+	public string currentLanguage;
+	public UISprite languageIcon;
+
+	string[] languages;
+	Dictionary<string, string[]> strings = new Dictionary<string, string[]>();
+
+	/// <summary>
+	/// Resources/Localization.csv: a KEY column, then one column per language as named in the
+	/// header.
+	/// </summary>
+	void Awake()
+	{
+		instance = this;
+		currentLanguage = PlayerPrefs.GetString("Language", "English");
+
+		TextAsset asset = Resources.Load("Localization") as TextAsset;
+		List<string[]> rows = ParseCsv(asset.text);
+		languages = rows[0];
+		for (int i = 1; i < rows.Count; i++)
+		{
+			if (rows[i].Length > 1)
+			{
+				strings[rows[i][0]] = rows[i];
+			}
+		}
+	}
+
+	// With a language already saved there is no language panel, so the story starts from here.
+	void Start()
+	{
+		if (PlayerPrefs.HasKey("Language"))
+		{
+			StartCoroutine("LoadFont", currentLanguage);
+		}
+	}
+
+	// A missing key answers the key; an empty cell answers the English text.
+	public string Get(string key)
+	{
+		string[] row;
+		if (!strings.TryGetValue(key, out row))
+		{
+			return key;
+		}
+		int column = System.Array.IndexOf(languages, currentLanguage);
+		return column > 0 && column < row.Length && row[column] != "" ? row[column] : row[1];
+	}
+
+	public IEnumerator LoadFont(string language)
+	{
+		Resources.Load("Fonts/" + language);
+		// Lets the language panel finish closing first.
+		yield return new WaitForSeconds(0.5f);
+
+		if (SceneManager.GetActiveScene().buildIndex != 1 && IntroManager.instance != null)
+		{
+			IntroManager.instance.StartCoroutine("BeginCutscene");
+		}
+	}
+
+	// RFC 4180: commas split cells, a quoted cell may hold commas, line breaks and "" for a quote.
+	static List<string[]> ParseCsv(string text)
+	{
+		List<string[]> rows = new List<string[]>();
+		List<string> cells = new List<string>();
+		StringBuilder cell = new StringBuilder();
+		bool quoted = false;
+		for (int i = 0; i < text.Length; i++)
+		{
+			char c = text[i];
+			if (quoted)
+			{
+				if (c != '"')
+				{
+					cell.Append(c);
+				}
+				else if (i + 1 < text.Length && text[i + 1] == '"')
+				{
+					cell.Append('"');
+					i++;
+				}
+				else
+				{
+					quoted = false;
+				}
+			}
+			else if (c == '"')
+			{
+				quoted = true;
+			}
+			else if (c == ',' || c == '\n')
+			{
+				cells.Add(cell.ToString());
+				cell.Length = 0;
+				if (c == '\n')
+				{
+					rows.Add(cells.ToArray());
+					cells.Clear();
+				}
+			}
+			else if (c != '\r')
+			{
+				cell.Append(c);
+			}
+		}
+		if (cell.Length > 0 || cells.Count > 0)
+		{
+			cells.Add(cell.ToString());
+			rows.Add(cells.ToArray());
+		}
+		return rows;
+	}
+}

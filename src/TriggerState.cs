@@ -1,0 +1,10 @@
+public enum TriggerState
+{
+	straight,
+	turnLeft,
+	turnRight,
+	turnLeftOrRight,
+	straightAway,
+	none,
+	postTurn
+}
