@@ -121,18 +121,20 @@ namespace UnityEngine
 			{
 				Bounds b = bounds;
 				float? top = null;
+				Collider ground = null;
 				foreach (Collider c in Physics.colliders)
 				{
-					if (c == this || c.isTrigger || !c.Live || Physics.Ignored(this, c)) continue;
+					if (c == this || c.isTrigger || !c.Live || c.gameObject == gameObject || Physics.Ignored(this, c)) continue;
 					Bounds o = c.bounds;
 					if (o.max.x < b.min.x || o.min.x > b.max.x || o.max.z < b.min.z || o.min.z > b.max.z) continue;
 					if (o.max.y > oldBottom + stepOffset || o.max.y < b.min.y) continue;
-					if (top == null || o.max.y > top) top = o.max.y;
+					if (top == null || o.max.y > top) { top = o.max.y; ground = c; }
 				}
 				if (top is float y)
 				{
 					transform.position += new Vector3(0, y - b.min.y, 0);
 					collisionFlags = CollisionFlags.Below;
+					EngineLoop.Send(gameObject, "OnControllerColliderHit", new object[] { new ControllerColliderHit { controller = this, collider = ground, moveDirection = motion.normalized } });
 				}
 			}
 			isGrounded = collisionFlags == CollisionFlags.Below;
@@ -145,6 +147,15 @@ namespace UnityEngine
 			Move((speed + Physics.gravity) * Time.deltaTime);
 			return isGrounded;
 		}
+	}
+
+	public class ControllerColliderHit
+	{
+		public CharacterController controller { get; internal set; }
+		public Collider collider { get; internal set; }
+		public GameObject gameObject => collider.gameObject;
+		public Transform transform => collider.transform;
+		public Vector3 moveDirection { get; internal set; }
 	}
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
@@ -261,7 +272,7 @@ namespace UnityEngine
 				if (!Moves(a)) continue;
 				foreach (Collider b in live)
 				{
-					if (a == b || !(a.isTrigger || b.isTrigger) || Ignored(a, b)) continue;
+					if (a == b || a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || Ignored(a, b)) continue;
 					if (Moves(b) && b.GetInstanceID() < a.GetInstanceID()) continue;
 					if (a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
 					if (boxes[a].Intersects(boxes[b])) now.Add((a, b));

@@ -170,7 +170,8 @@ namespace UnityEngine
 		public static void LogException(Exception e)
 		{
 			EngineLoop.errors.Add(e.ToString());
-			EngineLoop.output("[exception] " + e);
+			string where = e.StackTrace?.Split('\n')[0].Trim() ?? "";
+			EngineLoop.output($"[exception] {e.GetType().Name}: {e.Message} {where}");
 		}
 	}
 }
