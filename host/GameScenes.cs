@@ -11,7 +11,7 @@ static class GameScenes
 		("Game", () => GameUI.Build(GameWorld.Build())),
 	};
 
-	static readonly string[] languageButtons =
+	public static readonly string[] languageButtons =
 	{
 		"Button_ChinaS", "Button_ChinaT_HongKong", "Button_ChinaT_Taiwan", "Button_Japan", "Button_Mexico",
 		"Button_Spain", "Button_USA", "Button_France", "Button_Germany", "Button_Italy",

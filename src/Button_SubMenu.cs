@@ -2867,6 +2867,25 @@ public class Button_SubMenu : MonoBehaviour
 				break;
 			}
 			
+			// The ability buttons carry their ability's name: the confirm popup asks to set it.
+			case "Protection":
+			case "FrenziedBlade":
+			case "KingOfThieves":
+			case "SwiftRunner":
+			case "FavorOfGods":
+			case "Faedora":
+			{
+				UIManager.instance.newAbility = gameObject.name;
+				foreach (Collider collider in UIManager.instance.abilityButtonColliders)
+				{
+					collider.enabled = false;
+				}
+
+				UIManager.instance.abilityViewCam.transform.parent.gameObject.SetActive(false);
+				UIManager.instance.abilitySetPanel.SetActive(true);
+				break;
+			}
+			
 			case "Button_NoAbility":
 			{
 				// Both ability popup exits restore the ability buttons' colliders and the parent

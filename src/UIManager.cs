@@ -367,9 +367,9 @@ public class UIManager : MonoBehaviour {
 		for (int i = 0; i < playerWeapons.Length; i++) {
 			playerWeapons[i].SetActive(i >= first && i <= last);
 		}
-		Player_Controller.meleeWeaponTrail = playerWeapons[first].GetComponentInChildren<MeleeWeaponTrail>();
+		Player_Controller.meleeWeaponTrail = playerWeapons[first].GetComponentInChildren<MeleeWeaponTrail>(true);
 		if (GameManager.instance.activePlayer == "Lioness") {
-			Player_Controller.meleeWeaponTrail2 = playerWeapons[last].GetComponentInChildren<MeleeWeaponTrail>();
+			Player_Controller.meleeWeaponTrail2 = playerWeapons[last].GetComponentInChildren<MeleeWeaponTrail>(true);
 		}
 	}
 
@@ -460,6 +460,7 @@ public class UIManager : MonoBehaviour {
 		}
 		yield return new WaitForSeconds(GameManager.instance.activePlayer == "Sting" ? 6f : 7f);
 		choosePlayer.SetActive(false);
+		Player_Controller.instance.CacheAnimations();
 		GameManager.instance.ResetGame();
 	}
 

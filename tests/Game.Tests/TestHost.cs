@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Text;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The engine stand-in is one global player, so tests run one at a time.
@@ -12,14 +16,48 @@ class TestHost
 	public readonly HostPlayer player;
 	public readonly StringWriter output = new StringWriter();
 
-	public TestHost(string build = "game", string prefs = null)
+	/// <summary>What a player who has been through the first run has saved.</summary>
+	public static readonly (string, object)[] Returning =
+	{
+		("Language", "English"), ("Sting", 1), ("ActivePlayer", "Sting"), ("Level_Sting", 1), ("Tutorial", 1),
+		("CurrentArmor_Sting", 0), ("CurrentWeapon_Sting", 0), ("Damage_Sting", 1), ("Life_Sting", 1),
+		("RageMultiplier_Sting", 1), ("Thievery_Sting", 0),
+	};
+
+	public TestHost(string build = "game", params (string key, object value)[] prefs)
 	{
 		string file = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
-		if (prefs != null) File.WriteAllText(file, prefs.Replace("=", "\t"));
+		StringBuilder b = new StringBuilder();
+		foreach (var (key, value) in prefs)
+		{
+			string type = value is int ? "i" : value is float ? "f" : "s";
+			b.Append(key).Append('\t').Append(type).Append('\t').Append(Convert.ToString(value, CultureInfo.InvariantCulture)).Append('\n');
+		}
+		File.WriteAllText(file, b.ToString());
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", file);
 		UnityEngine.Random.InitState(1);
 		player = new HostPlayer(output);
 		player.Start(build);
+	}
+
+	/// <summary>The game scene (build index 1) as the story scene leaves it, one frame in.</summary>
+	public static TestHost Game(params (string, object)[] prefs)
+	{
+		TestHost host = new TestHost("game", prefs);
+		SceneManager.LoadSceneNow(1);
+		host.player.Frame();
+		return host;
+	}
+
+	/// <summary>A returning Sting at the title screen, with extra or changed keys.</summary>
+	public static TestHost Title(params (string, object)[] extra)
+	{
+		Dictionary<string, object> prefs = new Dictionary<string, object>();
+		foreach (var (k, v) in Returning) prefs[k] = v;
+		foreach (var (k, v) in extra) prefs[k] = v;
+		List<(string, object)> list = new List<(string, object)>();
+		foreach (var kv in prefs) list.Add((kv.Key, kv.Value));
+		return Game(list.ToArray()).Type("tap", "wait 0.5");
 	}
 
 	/// <summary>Typed lines, one per string or separated by newlines.</summary>
@@ -34,6 +72,60 @@ class TestHost
 
 	public string Screen() => player.Screen();
 
+	/// <summary>
+	/// Runs for that long; with the pilot on, it plays as a careful player would: a swipe at each
+	/// turn, a jump or slide before each barrier, a tap before each enemy.
+	/// </summary>
+	public TestHost Run(float seconds, bool pilot = true)
+	{
+		// what the pilot has answered, until when (pieces come round again)
+		Dictionary<UnityEngine.Object, float> handled = new Dictionary<UnityEngine.Object, float>();
+		for (float t = 0; t < seconds; t += HostPlayer.FrameTime)
+		{
+			Player_Controller pc = Player_Controller.instance;
+			string line = pilot && pc.state == "Running" ? Pilot(pc, handled) : null;
+			if (line != null) Type(line); else player.Frame();
+		}
+		return this;
+	}
+
+	static string Pilot(Player_Controller pc, Dictionary<UnityEngine.Object, float> handled)
+	{
+		bool Answer(UnityEngine.Object thing)
+		{
+			if (handled.TryGetValue(thing, out float until) && Time.time < until) return false;
+			handled[thing] = Time.time + 3;
+			return true;
+		}
+		PiecePrefab piece = pc.current_piece;
+		if (piece == null) return null;
+		if ((piece.type == TriggerState.turnLeft || piece.type == TriggerState.turnRight || piece.type == TriggerState.turnLeftOrRight) && Answer(piece))
+		{
+			return piece.type == TriggerState.turnRight ? "swipe right" : "swipe left";
+		}
+		foreach (PiecePrefab p in new[] { piece, piece.NextPath?.GetComponent<PiecePrefab>() })
+		{
+			if (p == null) continue;
+			foreach (DeathObstacle o in p.GetComponentsInChildren<DeathObstacle>())
+			{
+				if (Ahead(pc, o.transform.position, 13) && Answer(o)) return o.dot == DeathObstacleType.Dazed ? "swipe down" : "swipe up";
+			}
+			foreach (Enemy e in p.GetComponentsInChildren<Enemy>())
+			{
+				if (e.Alive && Ahead(pc, e.transform.position, 14) && Answer(e)) return "tap";
+			}
+		}
+		return null;
+	}
+
+	static bool Ahead(Player_Controller pc, Vector3 at, float within)
+	{
+		Vector3 d = at - pc.transform.position;
+		float ahead = Vector3.Dot(d, pc.transform.forward);
+		return ahead > 0 && ahead < within && Mathf.Abs(Vector3.Dot(d, pc.transform.right)) < 6;
+	}
+
 	public static T Find<T>(string name) where T : Component => GameObject.Find(name)?.GetComponent<T>();
 	public static string Label(string name) => Find<UILabel>(name)?.text;
+	public static bool Shown(string name) => GameObject.Find(name) != null;
 }
