@@ -250,7 +250,7 @@ static class GameWorld
 			}
 			pool.TimeLength = level == 0 ? 8 : 20;
 			pool.Sections.Add(Straight("L" + level + "_Start", level));
-			int count = level == 5 ? 31 : level == 0 ? 4 : 9;
+			int count = level == 5 ? 31 : level == 0 ? 6 : 16;
 			for (int i = 1; i <= count; i++) pool.Sections.Add(MiddlePiece(level, i));
 			pool.Sections.Add(Straight("L" + level + "_End", level, endOfLevel: true));
 		}

@@ -128,8 +128,10 @@ public class Player_Controller : MonoBehaviour {
 
 	// Path following as Nimus_Controller does it, plus jump, slide, stomp and the tilt offset.
 	private void Run() {
-		if (character_controller.isGrounded) {
-			moveDirection = _transform.forward * running_speed;
+		// still rising from a jump: not landed yet, though the last move touched the ground
+		// steered in the air too, so a jump into a turn still takes it
+		moveDirection = _transform.forward * running_speed;
+		if (character_controller.isGrounded && gravity.y <= 0) {
 			if (stomping) {
 				stomping = false;
 				PlaySound(AudioSound.instance.groundSlam);

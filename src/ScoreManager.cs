@@ -48,6 +48,7 @@ public class ScoreManager : MonoBehaviour
 		this.canCount = false;
 		this.spriteStartPos = this.scoreSprite.transform.localPosition;
 		this.spriteScale = this.scoreSprite.transform.localScale;
+		this.scoreLabelGameOver = this.scoreLabelGameOverGO.GetComponent<UILabel>();
 	}
 
 	private void Start()
@@ -148,6 +149,7 @@ public class ScoreManager : MonoBehaviour
 	public void GameOverAddScore()
 	{
 		this.endScore = (int)Mathf.Round(this.score);
+		this.scoreLabelGameOver.text = this.endScore.ToString();
 		if (PlayerPrefs.HasKey("Score"))
 		{
 			if (this.endScore > PlayerPrefs.GetInt("Score"))
@@ -208,9 +210,12 @@ public class ScoreManager : MonoBehaviour
 
 	public void ReportScore(int s)
 	{
+		PlayerPrefs.SetInt("Score", s);
+		Social.ReportScore((long)s, "Score", success => { });
 	}
 
 	public void ReportScoreNR(int s)
 	{
+		Social.ReportScore((long)s, "ScoreNR", success => { });
 	}
 }

@@ -1,0 +1,235 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class RunTests
+{
+	static Player_Controller Runner => Player_Controller.instance;
+
+	// A returning Sting, running after the intro fly-out.
+	static TestHost Playing(params (string, object)[] prefs) => TestHost.Title(prefs).Type("click Button_Play", "wait 5");
+
+	// Runs on without swiping or tapping until the runner dies, then lets the death play out.
+	static TestHost Die(TestHost host)
+	{
+		for (int i = 0; i < 60 && Runner.state != "Dead"; i++) host.Run(0.5f, pilot: false);
+		Assert.Equal("Dead", Runner.state);
+		return host.Type("wait 2.5");
+	}
+
+	static int Pref(string key) => PlayerPrefs.GetInt(key);
+
+	// Past the save-me offer to the game-over buttons (a level-up in the run shows its panel first).
+	static TestHost GameOver(TestHost host)
+	{
+		host.Type("click Button_SkipSaveMe", "wait 1.5");
+		if (TestHost.Shown("Button_BackFromLevelUp")) host.Type("click Button_BackFromLevelUp");
+		return host;
+	}
+
+	[Fact]
+	public void PlayStartsARunThatScores()
+	{
+		TestHost host = TestHost.Title().Type("click Button_Play", "wait 1.2");
+		Assert.Equal("IntroForward", Runner.state);
+		Assert.Equal(1, Pref("TotalGames"));
+		host.Type("wait 4");
+		Assert.Equal("Running", Runner.state);
+		float score = float.Parse(TestHost.Label("ScoreLabel"));
+		host.Run(1);
+		Assert.True(float.Parse(TestHost.Label("ScoreLabel")) > score);
+		Assert.Empty(EngineLoop.errors);
+	}
+
+	[Fact]
+	public void ThePilotedRunnerJumpsSlidesTurnsAndChangesLevel()
+	{
+		TestHost host = Playing();
+		host.Run(50);
+		Assert.Equal("Running", Runner.state);
+		Assert.True(TrackPool.instance.RealLevel >= 3);
+		Assert.Equal("SwampRun", PlayerPrefs.GetString("SwampRun"));
+		Assert.True(PlayerPrefs.HasKey("SwampKing"));
+		Assert.True(StatsManager.instance.killCount > 0);
+		Assert.True(CoinManager.instance.coinCount > 0);
+		Assert.True(RageManager.instance.rageSlider.sliderValue > 0);
+		Assert.True(StatsManager.instance.swingCount > 0);
+		Assert.Empty(EngineLoop.errors);
+	}
+
+	[Fact]
+	public void AMissedTurnEndsInTheSafetyNet()
+	{
+		TestHost host = Playing();
+		for (int i = 0; i < 40 && Runner.state != "Dead"; i++) host.Run(0.5f, pilot: false);
+		Assert.True(Runner.fall_off_cliff || Runner.transform.position.y > 0);
+	}
+
+	[Fact]
+	public void TiltMovesTheRunnerSideways()
+	{
+		TestHost host = Playing(("Sensitivity", 1f));
+		while (Runner.current_piece.type != TriggerState.straight || Runner.node > 1) host.Run(0.1f);
+		Transform piece = Runner.current_piece.transform;
+		float before = piece.InverseTransformPoint(Runner.transform.position).x;
+		host.Type("tilt 1").Run(0.4f);
+		Assert.True(piece.InverseTransformPoint(Runner.transform.position).x - before > 1f);
+	}
+
+	[Fact]
+	public void AnEnemyNotAttackedStrikesTheRunnerDown()
+	{
+		TestHost host = Playing();
+		Enemy enemy = null;
+		while (enemy == null && Runner.state == "Running")
+		{
+			host.Run(0.2f);
+			enemy = Runner.current_piece.GetComponentInChildren<Enemy>();
+			if (Runner.current_piece.type != TriggerState.straight || enemy == null) enemy = null;
+		}
+		host.Run(2, pilot: false);
+		Assert.Equal("Dead", Runner.state);
+		Assert.Equal(0, StatsManager.instance.killCount);
+		Assert.False(enemy.Dead);
+	}
+
+	[Fact]
+	public void GemsRaiseExperienceUntilALevelUp()
+	{
+		TestHost host = Playing();
+		float xp = XPManager.instance.xpSlider.sliderValue;
+		host.Run(2);
+		Assert.True(XPManager.instance.xpSlider.sliderValue > xp || XPManager.instance.level > 1);
+		host.Run(6);
+		Assert.True(PlayerPrefs.GetInt("Level_Sting") >= 2);
+		Assert.Equal(XPManager.instance.level.ToString(), TestHost.Label("LevelLabel"));
+	}
+
+	[Fact]
+	public void AFullRageBarAndADoubleTapFireTheSavedAbility()
+	{
+		TestHost host = Playing(("RageAbility", "FrenziedBlade"));
+		RageManager.instance.rageSlider.sliderValue = 0.999f;
+		RageManager.instance.AddRage();
+		host.Type("tap");
+		Assert.False(Runner.frenziedBlade);
+		host.Type("doubletap");
+		Assert.True(Runner.frenziedBlade);
+	}
+
+	[Fact]
+	public void DeathOffersTheSaveMePanelThenGameOver()
+	{
+		TestHost host = Die(Playing());
+		Assert.True(TestHost.Shown("Button_GemRevive"));
+		Assert.Equal("x2", TestHost.Label("GemCostLabel"));
+		host.Type("wait 6");
+		Assert.False(TestHost.Shown("Button_GemRevive"));
+		Assert.True(TestHost.Shown("GameOverPanel"));
+		Assert.Equal("Idle", Runner.state);
+	}
+
+	[Fact]
+	public void GemsBuyARevivePricedByTheDeathCount()
+	{
+		TestHost host = Die(Playing(("GemTotal", 5)));
+		host.Type("click Button_GemRevive");
+		Assert.Equal(3, Pref("GemTotal"));
+		host.Type("wait 3.5");
+		Assert.Equal("Running", Runner.state);
+		Die(host);
+		Assert.Equal("x3", TestHost.Label("GemCostLabel"));
+		host.Type("click Button_GemRevive");
+		Assert.Equal(0, Pref("GemTotal"));
+		Die(host.Type("wait 3.5"));
+		host.Type("click Button_GemRevive");
+		Assert.True(TestHost.Shown("BuyGemsPanel"));
+		Assert.Equal(0, Pref("GemTotal"));
+	}
+
+	[Fact]
+	public void DecliningTheReviveLeadsToGameOver()
+	{
+		TestHost host = Die(Playing(("GemTotal", 0)));
+		host.Type("click Button_GemRevive");
+		Assert.True(TestHost.Shown("BuyGemsPanel"));
+		host.Type("click Button_BackToGameOver");
+		Assert.True(TestHost.Shown("Button_GemRevive"));
+		GameOver(host);
+		Assert.True(TestHost.Shown("Button_RunAgain"));
+		Assert.False(TestHost.Shown("Button_GemRevive"));
+	}
+
+	[Fact]
+	public void GameOverSavesTheRun()
+	{
+		TestHost host = Playing(("MostKills", 0), ("CoinTotal", 100));
+		host.Run(30);
+		host = GameOver(Die(host));
+		int kills = StatsManager.instance.killCount, coins = CoinManager.instance.coinCount, score = ScoreManager.instance.endScore;
+		Assert.True(kills > 0 && coins > 0 && score > 0);
+		Assert.Equal(kills, Pref("MostKills"));
+		Assert.Equal(kills, Pref("TotalKills"));
+		Assert.Equal(100 + coins, Pref("CoinTotal"));
+		Assert.Equal(score, Pref("Score"));
+		Assert.Equal(score, Pref("ScoreNR"));
+		Assert.Equal(score, Pref("ChallengeScore"));
+		Assert.True(Pref("TotalSwings") > 0);
+		Assert.Equal(score.ToString(), TestHost.Label("ScoreLabelGameOver"));
+	}
+
+	[Fact]
+	public void GameOverLeadsToANewRunOrTheMenu()
+	{
+		TestHost host = GameOver(Die(Playing()));
+		host.Type("click Button_MenuGameOver");
+		Assert.True(TestHost.Shown("Button_Armor"));
+		host.Type("click Button_PlayGameFromMenu", "wait 5");
+		Assert.Equal("Running", Runner.state);
+		GameOver(Die(host)).Type("click Button_RunAgain", "wait 5");
+		Assert.Equal("Running", Runner.state);
+		Assert.Equal(3, Pref("TotalGames"));
+		GameOver(Die(host)).Type("click Button_Upgrade");
+		Assert.True(TestHost.Shown("Button_Armor"));
+	}
+
+	[Fact]
+	public void PauseFreezesTheRunAndResumeCountsDown()
+	{
+		TestHost host = Playing();
+		host.Type("click Button_Pause");
+		Assert.Equal(0.0001f, Time.timeScale);
+		Assert.True(TestHost.Shown("Button_Resume"));
+		Vector3 at = Runner.transform.position;
+		host.Type("click Button_Pause", "wait 2");
+		Assert.Contains("nothing named Button_Pause", host.output.ToString());
+		Assert.True(Vector3.Distance(at, Runner.transform.position) < 0.1f);
+		host.Type("click Button_Resume", "wait 1");
+		Assert.Equal("2", TestHost.Label("CountDownNumber"));
+		host.Type("wait 2.2");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("Running", Runner.state);
+		host.Type("key escape");
+		Assert.Equal(0.0001f, Time.timeScale);
+		host.Type("click Button_Resume", "wait 3.5", "background");
+		Assert.Equal(0.0001f, Time.timeScale);
+	}
+
+	[Fact]
+	public void PauseLeadsToTheMenuOrARestart()
+	{
+		TestHost host = Playing(("CoinTotal", 100));
+		host.Run(15);
+		Assert.True(CoinManager.instance.coinCount > 0);
+		host.Type("click Button_Pause", "click Button_MenuPause", "click Button_NoMenu");
+		Assert.False(TestHost.Shown("Button_YesMenu"));
+		host.Type("click Button_Restart", "click Button_NoRestart", "click Button_Restart", "click Button_YesRestart", "wait 5");
+		Assert.Equal("Running", Runner.state);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(2, Pref("TotalGames"));
+		host.Type("click Button_Pause", "click Button_MenuPause", "click Button_YesMenu");
+		Assert.True(TestHost.Shown("Button_Armor"));
+		Assert.Equal(100, Pref("CoinTotal"));
+		Assert.Equal(1f, Time.timeScale);
+	}
+}
