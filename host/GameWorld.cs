@@ -125,7 +125,9 @@ static class GameWorld
 		dragon.Add<SphereCollider>().isTrigger = true;
 		dragon.Add<Rigidbody>().isKinematic = true;
 		DragonController dc = dragon.Add<DragonController>();
-		Make("DragonModel", dragon.transform).Clips(WrapMode.Loop, "Fly", "FireBreath");
+		GameObject wings = Make("DragonModel", dragon.transform);
+		wings.Clips(WrapMode.Loop, "Fly", "FireBreath");
+		wings.Add<FlapWings>();
 		dc.fireBreathParticle = Make("FireBreath", dragon.transform).Add<ParticleSystem>();
 		dc.pathPoint = new[] { dragon.transform };
 		dc.spawnPoint = Make("DragonSpawn", null, dragon.transform.position).transform;
@@ -280,6 +282,7 @@ static class GameWorld
 			case 5: return Turn(name + "TurnRight", level, TriggerState.turnRight);
 			case 6: return Turn(name + "Junction", level, TriggerState.turnLeftOrRight);
 			case 7: return Straight(name + "Rope", level, rope: true);
+			case 8: return Straight(name + "Spikes", level, obstacle: DeathObstacleType.Death);
 			default: return Straight(name + "Straight" + i, level);
 		}
 	}
@@ -342,7 +345,14 @@ static class GameWorld
 		for (int z = 0; z <= PieceLength; z += 10) piece.PathCurved.Add(new Vector3(0, 0, z));
 		Floor(piece, new Vector3(0, -0.5f, PieceLength / 2), new Vector3(10, 1, PieceLength));
 		Retire(piece, new Vector3(0, 1, PieceLength - 1), Quaternion.identity);
-		if (obstacle is DeathObstacleType kind)
+		if (obstacle == DeathObstacleType.Death)
+		{
+			// spikes to jump: deadly at once
+			BoxCollider spikes = TriggerBox("Spikes", t, new Vector3(0, 0.5f, 25), new Vector3(10, 1, 2));
+			spikes.gameObject.Add<KillTrigger>();
+			piece.Obstacles.Add(spikes.gameObject);
+		}
+		else if (obstacle is DeathObstacleType kind)
 		{
 			// a low barrier to jump or a high bar to slide under
 			bool high = kind == DeathObstacleType.Dazed;

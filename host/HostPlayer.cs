@@ -198,6 +198,7 @@ public class HostPlayer
 			if (anim == null || !anim.gameObject.activeInHierarchy) continue;
 			foreach (AnimationState s in anim) if (s.enabled) clip = s.name;
 		}
-		return $"player: ({p.x:0.0}, {p.y:0.0}, {p.z:0.0}) state {pc.state ?? "null"} {pc.sub_state} animation {clip}";
+		string piece = pc.current_piece != null ? " on " + pc.current_piece.name : "";
+		return $"player: ({p.x:0.0}, {p.y:0.0}, {p.z:0.0}){piece} state {pc.state ?? "null"} {pc.sub_state} animation {clip}";
 	}
 }

@@ -12,12 +12,18 @@ public class RunTests
 	// Runs on without swiping or tapping until the runner dies, then lets the death play out.
 	static TestHost Die(TestHost host)
 	{
-		for (int i = 0; i < 60 && Runner.state != "Dead"; i++) host.Run(0.5f, pilot: false);
-		Assert.Equal("Dead", Runner.state);
+		RunUntil(host, () => Runner.state == "Dead", pilot: false);
 		return host.Type("wait 2.5");
 	}
 
 	static int Pref(string key) => PlayerPrefs.GetInt(key);
+
+	// Plays on (with the pilot unless told not to) until the condition holds; fails after a minute.
+	static void RunUntil(TestHost host, Func<bool> done, bool pilot = true)
+	{
+		for (int i = 0; i < 1800 && !done(); i++) host.Run(1f / 30, pilot);
+		Assert.True(done());
+	}
 
 	// Past the save-me offer to the game-over buttons (a level-up in the run shows its panel first).
 	static TestHost GameOver(TestHost host)
@@ -61,15 +67,18 @@ public class RunTests
 	public void AMissedTurnEndsInTheSafetyNet()
 	{
 		TestHost host = Playing();
-		for (int i = 0; i < 40 && Runner.state != "Dead"; i++) host.Run(0.5f, pilot: false);
-		Assert.True(Runner.fall_off_cliff || Runner.transform.position.y > 0);
+		RunUntil(host, () => Runner.current_piece.type == TriggerState.turnLeft && Runner.node <= 1);
+		RunUntil(host, () => Runner.state == "Dead", pilot: false);
+		Assert.True(Runner.fall_off_cliff);
+		Assert.True(Runner.transform.position.y < -30);
+		Assert.True(TrackPool.instance.Frozen);
 	}
 
 	[Fact]
 	public void TiltMovesTheRunnerSideways()
 	{
 		TestHost host = Playing(("Sensitivity", 1f));
-		while (Runner.current_piece.type != TriggerState.straight || Runner.node > 1) host.Run(0.1f);
+		RunUntil(host, () => Runner.current_piece.type == TriggerState.straight && Runner.node <= 1);
 		Transform piece = Runner.current_piece.transform;
 		float before = piece.InverseTransformPoint(Runner.transform.position).x;
 		host.Type("tilt 1").Run(0.4f);
@@ -80,13 +89,8 @@ public class RunTests
 	public void AnEnemyNotAttackedStrikesTheRunnerDown()
 	{
 		TestHost host = Playing();
-		Enemy enemy = null;
-		while (enemy == null && Runner.state == "Running")
-		{
-			host.Run(0.2f);
-			enemy = Runner.current_piece.GetComponentInChildren<Enemy>();
-			if (Runner.current_piece.type != TriggerState.straight || enemy == null) enemy = null;
-		}
+		RunUntil(host, () => Runner.current_piece.GetComponentInChildren<Enemy>() != null);
+		Enemy enemy = Runner.current_piece.GetComponentInChildren<Enemy>();
 		host.Run(2, pilot: false);
 		Assert.Equal("Dead", Runner.state);
 		Assert.Equal(0, StatsManager.instance.killCount);
@@ -175,7 +179,7 @@ public class RunTests
 		Assert.Equal(score, Pref("ScoreNR"));
 		Assert.Equal(score, Pref("ChallengeScore"));
 		Assert.True(Pref("TotalSwings") > 0);
-		Assert.Equal(score.ToString(), TestHost.Label("ScoreLabelGameOver"));
+		Assert.Equal(score.ToString(), ScoreManager.instance.scoreLabelGameOverGO.GetComponent<UILabel>().text);
 	}
 
 	[Fact]
@@ -231,5 +235,86 @@ public class RunTests
 		Assert.True(TestHost.Shown("Button_Armor"));
 		Assert.Equal(100, Pref("CoinTotal"));
 		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void TheTutorialTeachesStepByStepAndEndsByItself()
+	{
+		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
+		Assert.True(GameManager.instance.tutorial);
+		Assert.True(TestHost.Shown("Tutorial0"));
+		host.Type("wait 4");
+		Assert.True(TestHost.Shown("Tutorial1"));
+		host.Type("click Button_AttackTutorial");
+		Assert.True(TestHost.Shown("Tutorial5"));
+
+		RageManager.instance.rageSlider.sliderValue = 1;
+		host.Type("wait 0.1");
+		Assert.True(TestHost.Shown("Button_RageTutorial"));
+		Assert.Equal(0.0001f, Time.timeScale);
+		host.Type("click Button_RageTutorial");
+		Assert.Equal(1f, Time.timeScale);
+
+		// a death in the tutorial starts the runner again on the same piece
+		RunUntil(host, () => Runner.state == "Dead", pilot: false);
+		PiecePrefab piece = Runner.current_piece;
+		host.Type("wait 2.5");
+		Assert.True(TestHost.Shown("Tutorial10"));
+		host.Type("wait 2");
+		Assert.Equal("Running", Runner.state);
+		Assert.Equal(piece, Runner.current_piece);
+		Assert.False(TestHost.Shown("Button_GemRevive"));
+
+		host.Run(30);
+		Assert.True(PlayerPrefs.HasKey("Tutorial"));
+		Assert.False(GameManager.instance.tutorial);
+	}
+
+	[Fact]
+	public void AnAttackedChestPaysOnce()
+	{
+		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
+		RunUntil(host, () => Runner.current_piece.GetComponentInChildren<TreasureBox>() is TreasureBox chest
+			&& Vector3.Distance(chest.transform.position, Runner.transform.position) < 6);
+		host.Type("tap", "wait 1.5");
+		Assert.Equal(50, CoinManager.instance.coinCount);
+		Assert.Equal("50", TestHost.Label("CoinLabel"));
+		host.Type("tap", "wait 1");
+		Assert.Equal(50, CoinManager.instance.coinCount);
+	}
+
+	[Fact]
+	public void TheScoreMultiplierStepsUpAt100k()
+	{
+		TestHost host = Playing();
+		ScoreManager.instance.score = 99500;
+		host.Run(0.4f);
+		Assert.Equal(1, ScoreManager.instance.multiplier);
+		host.Run(0.2f);
+		Assert.Equal(2, ScoreManager.instance.multiplier);
+		float before = ScoreManager.instance.score;
+		host.Run(1);
+		Assert.InRange(ScoreManager.instance.score - before, 1900, 2100);
+		Assert.True(PlayerPrefs.HasKey("Achievement_noHit100k"));
+	}
+
+	[Fact]
+	public void ABarrierCostsALifeSpikesKillAndProtectionAbsorbsHits()
+	{
+		TestHost host = Playing(("Life_Sting", 3));
+		void RunInto<T>() where T : Component
+		{
+			RunUntil(host, () => Runner.current_piece.GetComponentInChildren<T>() != null && Runner.node <= 1);
+			host.Run(1.2f, pilot: false);
+		}
+		RunInto<DeathObstacle>();
+		Assert.Equal(2, Player_Life.instance.lifeCount);
+		Assert.Equal("Running", Runner.state);
+		Runner.protection = true;
+		RunInto<DeathObstacle>();
+		Assert.Equal(2, Player_Life.instance.lifeCount);
+		Runner.protection = false;
+		RunInto<KillTrigger>();
+		Assert.Equal("Dead", Runner.state);
 	}
 }

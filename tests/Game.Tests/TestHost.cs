@@ -54,7 +54,8 @@ class TestHost
 	{
 		Dictionary<string, object> prefs = new Dictionary<string, object>();
 		foreach (var (k, v) in Returning) prefs[k] = v;
-		foreach (var (k, v) in extra) prefs[k] = v;
+		// a null value leaves the key out
+		foreach (var (k, v) in extra) if (v == null) prefs.Remove(k); else prefs[k] = v;
 		List<(string, object)> list = new List<(string, object)>();
 		foreach (var kv in prefs) list.Add((kv.Key, kv.Value));
 		return Game(list.ToArray()).Type("tap", "wait 0.5");
@@ -109,6 +110,10 @@ class TestHost
 			foreach (DeathObstacle o in p.GetComponentsInChildren<DeathObstacle>())
 			{
 				if (Ahead(pc, o.transform.position, 13) && Answer(o)) return o.dot == DeathObstacleType.Dazed ? "swipe down" : "swipe up";
+			}
+			foreach (KillTrigger k in p.GetComponentsInChildren<KillTrigger>())
+			{
+				if (Ahead(pc, k.transform.position, 13) && Answer(k)) return "swipe up";
 			}
 			foreach (Enemy e in p.GetComponentsInChildren<Enemy>())
 			{
