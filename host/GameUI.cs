@@ -155,8 +155,14 @@ static class GameUI
 		ui.purchaseTitle[0] = Label("PurchaseTitle", message.transform);
 		ui.purchaseMessage[0] = Label("PurchaseMessage", message.transform);
 		w.iap.buttonBack = Sub("Button_BackPurchase", message.transform).GetComponent<Collider>();
+		// no script opens the offers page: its tab does it with NGUI's stock button components
 		GameObject offersTab = Make("OffersTab", store);
+		offersTab.Add<BoxCollider>();
 		Sprite("Background", offersTab.transform, "button");
+		offersTab.Add<UIButtonActivate>().target = offers;
+		UIButtonActivate hideStore = offersTab.Add<UIButtonActivate>();
+		hideStore.target = storePage;
+		hideStore.state = false;
 		ui.storeAssets = new[] { storePage.transform, offers.transform, message.transform, Sub("Button_Shop", store).transform, offersTab.transform };
 		Sub("Button_BackStore", store, wallet[2]);
 		w.iap.buttons = new Collider[11];

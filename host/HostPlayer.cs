@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using AdColony;
 using Prime31;
@@ -14,6 +15,7 @@ using UnityEngine.SceneManagement;
 public class HostPlayer
 {
 	public const float FrameTime = 1f / 30f;
+	static Dictionary<FieldInfo, object> launchStatics;
 	readonly TextWriter output;
 	// Touch frames still to play, one per frame (a swipe spans several).
 	readonly Queue<Touch[]> touchFrames = new Queue<Touch[]>();
@@ -26,6 +28,21 @@ public class HostPlayer
 	/// <summary>A fresh player for the build ("game" or "cutscenes"), at build index 0.</summary>
 	public void Start(string build)
 	{
+		// A new launch: the game's statics start over from their values at the first launch, as in
+		// a fresh Unity player.
+		if (launchStatics == null)
+		{
+			launchStatics = new Dictionary<FieldInfo, object>();
+			foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+			{
+				if (type.ContainsGenericParameters) continue;
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if (!f.IsLiteral && !f.IsInitOnly) launchStatics[f] = f.GetValue(null);
+				}
+			}
+		}
+		foreach (var kv in launchStatics) kv.Key.SetValue(null, kv.Value);
 		EngineLoop.Reset();
 		EngineLoop.output = output.WriteLine;
 		GoogleIABManager.ResetState();

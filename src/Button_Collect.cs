@@ -201,7 +201,8 @@ public class Button_Collect : MonoBehaviour {
     }
 
     /// <summary>
-    /// Mirrors CountUpCoin for gems. Only PlayerPrefs is updated here, not any in-memory gem count.
+    /// Mirrors CountUpCoin for gems: the saved total and the coin manager's gem count are updated
+    /// together.
     /// </summary>
     private IEnumerator CountUpGem(int g) {
         UILabel mainGem = ChallengesManager.instance.gemLabel;
@@ -230,6 +231,7 @@ public class Button_Collect : MonoBehaviour {
 
         mainGem.text = g.ToString();
         PlayerPrefs.SetInt("GemTotal", g);
+        CoinManager.instance.gemCount = g;
 
         AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsMenu);
         visibleLabel.transform.localScale = startScale;

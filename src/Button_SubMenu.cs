@@ -3053,11 +3053,13 @@ public class Button_SubMenu : MonoBehaviour
 			
 			case "Button_GCAchievements":
 			{
+				Social.ShowAchievementsUI();
 				break;
 			}
 			
 			case "Button_GCLeaderboards":
 			{
+				Social.ShowLeaderboardUI();
 				break;
 			}
 			
@@ -3073,18 +3075,24 @@ public class Button_SubMenu : MonoBehaviour
 				break;
 			}
 			
+			// FreeOffersManager pays for the visit when the game comes back to the foreground.
 			case "Button_LikeFacebook":
 			{
+				FreeOffersManager.instance.rewardFacebook = true;
+				Application.OpenURL("https://www.facebook.com/");
 				break;
 			}
 			
 			case "Button_FollowTwitter":
 			{
+				FreeOffersManager.instance.rewardTwitter = true;
+				Application.OpenURL("https://twitter.com/");
 				break;
 			}
 			
 			case "Button_WatchVideo":
 			{
+				PluginsManager.instance.PlayRewardedVideoAd();
 				break;
 			}
 			
@@ -3329,6 +3337,16 @@ public class Button_SubMenu : MonoBehaviour
 					gameObject.SetActive(false);
 				}
 
+				break;
+			}
+			
+			// Store items are named Item_ and the end of their SKU.
+			default:
+			{
+				if (gameObject.name.StartsWith ("Item_"))
+				{
+					IAP_Manager.instance.Purchase (gameObject.name.Substring (5));
+				}
 				break;
 			}
 		}

@@ -11,6 +11,7 @@ public class IAP_Manager : MonoBehaviour
 	public Collider[] buttons;
 	public UILabel[] purchaseLabels, menuLabels;
 	public Collider buttonBack;
+	string[] skus;
 	
 	void Awake()
 	{
@@ -19,7 +20,7 @@ public class IAP_Manager : MonoBehaviour
 		GoogleIABManager.purchaseSucceededEvent += PurchaseSuccessful;
 		GoogleIABManager.purchaseFailedEvent += PurchaseFailed;
 		
-		var skus = new string[]
+		skus = new string[]
 		{
 		"com.fensarix.xpmultiplier10", 		//0
 		"com.fensarix.xpmultiplier5",			//1	
@@ -48,6 +49,13 @@ public class IAP_Manager : MonoBehaviour
 		GoogleIAB.queryInventory( skus );
 		
 		GoogleIABManager.queryInventorySucceededEvent += CheckConsumables;
+	}
+	
+	// A store item buys the SKU its name ends with; the totals are cached first for PurchaseSuccessful.
+	public void Purchase(string item)
+	{
+		CachePrefs();
+		GoogleIAB.purchaseProduct(System.Array.Find(skus, sku => sku.EndsWith("." + item)));
 	}
 	
 	//OLD PREFS TO CACHE ON NOT IN STORE

@@ -1,7 +1,8 @@
 // Stand-in for the NGUI widgets the game uses: UIWidget (colour and enabled), UILabel (text),
-// UISprite (sprite name), UITexture (texture), UISlider (sliderValue clamped to 0..1) and
-// SpringPosition (moves localPosition to a target over time). They hold their values and draw
-// nothing; the host prints the active ones. NGUI sends OnClick to the clicked object.
+// UISprite (sprite name), UITexture (texture), UISlider (sliderValue clamped to 0..1),
+// SpringPosition (moves localPosition to a target over time) and UIButtonActivate (a click sets
+// its target active or inactive). They hold their values and draw nothing; the host prints the
+// active ones. NGUI sends OnClick to the clicked object.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -54,5 +55,16 @@ public class SpringPosition : MonoBehaviour
 			transform.localPosition = target;
 			enabled = false;
 		}
+	}
+}
+
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick()
+	{
+		if (target != null) target.SetActive(state);
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Prime31's Google billing plug-in (GoogleIAB, GoogleIABManager, GooglePurchase,
 // GoogleSkuInfo). It answers unpaid: a purchase fails, an inventory query finds nothing owned.
-// Only a test may raise a successful purchase (RaisePurchaseSucceeded).
+// Only a test may pay for the last purchase asked for (PayLastPurchase).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,7 +27,7 @@ namespace Prime31
 		public static event Action<string, int> purchaseFailedEvent;
 		public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
 
-		internal static void RaisePurchaseSucceeded(GooglePurchase purchase) => purchaseSucceededEvent?.Invoke(purchase);
+		internal static void PayLastPurchase() => purchaseSucceededEvent?.Invoke(new GooglePurchase { productId = GoogleIAB.lastAsked });
 		internal static void RaisePurchaseFailed(string message, int response) => purchaseFailedEvent?.Invoke(message, response);
 		internal static void RaiseQueryInventorySucceeded() =>
 			queryInventorySucceededEvent?.Invoke(new List<GooglePurchase>(), new List<GoogleSkuInfo>());
@@ -42,11 +42,13 @@ namespace Prime31
 
 	public static class GoogleIAB
 	{
+		internal static string lastAsked;
 		public static void init(string publicKey) { }
 		public static void queryInventory(string[] skus) => EngineLoop.Post(GoogleIABManager.RaiseQueryInventorySucceeded);
 		public static void purchaseProduct(string sku) => purchaseProduct(sku, "");
 		public static void purchaseProduct(string sku, string developerPayload)
 		{
+			lastAsked = sku;
 			EngineLoop.output("[billing] purchase " + sku + ": not paid");
 			EngineLoop.Post(() => GoogleIABManager.RaisePurchaseFailed("Purchase of " + sku + " was not paid", 1));
 		}

@@ -48,6 +48,13 @@ namespace UnityEngine
 		/// <summary>Forgets every object and all engine state (a fresh player).</summary>
 		public static void Reset()
 		{
+			// the old player's objects are gone: lists that hold them elsewhere see them as null
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
+			Animation.all.Clear();
 			objects.Clear();
 			behaviours.Clear();
 			coroutines.Clear();
