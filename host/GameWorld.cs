@@ -54,6 +54,11 @@ static class GameWorld
 		w.achievements = Manager<GameCenterAchievements>();
 		w.sound = Manager<AudioSound>();
 		w.sound.gameObject.Add<AudioSource>();
+		// blank clips named after the sounds the inspector would link
+		foreach (var f in typeof(AudioSound).GetFields())
+		{
+			if (f.FieldType == typeof(AudioClip)) f.SetValue(w.sound, new AudioClip { name = f.Name });
+		}
 		w.music = Manager<AudioMusic>();
 		w.music.gameObject.Add<AudioSource>();
 		w.battle = Manager<NimusBattleManager>();
@@ -158,49 +163,62 @@ static class GameWorld
 
 	static void BuildRivals(World w)
 	{
-		GameObject nimus = Rival("Nimus1", start + new Vector3(0, 0, 30), "Nimus");
-		w.game.nimus2_3 = new[] { Rival("Nimus2", Vector3.zero, null).Inactive(), Rival("Nimus3", Vector3.zero, null).Inactive() };
-		GameObject boss = Rival("NimusBoss", new Vector3(0, 2, 2000), null);
+		Rival("Nimus1", start + new Vector3(0, 0, 30), "Nimus");
+		// the thieves of levels 3 and 4 and the boss wait on their trigger pieces (BuildTrack)
+		w.game.nimus2_3 = new[] { Rival("Nimus2", Vector3.zero, null), Rival("Nimus3", Vector3.zero, null) };
+		GameObject boss = Rival("NimusBoss", Vector3.zero, null);
 		w.battle.nimus = boss.transform;
-		w.battle.animatedNimus = boss.transform.GetChild(0).GetComponent<Animation>();
+		w.battle.animatedNimus = boss.transform.Find("NimusBossModel").GetComponent<Animation>();
 		w.battle.bombs = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject bomb = Make("Bomb" + i, boss.transform, new Vector3(0, 4, 0));
+			GameObject bomb = w.battle.bombs[i] = Make("Bomb" + i, boss.transform, new Vector3(0, 4, 0));
 			bomb.Add<SphereCollider>();
 			bomb.Add<Rigidbody>().isKinematic = true;
 			bomb.Add<MeshRenderer>();
 			BombExplode explode = bomb.Add<BombExplode>();
 			GameObject blast = Make("BombTrigger", bomb.transform);
-			blast.Add<SphereCollider>().isTrigger = true;
+			// the blast grows to scale 20: a 2-unit burst, cleared by a jump
+			blast.Add<SphereCollider>().radius = 0.1f;
+			blast.GetComponent<SphereCollider>().isTrigger = true;
 			blast.Add<DeathObstacle>().dot = DeathObstacleType.Stumble;
 			blast.transform.localScale = Vector3.zero;
 			explode.bombTrigger = blast.transform;
 			explode.fireParticle = Make("Fire", bomb.transform);
 			bomb.SetActive(false);
 		}
-		foreach (GameObject rival in new[] { w.game.nimus2_3[0], w.game.nimus2_3[1], boss })
+		// catching up from behind lets the runner strike; overtaking him sends him back ahead
+		foreach (string name in new[] { "SpeedTrigger", "PassTrigger" })
 		{
-			NimusReset reset = rival.Add<NimusReset>();
-			reset.parentGO = Make(rival.name + "Home").transform;
-			reset.trigger = Make(rival.name + "Trigger", reset.parentGO).Inactive();
-			rival.transform.SetParent(reset.parentGO);
+			BoxCollider zone = TriggerBox(name, boss.transform, new Vector3(0, 1, name == "PassTrigger" ? 3 : -2), new Vector3(1, 1, 1));
+			zone.transform.localScale = new Vector3(7, 10, 2.5f);
+			NimusSpeedTrigger speed = zone.gameObject.Add<NimusSpeedTrigger>();
+			speed.nimusParent = boss;
+			speed.target = Make("Target", boss.transform, new Vector3(0, 4, 0));
 		}
 
 		CutsceneManager cut = w.cutscene;
-		cut.scenery = Make("CutsceneScenery", null, new Vector3(0, 2, 3000));
-		cut.nimus = Make("CutsceneNimus", cut.scenery.transform);
-		cut.animatedNimus = cut.nimus.Clips(WrapMode.Once, "NimusFall", "NimusCrawl", "NimusPunt", "NimusKnockedOut");
+		cut.scenery = Make("CutsceneScenery", null, new Vector3(0, 2, -3000));
+		cut.nimus = Make("CutsceneNimus", cut.scenery.transform, new Vector3(0, 0, 10));
+		cut.animatedNimus = cut.nimus.Clips(WrapMode.Loop, "NimusPanting", "NimusFlail", "NimusLimp");
+		cut.nimus.Clips(WrapMode.Once, "NimusStaggerBack");
 		cut.playerStart = Make("PlayerStart", cut.scenery.transform).transform;
-		cut.cameras = new Camera[3];
-		for (int i = 0; i < 3; i++)
+		cut.cameras = new Camera[4];
+		for (int i = 0; i < 4; i++)
 		{
 			cut.cameras[i] = Make("CutsceneCamera" + i, cut.scenery.transform, new Vector3(0, 5, -15)).Add<Camera>();
 			cut.cameras[i].enabled = false;
 		}
-		BoxCollider trigger = Make("TriggerCutsceneCollider", null, new Vector3(0, 0, -5000)).Add<BoxCollider>();
-		trigger.isTrigger = true;
-		cut.triggerCutscene = trigger;
+		Vector3 c = cut.scenery.transform.position;
+		Path("playerPath1", null, c, c + new Vector3(0, 0, 6));
+		Path("camPath", null, c + new Vector3(0, 5, -15), c + new Vector3(8, 4, -5));
+		Path("cam3Path", null, c + new Vector3(8, 4, -5), c + new Vector3(6, 3, 10));
+		Path("cam3Path2", null, c + new Vector3(6, 3, 10), c + new Vector3(4, 3, 25));
+		Path("nimusFallPath", null, c + new Vector3(0, 0, 10), c + new Vector3(0, 0, 14));
+		Path("nimusCrawl", null, c + new Vector3(0, 0, 14), c + new Vector3(0, 0, 30));
+		Path("playerPath2", null, c + new Vector3(0, 0, 6), c + new Vector3(0, 0, 26));
+		Path("nimusPunt", null, c + new Vector3(0, 0, 30), c + new Vector3(0, 30, 80));
+		Path("playerPath3", null, c + new Vector3(0, 0, 26), c + new Vector3(0, 0, 32));
 	}
 
 	static GameObject Rival(string name, Vector3 position, string tag)
@@ -250,10 +268,10 @@ static class GameWorld
 				pool.Sections.Add(Straight("Part07", level, endOfLevel: true));
 				continue;
 			}
-			pool.TimeLength = level == 0 ? 8 : 20;
-			pool.Sections.Add(Straight("L" + level + "_Start", level));
+			pool.TimeLength = level == 0 ? 8 : 12;
+			pool.Sections.Add(level == 5 ? Hub(w) : level == 6 ? Straight("L6_Cutscene", level, cutscene: w.cutscene) : Straight("L" + level + "_Start", level));
 			int count = level == 5 ? 31 : level == 0 ? 6 : 16;
-			for (int i = 1; i <= count; i++) pool.Sections.Add(MiddlePiece(level, i));
+			for (int i = 1; i <= count; i++) pool.Sections.Add(MiddlePiece(w, level, i));
 			pool.Sections.Add(Straight("L" + level + "_End", level, endOfLevel: true));
 		}
 		track.Levels[3].water = Make("Water").Inactive();
@@ -268,11 +286,17 @@ static class GameWorld
 	}
 
 	// Level 0 is plain running; later levels mix gems, hazards, enemies, turns and a rope.
-	static PiecePrefab MiddlePiece(int level, int i)
+	static PiecePrefab MiddlePiece(World w, int level, int i)
 	{
 		string name = "L" + level + "_";
 		if (level == 0) return Straight(name + "Straight" + i, level);
-		if (level == 5) return Straight(name + (i % 2 == 0 ? "BombRun" : "Straight") + i, level, type: i % 2 == 0 ? TriggerState.none : TriggerState.straight);
+		// the boss level: bombs fall on "none" pieces, lasers burn after his first hit
+		if (level == 5) return i % 5 == 0 ? Straight(name + "Lasers" + i, level, lasers: true) :
+			Straight(name + (i % 2 == 0 ? "BombRun" : "Straight") + i, level, type: i % 2 == 0 ? TriggerState.none : TriggerState.straight);
+		if (i == 9 && (level == 3 || level == 4)) return Thief(Straight(name + "Thief", level, length: 80), w.game.nimus2_3[level - 3]);
+		if (i == 10 && level == 3) return Dragon(Straight(name + "Dragon", level, length: 80));
+		if (i == 10 && level == 4) return Hydra(Straight(name + "Hydra", level));
+		if (i == 9 && level == 6) return Straight(name + "Golem", level, enemy: true);
 		switch (i)
 		{
 			case 1: return Straight(name + "Jump", level, obstacle: DeathObstacleType.Stumble);
@@ -337,14 +361,30 @@ static class GameWorld
 	}
 
 	static PiecePrefab Straight(string name, int level, DeathObstacleType? obstacle = null, bool enemy = false, bool chest = false,
-		bool rope = false, bool endOfLevel = false, TriggerState type = TriggerState.straight)
+		bool rope = false, bool endOfLevel = false, TriggerState type = TriggerState.straight, float length = PieceLength,
+		bool lasers = false, CutsceneManager cutscene = null)
 	{
 		PiecePrefab piece = NewPiece(name, type);
 		Transform t = piece.transform;
-		piece.EndNode = Make("EndNode", t, new Vector3(0, 0, PieceLength));
-		for (int z = 0; z <= PieceLength; z += 10) piece.PathCurved.Add(new Vector3(0, 0, z));
-		Floor(piece, new Vector3(0, -0.5f, PieceLength / 2), new Vector3(10, 1, PieceLength));
-		Retire(piece, new Vector3(0, 1, PieceLength - 1), Quaternion.identity);
+		piece.EndNode = Make("EndNode", t, new Vector3(0, 0, length));
+		for (int z = 0; z <= length; z += 10) piece.PathCurved.Add(new Vector3(0, 0, z));
+		Floor(piece, new Vector3(0, -0.5f, length / 2), new Vector3(10, 1, length));
+		Retire(piece, new Vector3(0, 1, length - 1), Quaternion.identity);
+		if (lasers)
+		{
+			GameObject beam = Make("LaserGate", t, new Vector3(0, 0, 25));
+			beam.tag = "Laser";
+			BoxCollider laser = TriggerBox("Laser", beam.transform, new Vector3(0, 1, 0), new Vector3(10, 1, 1));
+			laser.gameObject.Add<MeshRenderer>();
+			laser.gameObject.Clips(WrapMode.PingPong, "LaserSweep");
+			laser.gameObject.Add<Laser>();
+		}
+		if (cutscene != null)
+		{
+			// the finishing blow starts here, and after it this piece turns nightmare mode on
+			cutscene.triggerCutscene = TriggerBox("TriggerCutscene", t, new Vector3(0, 1, 20), new Vector3(10, 6, 2));
+			cutscene.triggerCutscene.gameObject.Add<TriggerCutscene>();
+		}
 		if (obstacle == DeathObstacleType.Death)
 		{
 			// spikes to jump: deadly at once
@@ -356,7 +396,7 @@ static class GameWorld
 		{
 			// a low barrier to jump or a high bar to slide under
 			bool high = kind == DeathObstacleType.Dazed;
-			BoxCollider bar = TriggerBox(high ? "HighBar" : "LowBarrier", t, new Vector3(0, high ? 2.75f : 0.75f, 25), new Vector3(10, 1.5f, 1));
+			BoxCollider bar = TriggerBox(high ? "HighBar" : "LowBarrier", t, new Vector3(0, high ? 2.25f : 0.75f, 25), new Vector3(10, 1.5f, 1));
 			bar.gameObject.Add<DeathObstacle>().dot = kind;
 			piece.Obstacles.Add(bar.gameObject);
 		}
@@ -364,7 +404,7 @@ static class GameWorld
 		{
 			Gems(piece, 8);
 		}
-		if (enemy) piece.Enemies.Add(Goblin(t, level));
+		if (enemy) piece.Enemies.Add(Goblin(t, level, name.EndsWith("Golem") ? "Golem" : "Goblin"));
 		if (chest)
 		{
 			GameObject box = TriggerBox("AnimatedBox", t, new Vector3(0, 1, 20), new Vector3(4, 4, 3)).gameObject;
@@ -379,7 +419,7 @@ static class GameWorld
 			swing.animatedRope.Clips(WrapMode.Once, "Swing1");
 			swing.ropeNode = Make("RopeNode", swing.animatedRope.transform, new Vector3(0, 3, 5)).transform;
 		}
-		if (level != 1 && !endOfLevel && !enemy && !rope && obstacle == null)
+		if (level != 1 && !endOfLevel && !enemy && !rope && obstacle == null && !lasers && cutscene == null && length == PieceLength)
 		{
 			// the rare gem and the chest SpawnAssets rolls for
 			SpawnAssets spawn = piece.GetComponent<SpawnAssets>();
@@ -417,10 +457,10 @@ static class GameWorld
 		return piece;
 	}
 
-	static GameObject Goblin(Transform piece, int level)
+	static GameObject Goblin(Transform piece, int level, string kind)
 	{
 		// a direct child of its piece: Enemy starts its charge when that piece is the next one
-		GameObject goblin = Make("Goblin", piece, new Vector3(0, 0.5f, 30));
+		GameObject goblin = Make(kind, piece, new Vector3(0, 0.5f, 30));
 		goblin.Add<CharacterController>().center = new Vector3(0, 1, 0);
 		Enemy enemy = goblin.Add<Enemy>();
 		BoxCollider reach = goblin.Add<BoxCollider>();
@@ -431,9 +471,96 @@ static class GameWorld
 		enemy.level = Mathf.Max(1, level - 1);
 		enemy.Type = EnemyType.Charge;
 		enemy.enemyTarget = Make("Target", goblin.transform).Inactive();
-		enemy.enemy = goblin.Clips(WrapMode.Loop, "GoblinIdle", "GoblinRun");
-		goblin.Clips(WrapMode.Once, "GoblinAttack");
+		enemy.enemy = goblin.Clips(WrapMode.Loop, kind + "Idle", kind + "Run", "GolemCharge", "GolemWalk");
+		goblin.Clips(WrapMode.Once, kind + "Attack", "GolemSmash");
+		if (kind == "Golem")
+		{
+			// each stride of the charge is a footstep (an animation event, as on the clip asset)
+			goblin.Add<GolemFootsteps>();
+			enemy.enemy["GolemCharge"].clip.AddEvent(new AnimationEvent { functionName = "PlayFootstep", time = 0.5f });
+		}
 		enemy.lookAt = piece;
 		return goblin;
+	}
+
+	// The thief's piece: stepping on it lets him run ahead; he leaps at the jump trigger, cheers and
+	// vanishes, and a sound trigger marks his way.
+	static PiecePrefab Thief(PiecePrefab piece, GameObject rival)
+	{
+		Transform t = piece.transform;
+		GameObject trigger = TriggerBox("NimusTrigger", t, new Vector3(0, 1, 3), new Vector3(10, 6, 2)).gameObject;
+		NimusTrigger nimusTrigger = trigger.Add<NimusTrigger>();
+		nimusTrigger.nimus = rival;
+		nimusTrigger.spawnPoint = Make("NimusSpawn", t, new Vector3(0, 0.5f, 15)).transform;
+		trigger.SetActive(false);
+		piece.GetComponent<SpawnAssets>().nimusTrigger = trigger;
+		rival.transform.SetParent(t, false);
+		rival.SetActive(false);
+		NimusReset reset = rival.Add<NimusReset>();
+		reset.parentGO = t;
+		reset.trigger = trigger;
+		Collider body = rival.GetComponent<Collider>();
+		// the jump trigger waits on the piece while he cheers, so it stands well before the piece's end
+		TriggerBox("NimusJumpTrigger", t, new Vector3(0, 1, 30), new Vector3(10, 6, 2)).gameObject.Add<Nimus_JumpTrigger>().nimus = body;
+		TriggerBox("SoundTrigger", t, new Vector3(0, 1, 50), new Vector3(10, 6, 2)).gameObject.Add<SoundTrigger>().nimus = body;
+		foreach (DeactivateTrigger retire in piece.GetComponentsInChildren<DeactivateTrigger>(true)) retire.nimus = rival;
+		return piece;
+	}
+
+	// The boss arena's entrance: a long piece with the boss's trigger and the three hub triggers.
+	static PiecePrefab Hub(World w)
+	{
+		PiecePrefab piece = Thief(Straight("L5_Hub", 5, length: 160), w.battle.nimus.gameObject);
+		piece.nimusRevivePoint.localPosition = new Vector3(0, 0, 140);
+		Camera hubCamera = Make("HubCamera", piece.transform, new Vector3(15, 10, 40)).Add<Camera>();
+		Camera arenaCamera = Make("ArenaCamera", piece.transform, new Vector3(-15, 20, 20)).Add<Camera>();
+		hubCamera.enabled = arenaCamera.enabled = false;
+		Transform waypoint = Make("HubCameraWaypoint", piece.transform, new Vector3(10, 8, 110)).transform;
+		float[] at = { 15, 40, 110 };
+		for (int i = 0; i < 3; i++)
+		{
+			HubTrigger hub = TriggerBox("HubTrigger" + i, piece.transform, new Vector3(0, 1, at[i]), new Vector3(10, 6, 2)).gameObject.Add<HubTrigger>();
+			hub.cameras = new[] { w.mainCamera, hubCamera, arenaCamera };
+			hub.cameraWaypoint = waypoint;
+		}
+		return piece;
+	}
+
+	// A dragon over the track: it dives when the runner comes near and breathes one of three fire walls.
+	static PiecePrefab Dragon(PiecePrefab piece)
+	{
+		Transform t = piece.transform;
+		GameObject dragon = Make("Dragon", t, new Vector3(0, 20, 10));
+		dragon.Add<SphereCollider>().radius = 25;
+		dragon.GetComponent<SphereCollider>().isTrigger = true;
+		Rigidbody body = dragon.Add<Rigidbody>();
+		body.isKinematic = true;
+		body.useGravity = false;
+		GameObject model = Make("DragonModel", dragon.transform);
+		model.Clips(WrapMode.Loop, "Fly", "BreatheFire");
+		DragonController dc = dragon.Add<DragonController>();
+		dc.fireBreathParticle = Make("FireBreath", dragon.transform).Add<ParticleSystem>();
+		dc.spawnPoint = Make("DragonSpawn", t, dragon.transform.localPosition).transform;
+		dc.pathPoint = new[] { dragon.transform, Make("Dive0", t, new Vector3(0, 12, 30)).transform, Make("Dive1", t, new Vector3(0, 10, 45)).transform, Make("Dive2", t, new Vector3(0, 30, 120)).transform };
+		dc.fireObstacle = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			BoxCollider fire = TriggerBox("FireWall" + i, t, new Vector3((i - 1) * 3.5f, 0.75f, 65), new Vector3(3.5f, 1.5f, 1));
+			fire.gameObject.Add<DeathObstacle>().dot = DeathObstacleType.Stumble;
+			dc.fireObstacle[i] = fire.gameObject.Inactive();
+		}
+		return piece;
+	}
+
+	// A hydra that rises beside the track as the runner nears and breathes fire across it.
+	static PiecePrefab Hydra(PiecePrefab piece)
+	{
+		GameObject body = Make("Hydra", piece.transform, new Vector3(8, -18, 30));
+		Hydra hydra = body.Add<Hydra>();
+		hydra.animatedHydra = body.Clips(WrapMode.Once, "stand", "Fire3");
+		hydra.fire = new ParticleSystem[3];
+		for (int i = 0; i < 3; i++) hydra.fire[i] = Make("Fire" + i, body.transform).Add<ParticleSystem>();
+		hydra.fireCollider = TriggerBox("FireBreath", body.transform, new Vector3(-8, -19.25f, 0), new Vector3(10, 1.5f, 2));
+		return piece;
 	}
 }

@@ -39,7 +39,7 @@ public class DeactivateTrigger : MonoBehaviour {
 
     void OnDisable() {
         // Only resets when the piece being retired is the one the chaser is on.
-        if (nimus != null && nimus.GetComponent<Nimus_Controller>().current_piece == this.transform.parent) {
+        if (nimus != null && nimus.GetComponent<Nimus_Controller>().current_piece == this.transform.parent.GetComponent<PiecePrefab>()) {
             nimus.GetComponent<NimusReset>().Reset();
         }
     }

@@ -248,10 +248,12 @@ public class Player_Controller : MonoBehaviour {
 		node = 0;
 	}
 
-	// Keeps three pieces laid ahead; TrackPool may answer null, and then it is asked again next frame.
+	// Keeps the next piece laid (five in the boss fight, where the boss runs ahead); TrackPool may
+	// answer null, and then it is asked again next frame. Only one piece ahead elsewhere, so a
+	// level's end piece is reached before the level after it is laid.
 	private void QueueTrack() {
 		PiecePrefab piece = current_piece;
-		for (int i = 0; i < 3 && piece != null; i++) {
+		for (int i = TrackPool.instance.RealLevel == 5 ? 5 : 1; i > 0 && piece != null; i--) {
 			if (piece.NextPath == null) {
 				PiecePrefab next = TrackPool.instance.GetNextPiece(piece, false);
 				if (next == null) {
@@ -275,10 +277,14 @@ public class Player_Controller : MonoBehaviour {
 	}
 
 	private static PiecePrefab PieceOf(Transform t) {
+		return InParents<PiecePrefab>(t);
+	}
+
+	private static T InParents<T>(Transform t) where T : Component {
 		for (; t != null; t = t.parent) {
-			PiecePrefab piece = t.GetComponent<PiecePrefab>();
-			if (piece != null) {
-				return piece;
+			T found = t.GetComponent<T>();
+			if (found != null) {
+				return found;
 			}
 		}
 		return null;
@@ -307,10 +313,10 @@ public class Player_Controller : MonoBehaviour {
 
 	private void Swipe(Vector2 delta) {
 		if (Mathf.Abs(delta.y) > Mathf.Abs(delta.x)) {
-			if (delta.y > 0) {
-				swiped_up = true;
-			} else {
-				swiped_down = true;
+			// the finishing blow's prompts, which CutsceneManager consumes
+			if (state == null) {
+				swiped_up = delta.y > 0;
+				swiped_down = delta.y < 0;
 			}
 			if (state == "Running") {
 				if (delta.y > 0) {
@@ -446,6 +452,12 @@ public class Player_Controller : MonoBehaviour {
 		DeathObstacle obstacle = other.GetComponent<DeathObstacle>();
 		if (obstacle != null) {
 			Hit(obstacle.dot, other);
+			return;
+		}
+		// the boss's lasers and a hydra's fire burn like a barrier
+		Hydra hydra = InParents<Hydra>(other.transform);
+		if (other.GetComponent<Laser>() != null || hydra != null && other == hydra.fireCollider) {
+			Hit(DeathObstacleType.Stumble, other);
 		}
 	}
 

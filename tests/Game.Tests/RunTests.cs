@@ -305,7 +305,9 @@ public class RunTests
 		void RunInto<T>() where T : Component
 		{
 			RunUntil(host, () => Runner.current_piece.GetComponentInChildren<T>() != null && Runner.node <= 1);
-			host.Run(1.2f, pilot: false);
+			Transform hazard = Runner.current_piece.GetComponentInChildren<T>().transform;
+			// on past it, with no jump
+			RunUntil(host, () => Vector3.Dot(hazard.position - Runner.transform.position, Runner.transform.forward) < -2 || Runner.state != "Running", pilot: false);
 		}
 		RunInto<DeathObstacle>();
 		Assert.Equal(2, Player_Life.instance.lifeCount);

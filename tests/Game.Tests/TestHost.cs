@@ -15,6 +15,8 @@ class TestHost
 {
 	public readonly HostPlayer player;
 	public readonly StringWriter output = new StringWriter();
+	// what the pilot has answered, until when (pieces come round again)
+	readonly Dictionary<UnityEngine.Object, float> handled = new Dictionary<UnityEngine.Object, float>();
 
 	/// <summary>What a player who has been through the first run has saved.</summary>
 	public static readonly (string, object)[] Returning =
@@ -79,8 +81,6 @@ class TestHost
 	/// </summary>
 	public TestHost Run(float seconds, bool pilot = true)
 	{
-		// what the pilot has answered, until when (pieces come round again)
-		Dictionary<UnityEngine.Object, float> handled = new Dictionary<UnityEngine.Object, float>();
 		for (float t = 0; t < seconds; t += HostPlayer.FrameTime)
 		{
 			Player_Controller pc = Player_Controller.instance;
@@ -107,13 +107,12 @@ class TestHost
 		foreach (PiecePrefab p in new[] { piece, piece.NextPath?.GetComponent<PiecePrefab>() })
 		{
 			if (p == null) continue;
-			foreach (DeathObstacle o in p.GetComponentsInChildren<DeathObstacle>())
+			// the boss's bombs fall free of the pieces
+			foreach (Collider c in Hazards(p))
 			{
-				if (Ahead(pc, o.transform.position, 13) && Answer(o)) return o.dot == DeathObstacleType.Dazed ? "swipe down" : "swipe up";
-			}
-			foreach (KillTrigger k in p.GetComponentsInChildren<KillTrigger>())
-			{
-				if (Ahead(pc, k.transform.position, 13) && Answer(k)) return "swipe up";
+				DeathObstacle bar = c.GetComponent<DeathObstacle>();
+				bool hazard = bar != null || c.GetComponent<KillTrigger>() != null || c.GetComponent<Laser>() != null || c.name == "FireBreath";
+				if (hazard && c.enabled && Ahead(pc, c.transform.position, 13) && Answer(c)) return bar != null && bar.dot == DeathObstacleType.Dazed ? "swipe down" : "swipe up";
 			}
 			foreach (Enemy e in p.GetComponentsInChildren<Enemy>())
 			{
@@ -121,6 +120,15 @@ class TestHost
 			}
 		}
 		return null;
+	}
+
+	static IEnumerable<Collider> Hazards(PiecePrefab piece)
+	{
+		foreach (Collider c in piece.GetComponentsInChildren<Collider>()) yield return c;
+		foreach (GameObject bomb in NimusBattleManager.instance.bombs)
+		{
+			foreach (Collider c in bomb.GetComponentsInChildren<Collider>()) if (c.isTrigger) yield return c;
+		}
 	}
 
 	static bool Ahead(Player_Controller pc, Vector3 at, float within)

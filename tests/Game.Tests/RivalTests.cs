@@ -1,0 +1,126 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class RivalTests
+{
+	static Player_Controller Runner => Player_Controller.instance;
+	static NimusBattleManager Battle => NimusBattleManager.instance;
+	static Nimus_Controller Boss => Battle.nimus.GetComponent<Nimus_Controller>();
+
+	// A returning Sting in armor that takes six hits, running after the intro fly-out.
+	static TestHost Playing() => TestHost.Title(("Life_Sting", 6)).Type("click Button_Play", "wait 5");
+
+	static void RunUntil(TestHost host, Func<bool> done, float seconds = 150)
+	{
+		for (float t = 0; t < seconds && !done(); t += HostPlayer.FrameTime)
+		{
+			// the pilot strikes the boss whenever he can be hit
+			if (Runner.canHitNimus && Boss.vulnerable) host.Type("tap");
+			else host.Run(HostPlayer.FrameTime);
+		}
+		Assert.True(done());
+	}
+
+	// Into the boss level; a test that is not about the fight wins it at once.
+	static TestHost AtTheBoss(bool winTheFight)
+	{
+		TestHost host = Playing();
+		RunUntil(host, () => TrackPool.instance.RealLevel == 5);
+		if (winTheFight) Battle.hitCount = 2;
+		return host;
+	}
+
+	// Through the finishing-blow cutscene with its two swipes.
+	static TestHost FinishingBlow(TestHost host)
+	{
+		RunUntil(host, () => Runner.state == null);
+		host.Type("wait 10", "swipe down", "wait 12", "swipe up", "wait 6");
+		return host;
+	}
+
+	[Fact]
+	public void TheThiefRunsAheadFromHisPieceAndVanishes()
+	{
+		TestHost host = Playing();
+		GameObject thief = GameManager.instance.nimus2_3[0];
+		RunUntil(host, () => thief.activeInHierarchy);
+		Assert.Null(thief.GetComponent<Nimus_Controller>().state);
+		RunUntil(host, () => thief.GetComponent<Nimus_Controller>().state == "Running", 10);
+		Assert.Null(thief.transform.parent);
+		float ahead = Vector3.Distance(thief.transform.position, Runner.transform.position);
+		RunUntil(host, () => !thief.activeSelf, 15);
+		Assert.True(ahead > 1);
+		Assert.Equal("L3_Thief", thief.transform.parent.name);
+	}
+
+	[Fact]
+	public void InNightmareModeTheThiefOnlyLaughs()
+	{
+		TestHost host = Playing();
+		GameManager.instance.nightmareMode = true;
+		RunUntil(host, () => AudioSound.instance.GetComponent<AudioSource>().lastPlayed == AudioSound.instance.nightmare);
+		Assert.Equal("L3_Thief", Runner.current_piece.name);
+		Assert.False(GameManager.instance.nimus2_3[0].activeSelf);
+	}
+
+	[Fact]
+	public void TheBossFightTakesTwoHitsBetweenBombsAndLasers()
+	{
+		TestHost host = AtTheBoss(winTheFight: false);
+		RunUntil(host, () => Runner.state == "Hub", 10);
+		RunUntil(host, () => Boss.bossFight && Runner.state == "Running", 10);
+		RunUntil(host, () => Battle.hitCount == 1);
+		Assert.True(Battle.bombTossCount >= 6 || Battle.bombTossCount == 0);
+		RunUntil(host, () => Battle.hitCount == 2);
+		RunUntil(host, () => TrackPool.instance.RealLevel == 6, 30);
+		Assert.Equal("Running", Runner.state);
+	}
+
+	[Fact]
+	public void AReviveInTheFightPutsTheBossBackOnTheTrack()
+	{
+		TestHost host = AtTheBoss(winTheFight: false);
+		RunUntil(host, () => Boss.bossFight && Battle.bombTossCount > 0);
+		Player_Life.instance.lifeCount = 1;
+		for (int i = 0; i < 300 && Runner.state != "Dead"; i++) host.Run(0.1f, pilot: false);
+		host.Type("wait 2.5", "click Button_GemRevive", "wait 3.5");
+		Assert.Equal("Running", Runner.state);
+		Assert.Equal("Running", Boss.state);
+		Assert.True(Boss.canRun);
+		Assert.Equal(0, Battle.bombTossCount);
+		Assert.True(Vector3.Distance(Boss.transform.position, Runner.transform.position) < 120);
+	}
+
+	[Fact]
+	public void TheFinishingBlowTakesASwipeDownThenUp()
+	{
+		TestHost host = AtTheBoss(winTheFight: true);
+		RunUntil(host, () => Runner.state == null);
+		host.Type("wait 10");
+		Assert.True(TestHost.Shown("SwipeDown"));
+		host.Type("swipe up", "wait 1");
+		Assert.False(PlayerPrefs.HasKey("KillNimus"));
+		host.Type("swipe down", "wait 12", "swipe up", "wait 6");
+		Assert.Equal("KillNimus", PlayerPrefs.GetString("KillNimus"));
+		Assert.True(PlayerPrefs.HasKey("NimusKing"));
+		Assert.True(Battle.nimusDefeated);
+		Assert.Equal("Running", Runner.state);
+		Assert.InRange(Runner.running_speed, 40, 41);
+	}
+
+	[Fact]
+	public void DefeatingTheBossOpensNightmareMode()
+	{
+		TestHost host = FinishingBlow(AtTheBoss(winTheFight: true));
+		RunUntil(host, () => TrackPool.instance.RealLevel == 2);
+		Assert.Equal(Localization.instance.Get("levelup2"), TestHost.Label("LevelUpBanner"));
+		Assert.False(GameManager.instance.nightmareMode);
+		// the next time the runner reaches the cutscene piece it opens nightmare mode
+		RunUntil(host, () => GameManager.instance.nightmareMode, 120);
+		Assert.True(TrackPool.instance.Levels[4].lastlevel);
+		RunUntil(host, () => TrackPool.instance.RealLevel == 4, 120);
+		RunUntil(host, () => TrackPool.instance.RealLevel == 2, 60);
+		Assert.False(TestHost.Shown("LevelUpBanner"));
+	}
+}
