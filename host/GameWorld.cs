@@ -17,13 +17,10 @@ class World
 	public ScoreManager score;
 	public CoinManager coins;
 	public XPManager xp;
-	public StatsManager stats;
 	public RageManager rage;
 	public ChallengesManager challenges;
 	public IAP_Manager iap;
-	public PluginsManager plugins;
 	public FreeOffersManager freeOffers;
-	public GameCenterAchievements achievements;
 	public AudioSound sound;
 	public AudioMusic music;
 	public NimusBattleManager battle;
@@ -45,13 +42,13 @@ static class GameWorld
 		w.score = Manager<ScoreManager>();
 		w.coins = Manager<CoinManager>();
 		w.xp = Manager<XPManager>();
-		w.stats = Manager<StatsManager>();
+		Manager<StatsManager>();
 		w.rage = Manager<RageManager>();
 		w.challenges = Manager<ChallengesManager>();
 		w.iap = Manager<IAP_Manager>();
-		w.plugins = Manager<PluginsManager>();
+		Manager<PluginsManager>();
 		w.freeOffers = Manager<FreeOffersManager>();
-		w.achievements = Manager<GameCenterAchievements>();
+		Manager<GameCenterAchievements>();
 		w.sound = Manager<AudioSound>();
 		w.sound.gameObject.Add<AudioSource>();
 		// blank clips named after the sounds the inspector would link
