@@ -43,13 +43,11 @@ public class Player_Life : MonoBehaviour {
 		if (!Player_Controller.instance.fall_off_cliff) {
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(lioness ? AudioSound.instance.lionessHit : AudioSound.instance.playerGotHit);
 		}
+		deathCount++;
 		yield return new WaitForSeconds(2f);
 		if (GameManager.instance.tutorial) {
 			GameManager.instance.StartCoroutine("ReviveTutorial");
 		} else {
-			// Tutorial deaths are not counted, so the first real death costs the lowest price and
-			// still counts as a run without revive (ScoreManager.GameOverAddScore).
-			deathCount++;
 			UIManager.instance.canShowGem = true;
 			UIManager.instance.EnableGameOverUI();
 		}
