@@ -143,7 +143,7 @@ public class HostPlayer
 		Vector2 at = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
 		touchFrames.Enqueue(new[] { new Touch { position = at, tapCount = count, phase = TouchPhase.Began } });
 		touchFrames.Enqueue(new[] { new Touch { position = at, tapCount = count, phase = TouchPhase.Ended } });
-		Input.mouseDown = Input.mouseHeld = true;
+		Input.mouseDown = true;
 		Input.mousePosition = at;
 		Frame();
 		Frame();

@@ -8,8 +8,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
 	public Color color = Color.white;
-	public int depth;
-	public float alpha { get => color.a; set => color.a = value; }
 }
 
 public class UILabel : UIWidget

@@ -10,16 +10,9 @@ namespace Prime31
 	public class GooglePurchase
 	{
 		public string productId;
-		public string orderId;
-		public string purchaseToken;
 	}
 
-	public class GoogleSkuInfo
-	{
-		public string productId;
-		public string title;
-		public string price;
-	}
+	public class GoogleSkuInfo { }
 
 	public static class GoogleIABManager
 	{

@@ -8,23 +8,17 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 5 }
 
 	public class AnimationEvent
 	{
 		public string functionName;
 		public float time;
-		public string stringParameter;
-		public float floatParameter;
-		public int intParameter;
 	}
 
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
 		public WrapMode wrapMode;
-		public bool legacy = true;
 		internal readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
 		public AnimationEvent[] events => eventList.ToArray();
 		public void AddEvent(AnimationEvent evt) { eventList.Add(evt); }
@@ -35,15 +29,11 @@ namespace UnityEngine
 		public AnimationClip clip { get; internal set; }
 		public string name { get; internal set; }
 		public float speed = 1f;
-		public float weight = 1f;
-		public int layer;
 		public WrapMode wrapMode;
 		public float time;
 		public bool enabled;
 		public float length => clip.length;
-		public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
-		internal WrapMode EffectiveWrap(Animation owner) =>
-			wrapMode != WrapMode.Default ? wrapMode : clip.wrapMode != WrapMode.Default ? clip.wrapMode : owner.wrapMode;
+		internal WrapMode EffectiveWrap => wrapMode != WrapMode.Default ? wrapMode : clip.wrapMode;
 	}
 
 	public class Animation : Behaviour, IEnumerable
@@ -51,8 +41,6 @@ namespace UnityEngine
 		internal static readonly List<Animation> all = new List<Animation>();
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationClip clip;
-		public bool playAutomatically = true;
-		public WrapMode wrapMode = WrapMode.Default;
 
 		public AnimationState this[string name]
 		{
@@ -72,8 +60,6 @@ namespace UnityEngine
 			states[newName] = new AnimationState { name = newName, clip = c };
 			if (clip == null) clip = c;
 		}
-		public AnimationClip GetClip(string name) => states.TryGetValue(name, out AnimationState s) ? s.clip : null;
-		public int GetClipCount() => states.Count;
 		public IEnumerator GetEnumerator() => new List<AnimationState>(states.Values).GetEnumerator();
 
 		public bool isPlaying
@@ -84,11 +70,9 @@ namespace UnityEngine
 				return false;
 			}
 		}
-		public bool IsPlaying(string name) => states.TryGetValue(name, out AnimationState s) && s.enabled;
 
 		public bool Play() => clip != null && Play(clip.name);
-		public bool Play(PlayMode mode) => Play();
-		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+		public bool Play(string animation)
 		{
 			AnimationState s = this[animation];
 			foreach (AnimationState other in states.Values)
@@ -100,22 +84,11 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string animation) => Play(animation);
-		public void CrossFade(string animation, float fadeLength, PlayMode mode = PlayMode.StopSameLayer) => Play(animation);
-		public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers) { Play(animation); return this[animation]; }
-		public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f) { this[animation].enabled = true; }
 		public void Stop()
 		{
 			foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; }
 		}
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			s.enabled = false;
-			s.time = 0;
-		}
 		public void Rewind() { foreach (AnimationState s in states.Values) s.time = 0; }
-		public void Rewind(string name) { this[name].time = 0; }
-		public void Sample() { }
 
 		internal static void AdvanceAll(float dt)
 		{
@@ -133,7 +106,7 @@ namespace UnityEngine
 				if (!s.enabled) continue;
 				float before = s.time, length = s.length;
 				s.time += dt * s.speed;
-				WrapMode mode = s.EffectiveWrap(this);
+				WrapMode mode = s.EffectiveWrap;
 				bool loops = mode == WrapMode.Loop || mode == WrapMode.PingPong;
 				if (mode == WrapMode.ClampForever && before >= length)
 				{
@@ -163,7 +136,7 @@ namespace UnityEngine
 			{
 				if (e.time >= from && e.time < to)
 				{
-					EngineLoop.Send(gameObject, e.functionName, e.stringParameter != null ? new object[] { e.stringParameter } : null);
+					EngineLoop.Send(gameObject, e.functionName, null);
 				}
 			}
 		}

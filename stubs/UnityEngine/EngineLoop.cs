@@ -20,7 +20,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public string method;
-			public float due, repeat;
+			public float due;
 		}
 		struct PendingDestroy
 		{
@@ -293,7 +293,6 @@ namespace UnityEngine
 				if (i.owner.destroyed) continue;
 				MethodInfo m = FindMethod(i.owner.GetType(), i.method, 0);
 				if (m == null) { Debug.LogError($"Trying to Invoke method: {i.owner.GetType().Name}.{i.method} couldn't be called."); continue; }
-				if (i.repeat > 0) invokes.Add(new PendingInvoke { owner = i.owner, method = i.method, due = i.due + i.repeat, repeat = i.repeat });
 				Call(i.owner, m, null);
 			}
 		}

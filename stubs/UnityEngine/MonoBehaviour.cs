@@ -15,35 +15,6 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current => null;
-		public bool MoveNext() => keepWaiting;
-		public void Reset() { }
-	}
-	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		readonly float until;
-		public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-		public override bool keepWaiting => Time.realtimeSinceStartup < until;
-	}
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting => !predicate();
-	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting => predicate();
-	}
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
@@ -76,7 +47,7 @@ namespace UnityEngine
 			}
 			object y = routine.Current;
 			if (y is WaitForSeconds w) resumeAt = Time.time + w.seconds;
-			else if (y is Coroutine || y is CustomYieldInstruction) waitingOn = y;
+			else if (y is Coroutine) waitingOn = y;
 			else if (y is IEnumerator nested) waitingOn = owner.StartCoroutine(nested) ?? (object)null;
 		}
 
@@ -84,7 +55,6 @@ namespace UnityEngine
 		{
 			if (lastStepFrame == Time.frameCount) return false;
 			if (waitingOn is Coroutine c) return c.done;
-			if (waitingOn is CustomYieldInstruction cy) return !cy.keepWaiting;
 			return Time.time >= resumeAt;
 		}
 	}
@@ -93,7 +63,6 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public bool useGUILayout { get; set; } = true;
 		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => StartRoutine(routine, null);
@@ -159,11 +128,8 @@ namespace UnityEngine
 		}
 
 		public void Invoke(string methodName, float time) =>
-			EngineLoop.invokes.Add(new EngineLoop.PendingInvoke { owner = this, method = methodName, due = Time.time + time, repeat = -1 });
-		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-			EngineLoop.invokes.Add(new EngineLoop.PendingInvoke { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate });
+			EngineLoop.invokes.Add(new EngineLoop.PendingInvoke { owner = this, method = methodName, due = Time.time + time });
 		public void CancelInvoke() => EngineLoop.invokes.RemoveAll(i => ReferenceEquals(i.owner, this));
 		public void CancelInvoke(string methodName) => EngineLoop.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName);
-		public bool IsInvoking(string methodName) => EngineLoop.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName);
 	}
 }

@@ -71,52 +71,22 @@ namespace UnityEngine
 		internal override Vector3 LocalSize => Vector3.one * radius * 2f;
 	}
 
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		public float height = 2f;
-		public int direction = 1;
-		internal override Vector3 LocalCenter => center;
-		internal override Vector3 LocalSize
-		{
-			get
-			{
-				Vector3 s = Vector3.one * radius * 2f;
-				s[direction] = Math.Max(height, radius * 2f);
-				return s;
-			}
-		}
-	}
-
-	public class MeshCollider : Collider
-	{
-		public bool convex;
-	}
-
-	[Flags]
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
 	public class CharacterController : Collider
 	{
 		public Vector3 center;
 		public float radius = 0.5f;
 		public float height = 2f;
-		public float slopeLimit = 45f;
 		public float stepOffset = 0.3f;
 		public bool isGrounded { get; private set; }
-		public Vector3 velocity { get; private set; }
-		public CollisionFlags collisionFlags { get; private set; }
 		internal override Vector3 LocalCenter => center;
 		internal override Vector3 LocalSize => new Vector3(radius * 2f, Math.Max(height, radius * 2f), radius * 2f);
 
 		// Moves freely sideways; downward it stops on the top of a solid collider beneath it.
-		public CollisionFlags Move(Vector3 motion)
+		public void Move(Vector3 motion)
 		{
-			Vector3 start = transform.position;
 			float oldBottom = bounds.min.y;
-			transform.position = start + motion;
-			collisionFlags = CollisionFlags.None;
+			transform.position += motion;
+			isGrounded = false;
 			if (enabled && motion.y <= 0f)
 			{
 				Bounds b = bounds;
@@ -133,19 +103,10 @@ namespace UnityEngine
 				if (top is float y)
 				{
 					transform.position += new Vector3(0, y - b.min.y, 0);
-					collisionFlags = CollisionFlags.Below;
+					isGrounded = true;
 					EngineLoop.Send(gameObject, "OnControllerColliderHit", new object[] { new ControllerColliderHit { controller = this, collider = ground, moveDirection = motion.normalized } });
 				}
 			}
-			isGrounded = collisionFlags == CollisionFlags.Below;
-			velocity = Time.deltaTime > 0 ? (transform.position - start) / Time.deltaTime : Vector3.zero;
-			return collisionFlags;
-		}
-
-		public bool SimpleMove(Vector3 speed)
-		{
-			Move((speed + Physics.gravity) * Time.deltaTime);
-			return isGrounded;
 		}
 	}
 
@@ -158,37 +119,14 @@ namespace UnityEngine
 		public Vector3 moveDirection { get; internal set; }
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
 		public bool useGravity = true;
 		public float mass = 1f;
-		public float drag;
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
-		public bool detectCollisions = true;
-		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force * Time.fixedDeltaTime / mass; break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				default: velocity += force; break;
-			}
-		}
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void Sleep() { velocity = Vector3.zero; }
-		public void WakeUp() { }
-	}
-
-	public class ContactPoint
-	{
-		public Vector3 point;
-		public Collider thisCollider, otherCollider;
+		// a force applied for one fixed step
+		public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime / mass; }
 	}
 
 	public class Collision
@@ -196,9 +134,7 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
-		public Rigidbody rigidbody => collider.attachedRigidbody;
-		public Vector3 relativeVelocity { get; internal set; }
-		public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
+
 	}
 
 	public static class Physics
@@ -232,7 +168,6 @@ namespace UnityEngine
 			if (ignore) { ignoredPairs.Add((a, b)); ignoredPairs.Add((b, a)); }
 			else { ignoredPairs.Remove((a, b)); ignoredPairs.Remove((b, a)); }
 		}
-		public static bool GetIgnoreCollision(Collider a, Collider b) => ignoredPairs.Contains((a, b));
 
 		internal static bool Ignored(Collider a, Collider b) =>
 			ignoredLayers[a.gameObject.layer & 31, b.gameObject.layer & 31] || ignoredPairs.Contains((a, b));
@@ -256,10 +191,9 @@ namespace UnityEngine
 					bool touching = b.Intersects(o.bounds);
 					if (!touching) { solidContacts.Remove((c, o)); continue; }
 					if (!solidContacts.Add((c, o))) continue;
-					Vector3 v = rb.velocity;
 					rb.velocity = Vector3.zero;
-					EngineLoop.Send(c.gameObject, "OnCollisionEnter", new object[] { new Collision { collider = o, relativeVelocity = v } });
-					EngineLoop.Send(o.gameObject, "OnCollisionEnter", new object[] { new Collision { collider = c, relativeVelocity = -v } });
+					EngineLoop.Send(c.gameObject, "OnCollisionEnter", new object[] { new Collision { collider = o } });
+					EngineLoop.Send(o.gameObject, "OnCollisionEnter", new object[] { new Collision { collider = c } });
 				}
 			}
 

@@ -9,36 +9,29 @@ namespace UnityEngine
 	public static class Time
 	{
 		static float scale = 1f;
-		static float frameDelta, frameUnscaled;
+		static float frameDelta;
 		internal static bool inFixedStep;
 		public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
 		public static float deltaTime => inFixedStep ? fixedDeltaTime : frameDelta;
-		public static float unscaledDeltaTime => frameUnscaled;
-		public static float smoothDeltaTime => frameDelta;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float fixedTime => time;
-		public static float timeSinceLevelLoad => time;
 		public static int frameCount { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 
 		internal static void BeginFrame(float dt)
 		{
 			frameCount++;
-			frameUnscaled = dt;
 			frameDelta = Math.Min(dt, maximumDeltaTime) * scale;
 			time += frameDelta;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
 		}
 
 		internal static void ResetClock()
 		{
 			scale = 1f;
-			frameDelta = frameUnscaled = 0;
-			time = unscaledTime = realtimeSinceStartup = 0;
+			frameDelta = 0;
+			time = realtimeSinceStartup = 0;
 			frameCount = 0;
 		}
 	}
@@ -47,7 +40,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public float deltaTime;
@@ -66,21 +58,15 @@ namespace UnityEngine
 	{
 		internal static Touch[] touchList = new Touch[0];
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
-		internal static bool mouseDown, mouseHeld, mouseUp;
+		internal static bool mouseDown;
 		public static Vector3 acceleration { get; internal set; }
 		public static Vector3 mousePosition { get; internal set; }
-		public static bool multiTouchEnabled { get; set; }
 
 		public static int touchCount => touchList.Length;
 		public static Touch[] touches => (Touch[])touchList.Clone();
-		public static Touch GetTouch(int index) => touchList[index];
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-		public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
-		public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
-		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
-		public static float GetAxis(string axisName) => 0f;
 
 		/// <summary>A key goes down this frame and comes up the next.</summary>
 		internal static void PressKey(KeyCode key)
@@ -89,15 +75,14 @@ namespace UnityEngine
 			keysHeld.Add(key);
 		}
 
-		// After a frame: held keys come up, the mouse button is released, touches end.
+		// After a frame: the keys pressed come up, the mouse button is released.
 		internal static void Advance()
 		{
 			keysUp.Clear();
 			keysUp.UnionWith(keysHeld);
 			keysHeld.Clear();
 			keysDown.Clear();
-			mouseUp = mouseHeld;
-			mouseHeld = mouseDown = false;
+			mouseDown = false;
 		}
 
 		internal static void Clear()
@@ -106,7 +91,7 @@ namespace UnityEngine
 			keysDown.Clear();
 			keysHeld.Clear();
 			keysUp.Clear();
-			mouseDown = mouseHeld = mouseUp = false;
+			mouseDown = false;
 		}
 	}
 
@@ -115,8 +100,6 @@ namespace UnityEngine
 		static int pendingWidth, pendingHeight;
 		public static int width { get; internal set; } = 720;
 		public static int height { get; internal set; } = 1280;
-		public static float dpi => 320f;
-		public static int sleepTimeout { get; set; }
 
 		// As in Unity, the new resolution takes effect at the end of the frame.
 		public static void SetResolution(int w, int h, bool fullscreen)
@@ -141,15 +124,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { Android = 11, IPhonePlayer = 8, LinuxPlayer = 13 }
-
 	public static class Application
 	{
-		public static RuntimePlatform platform => RuntimePlatform.Android;
-		public static bool isEditor => false;
-		public static bool isPlaying => true;
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static void Quit()
 		{
 			EngineLoop.output("[application] quit");
@@ -182,7 +158,6 @@ namespace UnityEngine.SceneManagement
 	{
 		public int buildIndex { get; internal set; }
 		public string name { get; internal set; }
-		public bool isLoaded => buildIndex >= 0;
 	}
 
 	public static class SceneManager
@@ -199,7 +174,6 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static Scene GetActiveScene() => active;
-		public static int sceneCountInBuildSettings => buildScenes.Count;
 
 		// As in Unity, the load happens at the end of the frame.
 		public static void LoadScene(int sceneBuildIndex)

@@ -62,7 +62,6 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteKey(string key) { dirty |= Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); dirty = true; }
 		public static void SetInt(string key, int value) { Values[key] = value; dirty = true; }
 		public static void SetFloat(string key, float value) { Values[key] = value; dirty = true; }
@@ -104,43 +103,16 @@ namespace UnityEngine
 	{
 		public string text { get; internal set; } = "";
 	}
-	public class Texture : Object
-	{
-		public int width => 1;
-		public int height => 1;
-	}
+	public class Texture : Object { }
 	public class Texture2D : Texture { }
 	public class Font : Object { }
-	public class Shader : Object
-	{
-		public static Shader Find(string name) => new Shader { name = name };
-	}
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
 		public Vector2 mainTextureScale = Vector2.one;
-		public Shader shader;
-		public Material() { }
-		public Material(Material source)
-		{
-			name = source.name;
-			color = source.color;
-			mainTexture = source.mainTexture;
-			mainTextureOffset = source.mainTextureOffset;
-			mainTextureScale = source.mainTextureScale;
-			shader = source.shader;
-		}
-		public Material(Shader shader) { this.shader = shader; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { mainTextureOffset = offset; }
 		public void SetTextureScale(string propertyName, Vector2 scale) { mainTextureScale = scale; }
-		public void SetColor(string propertyName, Color value) { color = value; }
-	}
-
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone => true;
 	}
 
 	public static class Resources
@@ -171,7 +143,7 @@ namespace UnityEngine
 			return asset;
 		}
 		public static void UnloadAsset(Object assetToUnload) { }
-		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
+		public static void UnloadUnusedAssets() { }
 	}
 
 	public static class Social
