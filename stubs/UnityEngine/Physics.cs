@@ -172,22 +172,26 @@ namespace UnityEngine
 		internal static bool Ignored(Collider a, Collider b) =>
 			ignoredLayers[a.gameObject.layer & 31, b.gameObject.layer & 31] || ignoredPairs.Contains((a, b));
 
-		static bool Moves(Collider c) => c is CharacterController || c.attachedRigidbody != null;
-
 		// One fixed step: falling bodies, then the trigger contacts.
 		internal static void Simulate(float dt)
 		{
-			foreach (Collider c in colliders.ToArray())
+			// each live collider's body, found once per step
+			List<Collider> live = colliders.FindAll(c => c.Live);
+			Dictionary<Collider, Rigidbody> bodies = new Dictionary<Collider, Rigidbody>();
+			foreach (Collider c in live) bodies[c] = c.attachedRigidbody;
+			bool Moves(Collider c) => c is CharacterController || bodies[c] != null;
+
+			foreach (Collider c in live)
 			{
-				Rigidbody rb = c.attachedRigidbody;
+				Rigidbody rb = bodies[c];
 				if (rb == null || rb.isKinematic || !c.Live || rb.gameObject != c.gameObject) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				rb.transform.position += rb.velocity * dt;
 				if (c.isTrigger) continue;
 				Bounds b = c.bounds;
-				foreach (Collider o in colliders.ToArray())
+				foreach (Collider o in live)
 				{
-					if (o == c || o.isTrigger || !o.Live || Ignored(c, o) || o.attachedRigidbody == rb) continue;
+					if (o == c || o.isTrigger || !o.Live || Ignored(c, o) || bodies[o] == rb) continue;
 					bool touching = b.Intersects(o.bounds);
 					if (!touching) { solidContacts.Remove((c, o)); continue; }
 					if (!solidContacts.Add((c, o))) continue;
@@ -198,7 +202,7 @@ namespace UnityEngine
 			}
 
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-			List<Collider> live = colliders.FindAll(c => c.Live);
+			live = live.FindAll(c => c.Live);
 			Dictionary<Collider, Bounds> boxes = new Dictionary<Collider, Bounds>();
 			foreach (Collider c in live) boxes[c] = c.bounds;
 			foreach (Collider a in live)
@@ -208,7 +212,7 @@ namespace UnityEngine
 				{
 					if (a == b || a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || Ignored(a, b)) continue;
 					if (Moves(b) && b.GetInstanceID() < a.GetInstanceID()) continue;
-					if (a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
+					if (bodies[a] != null && bodies[a] == bodies[b]) continue;
 					if (boxes[a].Intersects(boxes[b])) now.Add((a, b));
 				}
 			}
