@@ -168,7 +168,7 @@ namespace UnityEngine
 		{
 			if (loading) return;
 			List<GameObject> affected = new List<GameObject>();
-			CollectActive(go.transform, affected);
+			CollectActive(go.transform, affected, true);
 			foreach (GameObject g in affected)
 			{
 				foreach (Component c in g.components.ToArray())
@@ -187,10 +187,11 @@ namespace UnityEngine
 			}
 		}
 
-		// The object and the descendants whose own flag is set: the ones whose state follows it.
-		static void CollectActive(Transform t, List<GameObject> list)
+		// The object (its own flag may just have been cleared) and the descendants whose own flag is
+		// set: the ones whose state follows it.
+		static void CollectActive(Transform t, List<GameObject> list, bool root = false)
 		{
-			if (!t.go.activeFlag) return;
+			if (!root && !t.go.activeFlag) return;
 			list.Add(t.go);
 			foreach (Transform child in t.children.ToArray()) CollectActive(child, list);
 		}

@@ -43,15 +43,17 @@ public class RivalTests
 	public void TheThiefRunsAheadFromHisPieceAndVanishes()
 	{
 		TestHost host = Playing();
-		GameObject thief = GameManager.instance.nimus2_3[0];
-		RunUntil(host, () => thief.activeInHierarchy);
+		// the thief of level 3 or 4, whichever piece the track lays first
+		RunUntil(host, () => Array.Exists(GameManager.instance.nimus2_3, t => t.activeInHierarchy));
+		GameObject thief = Array.Find(GameManager.instance.nimus2_3, t => t.activeInHierarchy);
+		Transform piece = thief.transform.parent;
 		Assert.Null(thief.GetComponent<Nimus_Controller>().state);
 		RunUntil(host, () => thief.GetComponent<Nimus_Controller>().state == "Running", 10);
 		Assert.Null(thief.transform.parent);
 		float ahead = Vector3.Distance(thief.transform.position, Runner.transform.position);
 		RunUntil(host, () => !thief.activeSelf, 15);
 		Assert.True(ahead > 1);
-		Assert.Equal("L3_Thief", thief.transform.parent.name);
+		Assert.Equal(piece, thief.transform.parent);
 	}
 
 	[Fact]
@@ -60,8 +62,8 @@ public class RivalTests
 		TestHost host = Playing();
 		GameManager.instance.nightmareMode = true;
 		RunUntil(host, () => AudioSound.instance.GetComponent<AudioSource>().lastPlayed == AudioSound.instance.nightmare);
-		Assert.Equal("L3_Thief", Runner.current_piece.name);
-		Assert.False(GameManager.instance.nimus2_3[0].activeSelf);
+		Assert.EndsWith("_Thief", Runner.current_piece.name);
+		Assert.DoesNotContain(GameManager.instance.nimus2_3, t => t.activeSelf);
 	}
 
 	[Fact]

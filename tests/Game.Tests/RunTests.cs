@@ -98,6 +98,18 @@ public class RunTests
 	}
 
 	[Fact]
+	public void AGoblinKilledOnceIsFoughtAgainWhenItsPieceComesRound()
+	{
+		TestHost host = Playing(("Life_Sting", 6));
+		RunUntil(host, () => StatsManager.instance.killCount == 1);
+		Enemy goblin = Array.Find(Runner.current_piece.GetComponentsInChildren<Enemy>(), e => e.Dead);
+		RunUntil(host, () => !goblin.gameObject.activeInHierarchy);
+		RunUntil(host, () => goblin.gameObject.activeInHierarchy);
+		RunUntil(host, () => goblin.Dead);
+		Assert.Equal(6, Player_Life.instance.lifeCount);
+	}
+
+	[Fact]
 	public void GemsRaiseExperienceUntilALevelUp()
 	{
 		TestHost host = Playing();
@@ -304,10 +316,12 @@ public class RunTests
 		TestHost host = Playing(("Life_Sting", 3));
 		void RunInto<T>() where T : Component
 		{
-			RunUntil(host, () => Runner.current_piece.GetComponentInChildren<T>() != null && Runner.node <= 1);
+			float Ahead(Transform hazard) => Vector3.Dot(hazard.position - Runner.transform.position, Runner.transform.forward);
+			// on its piece, on the ground before it (a jump from the piece before may carry over it)
+			RunUntil(host, () => Runner.current_piece.GetComponentInChildren<T>() is T h && Runner.character_controller.isGrounded && Ahead(h.transform) > 5);
 			Transform hazard = Runner.current_piece.GetComponentInChildren<T>().transform;
 			// on past it, with no jump
-			RunUntil(host, () => Vector3.Dot(hazard.position - Runner.transform.position, Runner.transform.forward) < -2 || Runner.state != "Running", pilot: false);
+			RunUntil(host, () => Ahead(hazard) < -2 || Runner.state != "Running", pilot: false);
 		}
 		RunInto<DeathObstacle>();
 		Assert.Equal(2, Player_Life.instance.lifeCount);
@@ -315,7 +329,8 @@ public class RunTests
 		Runner.protection = true;
 		RunInto<DeathObstacle>();
 		Assert.Equal(2, Player_Life.instance.lifeCount);
-		Runner.protection = false;
+		// spikes from a fresh run, with every level of the lap ahead
+		host = Playing(("Life_Sting", 3));
 		RunInto<KillTrigger>();
 		Assert.Equal("Dead", Runner.state);
 	}
