@@ -191,6 +191,7 @@ public class Button_Collect : MonoBehaviour {
         // The in-memory coin manager is updated together with PlayerPrefs so the two do not
         // differ.
         CoinManager.instance.coinTotal = c;
+        StatsManager.instance.totalCoins = PlayerPrefs.GetInt("TotalCoinsStat");
 
         AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsMenu);
         // The label's original scale comes back at the end, so the label must not be destroyed

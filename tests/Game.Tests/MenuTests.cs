@@ -120,6 +120,11 @@ public class MenuTests
 		Assert.Equal("350", TestHost.Label("WalletCoins"));
 		host.Type("click Button_Collect", "wait 1.5");
 		Assert.Equal((350, 250), (PlayerPrefs.GetInt("CoinTotal"), PlayerPrefs.GetInt("TotalCoinsStat")));
+		// the lifetime stat shows the reward and keeps it through a run's game over
+		host.Type("click Button_BackChallenges", "click Button_Stats");
+		Assert.Equal("250", TestHost.Label("TotalCoins"));
+		StoreTests.GameOver(StoreTests.Die(host.Type("click Button_BackStats", "click Button_PlayGameFromMenu", "wait 5")));
+		Assert.Equal(250 + CoinManager.instance.coinCount, PlayerPrefs.GetInt("TotalCoinsStat"));
 		Assert.Empty(EngineLoop.errors);
 	}
 

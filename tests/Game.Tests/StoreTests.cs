@@ -22,13 +22,13 @@ public class StoreTests
 	}
 
 	// Runs on without input until the runner dies and the save-me offer shows.
-	static TestHost Die(TestHost host)
+	internal static TestHost Die(TestHost host)
 	{
 		for (int i = 0; i < 1800 && Player_Controller.instance.state != "Dead"; i++) host.Run(1f / 30, pilot: false);
 		return host.Type("wait 2.5");
 	}
 
-	static TestHost GameOver(TestHost host)
+	internal static TestHost GameOver(TestHost host)
 	{
 		host.Type("click Button_SkipSaveMe", "wait 1.5");
 		if (TestHost.Shown("Button_BackFromLevelUp")) host.Type("click Button_BackFromLevelUp");
