@@ -3078,14 +3078,14 @@ public class Button_SubMenu : MonoBehaviour
 			// FreeOffersManager pays for the visit when the game comes back to the foreground.
 			case "Button_LikeFacebook":
 			{
-				FreeOffersManager.instance.rewardFacebook = true;
+				if (!PlayerPrefs.HasKey("fb1101")) FreeOffersManager.instance.rewardFacebook = true;
 				Application.OpenURL("https://www.facebook.com/");
 				break;
 			}
 			
 			case "Button_FollowTwitter":
 			{
-				FreeOffersManager.instance.rewardTwitter = true;
+				if (!PlayerPrefs.HasKey("twitter1101")) FreeOffersManager.instance.rewardTwitter = true;
 				Application.OpenURL("https://twitter.com/");
 				break;
 			}

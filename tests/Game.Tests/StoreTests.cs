@@ -97,6 +97,11 @@ public class StoreTests
 		Assert.DoesNotContain("Button_LikeFacebook", StartupTests.Buttons(host));
 		Assert.DoesNotContain("Button_FollowTwitter", StartupTests.Buttons(host));
 		Assert.Empty(EngineLoop.errors);
+		// after a relaunch the saved keys pay nothing more, and the pages still open
+		host = Offers(Store(("CoinTotal", 200), ("fb1101", "fb1101"), ("twitter1101", "twitter1101")));
+		host.Type("click Button_LikeFacebook", "click Button_FollowTwitter", "background", "foreground", "wait 0.5");
+		Assert.Contains("open url https://www.facebook.com/\n[application] open url https://twitter.com/", host.output.ToString());
+		Assert.Equal(200, Pref("CoinTotal"));
 	}
 
 	[Fact]
