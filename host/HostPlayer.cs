@@ -93,6 +93,7 @@ public class HostPlayer
 			case "tap": Tap(1); break;
 			case "doubletap": Tap(2); break;
 			case "swipe": Swipe(arg); break;
+			case "slide": Slide(arg); break;
 			case "tilt":
 				Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0, 0);
 				Frame();
@@ -138,6 +139,22 @@ public class HostPlayer
 		return false;
 	}
 
+	/// <summary>NGUI's slider drag: sets sliderValue of the active slider of that name (the game listens for no change).</summary>
+	void Slide(string arg)
+	{
+		int space = arg.LastIndexOf(' ');
+		string name = space > 0 ? arg.Substring(0, space) : arg;
+		foreach (GameObject go in EngineLoop.objects.ToArray())
+		{
+			UISlider s = go.GetComponent<UISlider>();
+			if (go.name != name || !go.activeInHierarchy || s == null || !s.enabled) continue;
+			s.sliderValue = float.Parse(arg.Substring(space + 1), CultureInfo.InvariantCulture);
+			Frame();
+			return;
+		}
+		output.WriteLine("nothing named " + name + " can be slid");
+	}
+
 	void Tap(int count)
 	{
 		Vector2 at = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
@@ -167,17 +184,20 @@ public class HostPlayer
 		while (touchFrames.Count > 0) Frame();
 	}
 
-	/// <summary>What the screen shows: labels, sprites, clickable buttons and the player.</summary>
+	/// <summary>What the screen shows: labels, sliders, sprites, clickable buttons and the player.</summary>
 	public string Screen()
 	{
-		StringBuilder labels = new StringBuilder(), sprites = new StringBuilder(), buttons = new StringBuilder();
+		StringBuilder labels = new StringBuilder(), sliders = new StringBuilder(), sprites = new StringBuilder(), buttons = new StringBuilder();
 		foreach (GameObject go in EngineLoop.objects)
 		{
 			if (!go.activeInHierarchy) continue;
+			string path = (go.transform.parent != null ? go.transform.parent.name + "/" : "") + go.name;
 			foreach (UILabel l in go.GetComponents<UILabel>())
 			{
-				if (l.enabled && !string.IsNullOrEmpty(l.text)) labels.AppendLine($"  {(go.transform.parent != null ? go.transform.parent.name + "/" : "")}{go.name}: {l.text}");
+				if (l.enabled && !string.IsNullOrEmpty(l.text)) labels.AppendLine($"  {path}: {l.text}");
 			}
+			UISlider slider = go.GetComponent<UISlider>();
+			if (slider != null && slider.enabled) sliders.AppendLine($"  {path}: {slider.sliderValue:0.##}");
 			foreach (UISprite s in go.GetComponents<UISprite>())
 			{
 				if (s.enabled && !string.IsNullOrEmpty(s.spriteName) && s.spriteName != "button") sprites.Append(' ').Append(s.spriteName);
@@ -188,6 +208,7 @@ public class HostPlayer
 		StringBuilder b = new StringBuilder();
 		b.AppendLine($"scene {SceneManager.GetActiveScene().buildIndex} ({SceneManager.GetActiveScene().name}), time scale {Time.timeScale:0.####}");
 		b.Append("labels:\n").Append(labels);
+		if (sliders.Length > 0) b.Append("sliders:\n").Append(sliders);
 		if (sprites.Length > 0) b.Append("sprites:").Append(sprites).AppendLine();
 		if (buttons.Length > 0) b.Append("buttons:").Append(buttons).AppendLine();
 		string player = PlayerLine();

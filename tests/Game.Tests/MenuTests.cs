@@ -86,10 +86,8 @@ public class MenuTests
 	public void OptionsLoadAndSaveTheSliders()
 	{
 		TestHost host = Menu(("Sensitivity", 0.3f), ("MusicVolume", 0.4f), ("SoundVolume", 0.7f)).Type("click Button_Options");
-		UISlider music = TestHost.Find<UISlider>("MusicSlider");
-		Assert.Equal((0.3f, 0.4f, 0.7f), (TestHost.Find<UISlider>("SensitivitySlider").sliderValue, music.sliderValue, TestHost.Find<UISlider>("SoundSlider").sliderValue));
-		music.sliderValue = 0.2f;
-		host.Type("click Button_BackOptions");
+		Assert.Contains("OptionsMain/SensitivitySlider: 0.3\n  OptionsMain/MusicSlider: 0.4\n  OptionsMain/SoundSlider: 0.7\n", host.Screen());
+		host.Type("slide MusicSlider 0.2", "click Button_BackOptions");
 		Assert.Equal((0.3f, 0.2f, 0.7f), (PlayerPrefs.GetFloat("Sensitivity"), PlayerPrefs.GetFloat("MusicVolume"), PlayerPrefs.GetFloat("SoundVolume")));
 		Assert.True(TestHost.Shown("MenuUI"));
 	}
