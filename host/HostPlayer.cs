@@ -184,10 +184,11 @@ public class HostPlayer
 		while (touchFrames.Count > 0) Frame();
 	}
 
-	/// <summary>What the screen shows: labels, sliders, sprites, clickable buttons and the player.</summary>
+	/// <summary>What the screen shows: labels, sliders, sprites, clickable buttons, the player and the rivals.</summary>
 	public string Screen()
 	{
-		StringBuilder labels = new StringBuilder(), sliders = new StringBuilder(), sprites = new StringBuilder(), buttons = new StringBuilder();
+		StringBuilder labels = new StringBuilder(), sliders = new StringBuilder(), sprites = new StringBuilder(), buttons = new StringBuilder(),
+			rivals = new StringBuilder();
 		foreach (GameObject go in EngineLoop.objects)
 		{
 			if (!go.activeInHierarchy) continue;
@@ -198,6 +199,8 @@ public class HostPlayer
 			}
 			UISlider slider = go.GetComponent<UISlider>();
 			if (slider != null && slider.enabled) sliders.AppendLine($"  {path}: {slider.sliderValue:0.##}");
+			Nimus_Controller rival = go.GetComponent<Nimus_Controller>();
+			if (rival != null) rivals.AppendLine($"rival {go.name}: {At(go.transform.position)} state {rival.state ?? "null"}");
 			foreach (UISprite s in go.GetComponents<UISprite>())
 			{
 				if (s.enabled && !string.IsNullOrEmpty(s.spriteName) && s.spriteName != "button") sprites.Append(' ').Append(s.spriteName);
@@ -213,6 +216,7 @@ public class HostPlayer
 		if (buttons.Length > 0) b.Append("buttons:").Append(buttons).AppendLine();
 		string player = PlayerLine();
 		if (player != null) b.AppendLine(player);
+		b.Append(rivals);
 		return b.ToString();
 	}
 
@@ -229,7 +233,6 @@ public class HostPlayer
 	{
 		Player_Controller pc = Player_Controller.instance;
 		if (pc == null) return null;
-		Vector3 p = pc.transform.position;
 		string clip = "none";
 		foreach (Animation anim in new[] { pc.sting, pc.lioness })
 		{
@@ -237,6 +240,8 @@ public class HostPlayer
 			foreach (AnimationState s in anim) if (s.enabled) clip = s.name;
 		}
 		string piece = pc.current_piece != null ? " on " + pc.current_piece.name : "";
-		return $"player: ({p.x:0.0}, {p.y:0.0}, {p.z:0.0}){piece} state {pc.state ?? "null"} {pc.sub_state} animation {clip}";
+		return $"player: {At(pc.transform.position)}{piece} state {pc.state ?? "null"} {pc.sub_state} animation {clip}";
 	}
+
+	static string At(Vector3 p) => $"({p.x:0.0}, {p.y:0.0}, {p.z:0.0})";
 }
