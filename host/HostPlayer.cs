@@ -184,7 +184,7 @@ public class HostPlayer
 		while (touchFrames.Count > 0) Frame();
 	}
 
-	/// <summary>What the screen shows: labels, sliders, sprites, clickable buttons, the player and the rivals.</summary>
+	/// <summary>What the screen shows: labels, sliders, sprites, clickable buttons, the player, the rivals and the camera.</summary>
 	public string Screen()
 	{
 		StringBuilder labels = new StringBuilder(), sliders = new StringBuilder(), sprites = new StringBuilder(), buttons = new StringBuilder(),
@@ -217,6 +217,7 @@ public class HostPlayer
 		string player = PlayerLine();
 		if (player != null) b.AppendLine(player);
 		b.Append(rivals);
+		if (Camera.main != null) b.AppendLine("camera: " + At(Camera.main.transform.position));
 		return b.ToString();
 	}
 

@@ -10,10 +10,10 @@ public class CutsceneViewerTests
 	public void PlayRunsTheCutsceneAndBringsTheButtonsBack()
 	{
 		TestHost host = new TestHost("cutscenes");
-		Vector3 start = Camera.main.transform.position;
+		Assert.Contains("camera: (0.0, 5.0, -20.0)\n", host.Screen());
 		host.Type("click Play", "wait 2");
 		Assert.Null(ButtonLabel("NextScene"));
-		Assert.NotEqual(start, Camera.main.transform.position);
+		Assert.DoesNotContain("camera: (0.0, 5.0, -20.0)\n", host.Screen());
 		host.Type("wait 14");
 		Assert.Equal(new[] { "Play", "Next", "Previous", "Restart" },
 			new[] { ButtonLabel("Play"), ButtonLabel("NextScene"), ButtonLabel("PreviousScene"), ButtonLabel("Restart") });
