@@ -274,7 +274,7 @@ static class GameUI
 		Path("CharOut", null, new Vector3(0, 2, -2994), new Vector3(0, 3, -2960), new Vector3(0, 4, -2890));
 
 		// final cutscene: the two swipe prompts
-		w.cutscene.swipes = new[] { Sprite("SwipeDown", P(ui, 15)), Sprite("SwipeUp", P(ui, 15)) };
+		w.cutscene.swipes = new[] { Sprite("SwipeDown", P(ui, 15), "SwipeDown"), Sprite("SwipeUp", P(ui, 15), "SwipeUp") };
 		foreach (UISprite swipe in w.cutscene.swipes) swipe.gameObject.SetActive(false);
 	}
 

@@ -101,10 +101,12 @@ public class RivalTests
 		TestHost host = AtTheBoss(winTheFight: true);
 		RunUntil(host, () => Runner.state == null);
 		host.Type("wait 10");
-		Assert.True(TestHost.Shown("SwipeDown"));
+		Assert.Contains("sprites: SwipeDown\n", host.Screen());
 		host.Type("swipe up", "wait 1");
 		Assert.False(PlayerPrefs.HasKey("KillNimus"));
-		host.Type("swipe down", "wait 12", "swipe up", "wait 6");
+		host.Type("swipe down", "wait 13");
+		Assert.Contains("sprites: SwipeUp\n", host.Screen());
+		host.Type("swipe up", "wait 6");
 		Assert.Equal("KillNimus", PlayerPrefs.GetString("KillNimus"));
 		Assert.True(PlayerPrefs.HasKey("NimusKing"));
 		Assert.True(Battle.nimusDefeated);
