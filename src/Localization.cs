@@ -12,6 +12,14 @@ public class Localization : MonoBehaviour
 
 	string[] languages;
 	Dictionary<string, string[]> strings = new Dictionary<string, string[]>();
+	// The saved language's flag, as the language buttons in Button_SubMenu set it.
+	static Dictionary<string, string> icons = new Dictionary<string, string>
+	{
+		{ "Chinese", "china_square_icon_64" }, { "HongKong", "hong_kong_square_icon_64" }, { "Taiwan", "republic_of_china_square_icon_64" },
+		{ "Japanese", "japan_square_icon_64" }, { "Mexico", "mexico_square_icon_64" }, { "Spanish", "spain_square_icon_64" },
+		{ "English", "united_states_of_america_square_icon_64" }, { "French", "france_square_icon_64" },
+		{ "German", "germany_square_icon_64" }, { "Italian", "italy_square_icon_64" },
+	};
 
 	/// <summary>
 	/// Resources/Localization.csv: a KEY column, then one column per language as named in the
@@ -40,6 +48,11 @@ public class Localization : MonoBehaviour
 		if (PlayerPrefs.HasKey("Language"))
 		{
 			StartCoroutine("LoadFont", currentLanguage);
+		}
+
+		if (SceneManager.GetActiveScene().buildIndex == 1)
+		{
+			languageIcon.spriteName = icons[currentLanguage];
 		}
 	}
 

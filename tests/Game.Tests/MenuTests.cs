@@ -108,6 +108,12 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void TheTitleShowsTheSavedLanguagesFlag()
+	{
+		Assert.Contains(" germany_square_icon_64", TestHost.Title(("Language", "German")).Screen());
+	}
+
+	[Fact]
 	public void FinishedChallengePaysOnce()
 	{
 		TestHost host = Menu(("CoinTotal", 100), ("ChallengeScore", 10000000)).Type("click Button_Challenges");
