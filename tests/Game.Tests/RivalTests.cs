@@ -50,7 +50,7 @@ public class RivalTests
 		Assert.Null(thief.GetComponent<Nimus_Controller>().state);
 		RunUntil(host, () => thief.GetComponent<Nimus_Controller>().state == "Running", 10);
 		Assert.Null(thief.transform.parent);
-		Assert.Matches(@"\nrival Nimus2: \(.+\) state Running\n", host.Screen());
+		Assert.Matches($@"\nrival {thief.name}: \(.+\) state Running\n", host.Screen());
 		float ahead = Vector3.Distance(thief.transform.position, Runner.transform.position);
 		RunUntil(host, () => !thief.activeSelf, 15);
 		Assert.True(ahead > 1);
