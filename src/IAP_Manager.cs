@@ -11,7 +11,6 @@ public class IAP_Manager : MonoBehaviour
 	public Collider[] buttons;
 	public UILabel[] purchaseLabels, menuLabels;
 	public Collider buttonBack;
-	string[] skus;
 	
 	void Awake()
 	{
@@ -20,7 +19,7 @@ public class IAP_Manager : MonoBehaviour
 		GoogleIABManager.purchaseSucceededEvent += PurchaseSuccessful;
 		GoogleIABManager.purchaseFailedEvent += PurchaseFailed;
 		
-		skus = new string[]
+		var skus = new string[]
 		{
 		"com.fensarix.xpmultiplier10", 		//0
 		"com.fensarix.xpmultiplier5",			//1	
@@ -51,11 +50,11 @@ public class IAP_Manager : MonoBehaviour
 		GoogleIABManager.queryInventorySucceededEvent += CheckConsumables;
 	}
 	
-	// A store item buys the SKU its name ends with; the totals are cached first for PurchaseSuccessful.
+	// A store item buys the SKU named after it; the totals are cached first for PurchaseSuccessful.
 	public void Purchase(string item)
 	{
 		CachePrefs();
-		GoogleIAB.purchaseProduct(System.Array.Find(skus, sku => sku.EndsWith("." + item)));
+		GoogleIAB.purchaseProduct("com.fensarix." + item);
 	}
 	
 	//OLD PREFS TO CACHE ON NOT IN STORE

@@ -35,10 +35,7 @@ public class Localization : MonoBehaviour
 		languages = rows[0];
 		for (int i = 1; i < rows.Count; i++)
 		{
-			if (rows[i].Length > 1)
-			{
-				strings[rows[i][0]] = rows[i];
-			}
+			strings[rows[i][0]] = rows[i];
 		}
 	}
 
@@ -56,7 +53,7 @@ public class Localization : MonoBehaviour
 		}
 	}
 
-	// A missing key answers the key; an empty cell answers the English text.
+	// A missing key answers the key.
 	public string Get(string key)
 	{
 		string[] row;
@@ -64,8 +61,7 @@ public class Localization : MonoBehaviour
 		{
 			return key;
 		}
-		int column = System.Array.IndexOf(languages, currentLanguage);
-		return column > 0 && column < row.Length && row[column] != "" ? row[column] : row[1];
+		return row[System.Array.IndexOf(languages, currentLanguage)];
 	}
 
 	public IEnumerator LoadFont(string language)
@@ -80,53 +76,31 @@ public class Localization : MonoBehaviour
 		}
 	}
 
-	// RFC 4180: commas split cells, a quoted cell may hold commas, line breaks and "" for a quote.
+	// Commas split cells, but not inside a quoted cell; the file ends with a line break.
 	static List<string[]> ParseCsv(string text)
 	{
 		List<string[]> rows = new List<string[]>();
-		List<string> cells = new List<string>();
-		StringBuilder cell = new StringBuilder();
-		bool quoted = false;
-		for (int i = 0; i < text.Length; i++)
+		foreach (string line in text.TrimEnd('\n').Split('\n'))
 		{
-			char c = text[i];
-			if (quoted)
+			List<string> cells = new List<string>();
+			StringBuilder cell = new StringBuilder();
+			bool quoted = false;
+			foreach (char c in line)
 			{
-				if (c != '"')
+				if (c == '"')
 				{
-					cell.Append(c);
+					quoted = !quoted;
 				}
-				else if (i + 1 < text.Length && text[i + 1] == '"')
+				else if (c == ',' && !quoted)
 				{
-					cell.Append('"');
-					i++;
+					cells.Add(cell.ToString());
+					cell.Length = 0;
 				}
 				else
 				{
-					quoted = false;
+					cell.Append(c);
 				}
 			}
-			else if (c == '"')
-			{
-				quoted = true;
-			}
-			else if (c == ',' || c == '\n')
-			{
-				cells.Add(cell.ToString());
-				cell.Length = 0;
-				if (c == '\n')
-				{
-					rows.Add(cells.ToArray());
-					cells.Clear();
-				}
-			}
-			else if (c != '\r')
-			{
-				cell.Append(c);
-			}
-		}
-		if (cell.Length > 0 || cells.Count > 0)
-		{
 			cells.Add(cell.ToString());
 			rows.Add(cells.ToArray());
 		}

@@ -407,9 +407,7 @@ public class UIManager : MonoBehaviour {
 			}
 			gameOverPanels[5].SetActive(true);
 		}
-		if (PluginsManager.instance != null) {
-			PluginsManager.instance.ShowInterstitial();
-		}
+		PluginsManager.instance.ShowInterstitial();
 	}
 
 	IEnumerator Slide(Transform target, Vector3 from, Vector3 to) {
