@@ -1,4 +1,3 @@
-using Prime31;
 using UnityEngine;
 using Xunit;
 
@@ -158,8 +157,7 @@ public class MenuTests
 		Assert.True(TestHost.Shown("StorePage"));
 		Assert.False(TestHost.Shown("MenuUI"));
 		Assert.Equal("75", TestHost.Label("WalletCoins"));
-		GoogleIAB.purchaseProduct("gem5");
-		host.Type("wait 0.1");
+		host.Type("click Item_gem5", "wait 0.1");
 		Assert.Equal("Purchase Failed", TestHost.Label("PurchaseTitle"));
 		Assert.False(TestHost.Shown("StorePage"));
 		host.Type("click Button_BackPurchase");

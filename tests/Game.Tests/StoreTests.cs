@@ -138,17 +138,18 @@ public class StoreTests
 	[Fact]
 	public void OnlyABetterRunReplacesTheBestScore()
 	{
-		GameOver(Die(TestHost.Title(("Score", 1)).Type("click Button_Play", "wait 5")));
+		TestHost host = GameOver(Die(TestHost.Title(("Score", 1)).Type("click Button_Play", "wait 5")));
 		int score = ScoreManager.instance.endScore;
 		Assert.True(score > 1);
 		Assert.Equal((score, score), (Pref("Score"), Pref("ScoreNR")));
-		Assert.Equal(score, Social.scores["Score"]);
-		Assert.Equal(score, Social.scores["ScoreNR"]);
+		host.Type("click Button_MenuGameOver", "click Button_Stats");
+		Assert.Equal(score.ToString(), TestHost.Label("BestScore"));
 
-		GameOver(Die(TestHost.Title(("Score", 100000000)).Type("click Button_Play", "wait 5")));
+		host = GameOver(Die(TestHost.Title(("Score", 100000000)).Type("click Button_Play", "wait 5")));
 		Assert.True(ScoreManager.instance.endScore < 100000000);
 		Assert.Equal(100000000, Pref("Score"));
-		Assert.Equal(100000000, Social.scores["Score"]);
+		host.Type("click Button_MenuGameOver", "click Button_Stats");
+		Assert.Equal("100000000", TestHost.Label("BestScore"));
 	}
 
 	[Fact]
