@@ -161,7 +161,6 @@ public class HostPlayer
 		touchFrames.Enqueue(new[] { new Touch { position = at, tapCount = count, phase = TouchPhase.Began } });
 		touchFrames.Enqueue(new[] { new Touch { position = at, tapCount = count, phase = TouchPhase.Ended } });
 		Input.mouseDown = true;
-		Input.mousePosition = at;
 		Frame();
 		Frame();
 	}
@@ -179,7 +178,7 @@ public class HostPlayer
 		touchFrames.Enqueue(new[] { new Touch { position = at, phase = TouchPhase.Began, tapCount = 1 } });
 		for (int i = 1; i <= 4; i++)
 		{
-			touchFrames.Enqueue(new[] { new Touch { position = at + step * i, deltaPosition = step, deltaTime = FrameTime, phase = i < 4 ? TouchPhase.Moved : TouchPhase.Ended, tapCount = 1 } });
+			touchFrames.Enqueue(new[] { new Touch { position = at + step * i, phase = i < 4 ? TouchPhase.Moved : TouchPhase.Ended, tapCount = 1 } });
 		}
 		while (touchFrames.Count > 0) Frame();
 	}

@@ -36,22 +36,18 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
 		public Vector2 position;
-		public Vector2 deltaPosition;
-		public float deltaTime;
 		public int tapCount;
 		public TouchPhase phase;
 	}
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Home = 278, Menu = 319,
-		Mouse0 = 323, Mouse1 = 324
+		Escape = 27, Home = 278
 	}
 
 	public static class Input
@@ -60,7 +56,6 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
 		internal static bool mouseDown;
 		public static Vector3 acceleration { get; internal set; }
-		public static Vector3 mousePosition { get; internal set; }
 
 		public static int touchCount => touchList.Length;
 		public static Touch[] touches => (Touch[])touchList.Clone();
