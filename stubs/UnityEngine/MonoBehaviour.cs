@@ -63,8 +63,6 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public static void print(object message) => Debug.Log(message);
-
 		public Coroutine StartCoroutine(IEnumerator routine) => StartRoutine(routine, null);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -111,14 +109,6 @@ namespace UnityEngine
 				if (c.owner == this && c.methodName == methodName) c.done = true;
 			}
 		}
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in EngineLoop.coroutines)
-			{
-				if (c.owner == this && c.routine == routine) c.done = true;
-			}
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.done = true; }
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in EngineLoop.coroutines)
@@ -129,7 +119,5 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) =>
 			EngineLoop.invokes.Add(new EngineLoop.PendingInvoke { owner = this, method = methodName, due = Time.time + time });
-		public void CancelInvoke() => EngineLoop.invokes.RemoveAll(i => ReferenceEquals(i.owner, this));
-		public void CancelInvoke(string methodName) => EngineLoop.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName);
 	}
 }

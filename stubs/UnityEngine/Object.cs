@@ -23,7 +23,6 @@ namespace UnityEngine
 			return an || bn ? an && bn : ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object o) => !IsNull(o);
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
 		public override int GetHashCode() => id;
 		public override string ToString() => name;
@@ -47,7 +46,6 @@ namespace UnityEngine
 		public int layer;
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -56,12 +54,7 @@ namespace UnityEngine
 			components.Add(transform);
 			EngineLoop.objects.Add(this);
 		}
-		public GameObject(string name, params Type[] types) : this(name)
-		{
-			foreach (Type t in types) AddComponent(t);
-		}
 
-		public GameObject gameObject => this;
 		public bool activeSelf => activeFlag;
 		public bool activeInHierarchy
 		{
@@ -83,8 +76,6 @@ namespace UnityEngine
 			bool after = activeInHierarchy;
 			if (before != after) EngineLoop.HierarchyActivationChanged(this, after);
 		}
-
-		public bool CompareTag(string t) => tag == t;
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
@@ -133,7 +124,6 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName) => EngineLoop.Send(this, methodName, null);
-		public void SendMessage(string methodName, object value) => EngineLoop.Send(this, methodName, new[] { value });
 
 		public static GameObject Find(string name)
 		{
@@ -166,14 +156,9 @@ namespace UnityEngine
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string t) => go.tag == t;
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string methodName) => go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component
