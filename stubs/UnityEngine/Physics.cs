@@ -11,9 +11,6 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		public Vector3 min, max;
-		public Bounds(Vector3 center, Vector3 size) { min = center - size * 0.5f; max = center + size * 0.5f; }
-		public Vector3 center => (min + max) * 0.5f;
-		public Vector3 size => max - min;
 		public bool Intersects(Bounds b) =>
 			min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
 	}
@@ -65,9 +62,7 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
-		internal override Vector3 LocalCenter => center;
 		internal override Vector3 LocalSize => Vector3.one * radius * 2f;
 	}
 
@@ -104,7 +99,7 @@ namespace UnityEngine
 				{
 					transform.position += new Vector3(0, y - b.min.y, 0);
 					isGrounded = true;
-					EngineLoop.Send(gameObject, "OnControllerColliderHit", new object[] { new ControllerColliderHit { controller = this, collider = ground, moveDirection = motion.normalized } });
+					EngineLoop.Send(gameObject, "OnControllerColliderHit", new object[] { new ControllerColliderHit { collider = ground } });
 				}
 			}
 		}
@@ -112,11 +107,8 @@ namespace UnityEngine
 
 	public class ControllerColliderHit
 	{
-		public CharacterController controller { get; internal set; }
 		public Collider collider { get; internal set; }
-		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
-		public Vector3 moveDirection { get; internal set; }
 	}
 
 	public class Rigidbody : Component
@@ -132,7 +124,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
-		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
 
 	}

@@ -109,10 +109,8 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Vector2 mainTextureOffset;
-		public Vector2 mainTextureScale = Vector2.one;
-		public void SetTextureOffset(string propertyName, Vector2 offset) { mainTextureOffset = offset; }
-		public void SetTextureScale(string propertyName, Vector2 scale) { mainTextureScale = scale; }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { }
+		public void SetTextureScale(string propertyName, Vector2 scale) { }
 	}
 
 	public static class Resources
@@ -128,7 +126,6 @@ namespace UnityEngine
 			}
 			return Load(path, typeof(TextAsset));
 		}
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 		public static Object Load(string path, Type type)
 		{
 			if (type == typeof(TextAsset) || type == typeof(Object))
