@@ -4,8 +4,8 @@ using UnityEngine;
 
 namespace Prime31
 {
-	public enum AdMobAndroidAd { phone320x50, tablet300x250, tablet468x60, tablet728x90, smartBanner }
-	public enum AdMobAdPlacement { TopLeft, TopCenter, TopRight, Centered, BottomLeft, BottomCenter, BottomRight }
+	public enum AdMobAndroidAd { smartBanner }
+	public enum AdMobAdPlacement { BottomCenter }
 
 	public static class AdMobAndroid
 	{
