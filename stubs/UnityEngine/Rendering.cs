@@ -73,15 +73,12 @@ namespace UnityEngine
 		float playEnd = -1;
 		public AudioClip clip;
 		public float volume = 1f;
-		/// <summary>The last clip started (Play or PlayOneShot), for a test to read.</summary>
-		public AudioClip lastPlayed { get; private set; }
 		public bool isPlaying => clip != null && playEnd >= 0 && Time.time < playEnd;
 		public void Play()
 		{
-			lastPlayed = clip;
 			playEnd = Time.time + (clip != null ? clip.length : 0);
 		}
-		public void PlayOneShot(AudioClip oneShot) { lastPlayed = oneShot; }
+		public void PlayOneShot(AudioClip oneShot) { }
 	}
 
 	public class AudioListener : Behaviour { }

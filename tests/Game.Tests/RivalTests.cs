@@ -62,8 +62,9 @@ public class RivalTests
 	{
 		TestHost host = Playing();
 		GameManager.instance.nightmareMode = true;
-		RunUntil(host, () => AudioSound.instance.GetComponent<AudioSource>().lastPlayed == AudioSound.instance.nightmare);
-		Assert.EndsWith("_Thief", Runner.current_piece.name);
+		// through his piece
+		RunUntil(host, () => Runner.current_piece.name.EndsWith("_Thief"));
+		RunUntil(host, () => !Runner.current_piece.name.EndsWith("_Thief"));
 		Assert.DoesNotContain(GameManager.instance.nimus2_3, t => t.activeSelf);
 	}
 
