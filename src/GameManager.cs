@@ -834,6 +834,7 @@ public class GameManager : MonoBehaviour {
 		Player_Controller.instance.node = 1;
 		Player_Controller.instance.state = "Idle";
 		Player_Controller.instance.sub_state = "Grounded";
+		Player_Controller.instance.fall_off_cliff = false;
 		// reset weapon trail
 		Player_Controller.meleeWeaponTrail.Emit = false;
 		if (activePlayer == "Lioness") {

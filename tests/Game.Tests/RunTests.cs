@@ -283,6 +283,20 @@ public class RunTests
 	}
 
 	[Fact]
+	public void EveryFallInTheTutorialEndsAndPutsTheRunnerBack()
+	{
+		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
+		for (int fall = 0; fall < 2; fall++)
+		{
+			RunUntil(host, () => Runner.current_piece.type == TriggerState.turnLeft && Runner.node <= 1);
+			RunUntil(host, () => Runner.state == "Dead", pilot: false);
+			Assert.True(Runner.fall_off_cliff);
+			host.Type("wait 4.5");
+			Assert.Equal("Running", Runner.state);
+		}
+	}
+
+	[Fact]
 	public void AnAttackedChestPaysOnce()
 	{
 		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
