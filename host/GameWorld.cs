@@ -276,6 +276,8 @@ static class GameWorld
 		track.Levels[6].lastlevel = true;
 		track.Levels[6].jumpbacklevel = 2;
 
+		// the level timer waits for the run (GameManager.HideIntro unfreezes it)
+		track.Frozen = true;
 		// the scene opens with level 0's first piece laid at the start
 		Transform first = track.Levels[0].Sections[0].transform;
 		first.position = start;

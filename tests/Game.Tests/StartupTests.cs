@@ -61,6 +61,13 @@ public class StartupTests
 	}
 
 	[Fact]
+	public void ARunStartedAfterALongWaitOnTheTitleStartsInLevel0()
+	{
+		TestHost.Title().Type("wait 9", "click Button_Play", "wait 5");
+		Assert.StartsWith("L0_", Player_Controller.instance.current_piece.name);
+	}
+
+	[Fact]
 	public void EscapeAsksBeforeQuitting()
 	{
 		TestHost host = TestHost.Title().Type("key escape");
