@@ -340,12 +340,12 @@ static class GameWorld
 		retire.Add<DeactivateTrigger>();
 	}
 
-	static void Gems(PiecePrefab piece, float z)
+	static void Gems(PiecePrefab piece, float z, int count = 5, float step = 3)
 	{
 		GameObject row = Make("Gems", piece.transform);
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < count; i++)
 		{
-			GameObject gem = Make("Gem" + i, row.transform, new Vector3(0, 1, z + i * 3));
+			GameObject gem = Make("Gem" + i, row.transform, new Vector3(0, 1, z + i * step));
 			gem.Add<SphereCollider>().isTrigger = true;
 		}
 		piece.Coins.Add(row);
@@ -399,10 +399,12 @@ static class GameWorld
 			bar.gameObject.Add<DeathObstacle>().dot = kind;
 			piece.Obstacles.Add(bar.gameObject);
 		}
-		else if (!enemy && !rope)
+		else if (!enemy && !rope && level != 1)
 		{
 			Gems(piece, 8);
 		}
+		// the tutorial's pieces carry a gem every metre: more than the 200 a new hero's rage bar takes
+		if (level == 1) Gems(piece, 1, 39, 1);
 		if (enemy) piece.Enemies.Add(Goblin(t, level, name.EndsWith("Golem") ? "Golem" : "Goblin"));
 		if (chest)
 		{

@@ -420,6 +420,7 @@ public class Player_Controller : MonoBehaviour {
 		if (piece != null && other.transform.parent != null && piece.Coins.Contains(other.transform.parent.gameObject)) {
 			other.gameObject.SetActive(false);
 			XPManager.instance.AddExperience();
+			RageManager.instance.AddRage();
 			PlaySound(AudioSound.instance.powerCollect);
 			return;
 		}

@@ -124,9 +124,9 @@ public class RunTests
 	[Fact]
 	public void AFullRageBarAndADoubleTapFireTheSavedAbility()
 	{
-		TestHost host = Playing(("RageAbility", "FrenziedBlade"));
-		RageManager.instance.rageSlider.sliderValue = 0.999f;
-		RageManager.instance.AddRage();
+		// gems fill the bar: 50 of them at the highest multiplier
+		TestHost host = Playing(("RageAbility", "FrenziedBlade"), ("RageMultiplier_Sting", 4));
+		RunUntil(host, () => RageManager.instance.rageSlider.sliderValue >= 1 && Runner.state == "Running");
 		host.Type("tap");
 		Assert.False(Runner.frenziedBlade);
 		host.Type("doubletap");
@@ -260,9 +260,8 @@ public class RunTests
 		host.Type("click Button_AttackTutorial");
 		Assert.True(TestHost.Shown("Tutorial5"));
 
-		RageManager.instance.rageSlider.sliderValue = 1;
-		host.Type("wait 0.1");
-		Assert.True(TestHost.Shown("Button_RageTutorial"));
+		// the tutorial's gems fill a new hero's rage bar
+		RunUntil(host, () => TestHost.Shown("Button_RageTutorial"));
 		Assert.Equal(0.0001f, Time.timeScale);
 		host.Type("click Button_RageTutorial");
 		Assert.Equal(1f, Time.timeScale);
