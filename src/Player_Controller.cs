@@ -490,7 +490,10 @@ public class Player_Controller : MonoBehaviour {
 		if (protection || invincible || revive) {
 			return;
 		}
-		Physics.IgnoreCollision(hazard, character_controller, true);
+		// not for an enemy: its blow switches its trigger off until it is laid again, and an ignored pair would keep it out of later meetings
+		if (hazard.GetComponent<Enemy>() == null) {
+			Physics.IgnoreCollision(hazard, character_controller, true);
+		}
 		Player_Life.instance.lifeCount--;
 		if (kind == DeathObstacleType.Death || Player_Life.instance.lifeCount <= 0) {
 			EmitTrail(false);

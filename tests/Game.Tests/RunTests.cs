@@ -102,11 +102,27 @@ public class RunTests
 	{
 		TestHost host = Playing(("Life_Sting", 6));
 		RunUntil(host, () => StatsManager.instance.killCount == 1);
-		Enemy goblin = Array.Find(Runner.current_piece.GetComponentsInChildren<Enemy>(), e => e.Dead);
+		FoughtAgain(host, Array.Find(Runner.current_piece.GetComponentsInChildren<Enemy>(), e => e.Dead));
+		Assert.Equal(6, Player_Life.instance.lifeCount);
+	}
+
+	[Fact]
+	public void AGoblinThatHitTheRunnerIsFoughtAgainWhenItsPieceComesRound()
+	{
+		TestHost host = Playing();
+		RunUntil(host, () => Runner.current_piece.GetComponentInChildren<Enemy>() != null);
+		Enemy goblin = Runner.current_piece.GetComponentInChildren<Enemy>();
+		GameOver(Die(host)).Type("click Button_RunAgain", "wait 5");
+		FoughtAgain(host, goblin);
+	}
+
+	// Plays on until the goblin's piece is retired and laid again, then until it is killed there.
+	static void FoughtAgain(TestHost host, Enemy goblin)
+	{
 		RunUntil(host, () => !goblin.gameObject.activeInHierarchy);
 		RunUntil(host, () => goblin.gameObject.activeInHierarchy);
-		RunUntil(host, () => goblin.Dead);
-		Assert.Equal(6, Player_Life.instance.lifeCount);
+		RunUntil(host, () => goblin.Dead || !goblin.gameObject.activeInHierarchy);
+		Assert.True(goblin.Dead);
 	}
 
 	[Fact]
