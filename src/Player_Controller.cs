@@ -63,8 +63,6 @@ public class Player_Controller : MonoBehaviour {
 	// the turn swiped on turnPiece: -1 left, 1 right
 	private int turnDirection;
 	private PiecePrefab turnPiece;
-	// the turn piece whose corner was passed without the right swipe: the runner goes straight on
-	private PiecePrefab missedPiece;
 	private Vector2 touchStart;
 	private bool touchSwiped;
 
@@ -163,7 +161,9 @@ public class Player_Controller : MonoBehaviour {
 				EmitTrail(false);
 			}
 		}
-		if (current_piece == null || current_piece == missedPiece) {
+		// node -1: this piece's corner was passed without the right swipe, so the runner goes
+		// straight on until it is put on a piece again (every placement sets node)
+		if (current_piece == null || node < 0) {
 			return;
 		}
 		if (turnPiece != current_piece) {
@@ -181,7 +181,7 @@ public class Player_Controller : MonoBehaviour {
 			if ((a - b).sqrMagnitude < (path_point_radius * path_point_radius) * Time.deltaTime * running_speed + sideOffset * sideOffset) {
 				if (IsTurn(current_piece) && node == CornerNode(current_piece) && !TurnChosen()) {
 					// No swipe by the corner: no more steering, the runner leaves the track.
-					missedPiece = current_piece;
+					node = -1;
 					return;
 				}
 				if (rightBranch) {

@@ -75,6 +75,18 @@ public class RunTests
 	}
 
 	[Fact]
+	public void ATurnMissedOnceIsTakenWhenItsPieceComesRound()
+	{
+		TestHost host = Playing();
+		RunUntil(host, () => Runner.current_piece.type == TriggerState.turnLeft);
+		PiecePrefab turn = Runner.current_piece;
+		GameOver(Die(host)).Type("click Button_RunAgain", "wait 5");
+		RunUntil(host, () => Runner.current_piece == turn);
+		RunUntil(host, () => Runner.current_piece != turn);
+		Assert.Equal("Running", Runner.state);
+	}
+
+	[Fact]
 	public void TiltMovesTheRunnerSideways()
 	{
 		TestHost host = Playing(("Sensitivity", 1f));
