@@ -246,6 +246,8 @@ public class Player_Controller : MonoBehaviour {
 		}
 		current_piece = next.GetComponent<PiecePrefab>();
 		node = 0;
+		// laid now, so a death before this piece's first Update still has a piece to revive on
+		QueueTrack();
 	}
 
 	// Keeps the next piece laid (five in the boss fight, where the boss runs ahead); TrackPool may

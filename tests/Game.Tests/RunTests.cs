@@ -192,6 +192,19 @@ public class RunTests
 	}
 
 	[Fact]
+	public void ADeathOnTheFrameTheRunnerReachesAPieceIsRevived()
+	{
+		TestHost host = Playing(("GemTotal", 5));
+		RunUntil(host, () => Runner.node == 0);
+		// killed before the piece's first Update, as a contact in the next fixed step would
+		Runner.state = "Dead";
+		Player_Life.instance.StartCoroutine("OnDeath");
+		host.Type("wait 2.5", "click Button_GemRevive", "wait 3.5");
+		Assert.Equal(3, Pref("GemTotal"));
+		Assert.Equal("Running", Runner.state);
+	}
+
+	[Fact]
 	public void DecliningTheReviveLeadsToGameOver()
 	{
 		TestHost host = Die(Playing(("GemTotal", 0)));
