@@ -291,6 +291,16 @@ public class RunTests
 	}
 
 	[Fact]
+	public void ARunStartedAfterQuittingToTheMenuAtALevelsEndStaysOnTheTrack()
+	{
+		TestHost host = Playing();
+		RunUntil(host, () => Runner.current_piece.name == "L0_End");
+		host.Type("click Button_Pause", "click Button_MenuPause", "click Button_YesMenu", "click Button_PlayGameFromMenu", "wait 5");
+		Assert.Equal("Running", Runner.state);
+		Assert.True(Runner.character_controller.isGrounded);
+	}
+
+	[Fact]
 	public void TheTutorialTeachesStepByStepAndEndsByItself()
 	{
 		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
