@@ -492,8 +492,9 @@ public class Player_Controller : MonoBehaviour {
 		if (protection || invincible || revive) {
 			return;
 		}
-		// not for an enemy: its blow switches its trigger off until it is laid again, and an ignored pair would keep it out of later meetings
-		if (hazard.GetComponent<Enemy>() == null) {
+		// only a barrier or a laser lets the runner through after its blow: each restores the pair
+		// when laid again, where an enemy, spikes or fire would stay harmless for good
+		if (hazard.GetComponent<DeathObstacle>() != null || hazard.GetComponent<Laser>() != null) {
 			Physics.IgnoreCollision(hazard, character_controller, true);
 		}
 		Player_Life.instance.lifeCount--;

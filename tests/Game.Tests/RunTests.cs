@@ -378,11 +378,11 @@ public class RunTests
 	public void ABarrierCostsALifeSpikesKillAndProtectionAbsorbsHits()
 	{
 		TestHost host = Playing(("Life_Sting", 3));
-		void RunInto<T>() where T : Component
+		void RunInto<T>(T only = null) where T : Component
 		{
 			float Ahead(Transform hazard) => Vector3.Dot(hazard.position - Runner.transform.position, Runner.transform.forward);
 			// on its piece, on the ground before it (a jump from the piece before may carry over it)
-			RunUntil(host, () => Runner.current_piece.GetComponentInChildren<T>() is T h && Runner.character_controller.isGrounded && Ahead(h.transform) > 5);
+			RunUntil(host, () => Runner.current_piece.GetComponentInChildren<T>() is T h && (only == null || h == only) && Runner.character_controller.isGrounded && Ahead(h.transform) > 5);
 			Transform hazard = Runner.current_piece.GetComponentInChildren<T>().transform;
 			// on past it, with no jump
 			RunUntil(host, () => Ahead(hazard) < -2 || Runner.state != "Running", pilot: false);
@@ -396,6 +396,11 @@ public class RunTests
 		// spikes from a fresh run, with every level of the lap ahead
 		host = Playing(("Life_Sting", 3));
 		RunInto<KillTrigger>();
+		Assert.Equal("Dead", Runner.state);
+		// the same spikes kill again in the next run
+		KillTrigger spikes = Runner.current_piece.GetComponentInChildren<KillTrigger>();
+		GameOver(host.Type("wait 2.5")).Type("click Button_RunAgain", "wait 5");
+		RunInto(spikes);
 		Assert.Equal("Dead", Runner.state);
 	}
 }
