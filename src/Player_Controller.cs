@@ -126,9 +126,8 @@ public class Player_Controller : MonoBehaviour {
 
 	// Path following as Nimus_Controller does it, plus jump, slide, stomp and the tilt offset.
 	private void Run() {
-		// still rising from a jump: not landed yet, though the last move touched the ground
-		// steered in the air too, so a jump into a turn still takes it
 		moveDirection = _transform.forward * running_speed;
+		// still rising from a jump (gravity.y > 0): not landed yet, though the last move touched the ground
 		if (character_controller.isGrounded && gravity.y <= 0) {
 			if (stomping) {
 				stomping = false;
@@ -172,6 +171,7 @@ public class Player_Controller : MonoBehaviour {
 		}
 		QueueTrack();
 		bool rightBranch = current_piece.type == TriggerState.turnLeftOrRight && TurnChosen() && turnDirection == 1 && node > CornerNode(current_piece);
+		// steered in the air too, so a jump into a turn still takes it
 		if (current_piece.PathCurvedFinal.Count > node) {
 			Vector3 point = rightBranch ? current_piece.EndRightNode.transform.position : current_piece.PathCurvedFinal[node];
 			Vector3 target = point + Quaternion.Euler(0, _transform.eulerAngles.y, 0) * Vector3.right * sideOffset;
