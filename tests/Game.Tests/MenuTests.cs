@@ -1,10 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class MenuTests
 {
-	// A returning Sting in the menu hub.
-	static TestHost Menu(params (string, object)[] prefs) => TestHost.Title(prefs).Type("click Button_Menu");
 	static string Buttons(TestHost host) => StartupTests.Buttons(host);
 
 	[Fact]
@@ -126,7 +125,7 @@ public class MenuTests
 		// the lifetime stat shows the reward and keeps it through a run's game over
 		host.Type("click Button_BackChallenges", "click Button_Stats");
 		Assert.Equal("250", TestHost.Label("TotalCoins"));
-		StoreTests.GameOver(StoreTests.Die(host.Type("click Button_BackStats", "click Button_PlayGameFromMenu", "wait 5")));
+		GameOver(Die(host.Type("click Button_BackStats", "click Button_PlayGameFromMenu", "wait 5")));
 		Assert.Equal(250 + CoinManager.instance.coinCount, PlayerPrefs.GetInt("TotalCoinsStat"));
 		Assert.Empty(EngineLoop.errors);
 	}

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class RivalTests
 {
@@ -10,17 +11,6 @@ public class RivalTests
 
 	// A returning Sting in armor that takes six hits, running after the intro fly-out.
 	static TestHost Playing() => TestHost.Title(("Life_Sting", 6)).Type("click Button_Play", "wait 5");
-
-	static void RunUntil(TestHost host, Func<bool> done, float seconds = 150)
-	{
-		for (float t = 0; t < seconds && !done(); t += HostPlayer.FrameTime)
-		{
-			// the pilot strikes the boss whenever he can be hit
-			if (Runner.canHitNimus && Boss.vulnerable) host.Type("tap");
-			else host.Run(HostPlayer.FrameTime);
-		}
-		Assert.True(done());
-	}
 
 	// Into the boss level; a test that is not about the fight wins it at once.
 	static TestHost AtTheBoss(bool winTheFight)
@@ -48,11 +38,11 @@ public class RivalTests
 		GameObject thief = Array.Find(GameManager.instance.nimus2_3, t => t.activeInHierarchy);
 		Transform piece = thief.transform.parent;
 		Assert.Null(thief.GetComponent<Nimus_Controller>().state);
-		RunUntil(host, () => thief.GetComponent<Nimus_Controller>().state == "Running", 10);
+		RunUntil(host, () => thief.GetComponent<Nimus_Controller>().state == "Running", seconds: 10);
 		Assert.Null(thief.transform.parent);
 		Assert.Matches($@"\nrival {thief.name}: \(.+\) state Running\n", host.Screen());
 		float ahead = Vector3.Distance(thief.transform.position, Runner.transform.position);
-		RunUntil(host, () => !thief.activeSelf, 15);
+		RunUntil(host, () => !thief.activeSelf, seconds: 15);
 		Assert.True(ahead > 1);
 		Assert.Equal(piece, thief.transform.parent);
 	}
@@ -72,12 +62,12 @@ public class RivalTests
 	public void TheBossFightTakesTwoHitsBetweenBombsAndLasers()
 	{
 		TestHost host = AtTheBoss(winTheFight: false);
-		RunUntil(host, () => Runner.state == "Hub", 10);
-		RunUntil(host, () => Boss.bossFight && Runner.state == "Running", 10);
+		RunUntil(host, () => Runner.state == "Hub", seconds: 10);
+		RunUntil(host, () => Boss.bossFight && Runner.state == "Running", seconds: 10);
 		RunUntil(host, () => Battle.hitCount == 1);
 		Assert.True(Battle.bombTossCount >= 6 || Battle.bombTossCount == 0);
 		RunUntil(host, () => Battle.hitCount == 2);
-		RunUntil(host, () => TrackPool.instance.RealLevel == 6, 30);
+		RunUntil(host, () => TrackPool.instance.RealLevel == 6, seconds: 30);
 		Assert.Equal("Running", Runner.state);
 	}
 
@@ -123,10 +113,10 @@ public class RivalTests
 		Assert.Equal(Localization.instance.Get("levelup2"), TestHost.Label("LevelUpBanner"));
 		Assert.False(GameManager.instance.nightmareMode);
 		// the next time the runner reaches the cutscene piece it opens nightmare mode
-		RunUntil(host, () => GameManager.instance.nightmareMode, 120);
+		RunUntil(host, () => GameManager.instance.nightmareMode, seconds: 120);
 		Assert.True(TrackPool.instance.Levels[4].lastlevel);
-		RunUntil(host, () => TrackPool.instance.RealLevel == 4, 120);
-		RunUntil(host, () => TrackPool.instance.RealLevel == 2, 60);
+		RunUntil(host, () => TrackPool.instance.RealLevel == 4, seconds: 120);
+		RunUntil(host, () => TrackPool.instance.RealLevel == 2, seconds: 60);
 		Assert.False(TestHost.Shown("LevelUpBanner"));
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class RunTests
 {
@@ -8,30 +9,6 @@ public class RunTests
 
 	// A returning Sting, running after the intro fly-out.
 	static TestHost Playing(params (string, object)[] prefs) => TestHost.Title(prefs).Type("click Button_Play", "wait 5");
-
-	// Runs on without swiping or tapping until the runner dies, then lets the death play out.
-	static TestHost Die(TestHost host)
-	{
-		RunUntil(host, () => Runner.state == "Dead", pilot: false);
-		return host.Type("wait 2.5");
-	}
-
-	static int Pref(string key) => PlayerPrefs.GetInt(key);
-
-	// Plays on (with the pilot unless told not to) until the condition holds; fails after a minute.
-	static void RunUntil(TestHost host, Func<bool> done, bool pilot = true)
-	{
-		for (int i = 0; i < 1800 && !done(); i++) host.Run(1f / 30, pilot);
-		Assert.True(done());
-	}
-
-	// Past the save-me offer to the game-over buttons (a level-up in the run shows its panel first).
-	static TestHost GameOver(TestHost host)
-	{
-		host.Type("click Button_SkipSaveMe", "wait 1.5");
-		if (TestHost.Shown("Button_BackFromLevelUp")) host.Type("click Button_BackFromLevelUp");
-		return host;
-	}
 
 	[Fact]
 	public void PlayStartsARunThatScores()

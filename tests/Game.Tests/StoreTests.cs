@@ -1,12 +1,11 @@
 using Prime31;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 public class StoreTests
 {
-	static TestHost Menu(params (string, object)[] prefs) => TestHost.Title(prefs).Type("click Button_Menu");
 	static TestHost Store(params (string, object)[] prefs) => Menu(prefs).Type("click Button_Store");
-	static int Pref(string key) => PlayerPrefs.GetInt(key);
 	static string Text(string key) => Localization.instance.Get(key);
 
 	static TestHost Offers(TestHost host) => host.Type("click OffersTab");
@@ -19,20 +18,6 @@ public class StoreTests
 		host.Type("wait 1");
 		Assert.Equal(Text("store84"), TestHost.Label("PurchaseTitle"));
 		host.Type("click Button_BackPurchase");
-	}
-
-	// Runs on without input until the runner dies and the save-me offer shows.
-	internal static TestHost Die(TestHost host)
-	{
-		for (int i = 0; i < 1800 && Player_Controller.instance.state != "Dead"; i++) host.Run(1f / 30, pilot: false);
-		return host.Type("wait 2.5");
-	}
-
-	internal static TestHost GameOver(TestHost host)
-	{
-		host.Type("click Button_SkipSaveMe", "wait 1.5");
-		if (TestHost.Shown("Button_BackFromLevelUp")) host.Type("click Button_BackFromLevelUp");
-		return host;
 	}
 
 	static string Printed(TestHost host, int from) => host.output.ToString().Substring(from);

@@ -98,6 +98,8 @@ class TestHost
 			handled[thing] = Time.time + 3;
 			return true;
 		}
+		// the boss is struck whenever he can be hit
+		if (pc.canHitNimus && NimusBattleManager.instance.nimus.GetComponent<Nimus_Controller>().vulnerable) return "tap";
 		PiecePrefab piece = pc.current_piece;
 		if (piece == null) return null;
 		if ((piece.type == TriggerState.turnLeft || piece.type == TriggerState.turnRight || piece.type == TriggerState.turnLeftOrRight) && Answer(piece))
@@ -136,6 +138,33 @@ class TestHost
 		Vector3 d = at - pc.transform.position;
 		float ahead = Vector3.Dot(d, pc.transform.forward);
 		return ahead > 0 && ahead < within && Mathf.Abs(Vector3.Dot(d, pc.transform.right)) < 6;
+	}
+
+	/// <summary>A returning Sting in the menu hub.</summary>
+	public static TestHost Menu(params (string, object)[] prefs) => Title(prefs).Type("click Button_Menu");
+
+	public static int Pref(string key) => PlayerPrefs.GetInt(key);
+
+	/// <summary>Plays on (with the pilot unless told not to) until the condition holds; fails after that long.</summary>
+	public static void RunUntil(TestHost host, Func<bool> done, bool pilot = true, float seconds = 150)
+	{
+		for (float t = 0; t < seconds && !done(); t += HostPlayer.FrameTime) host.Run(HostPlayer.FrameTime, pilot);
+		Assert.True(done());
+	}
+
+	/// <summary>Runs on without swiping or tapping until the runner dies, then lets the death play out.</summary>
+	public static TestHost Die(TestHost host)
+	{
+		RunUntil(host, () => Player_Controller.instance.state == "Dead", pilot: false);
+		return host.Type("wait 2.5");
+	}
+
+	/// <summary>Past the save-me offer to the game-over buttons (a level-up in the run shows its panel first).</summary>
+	public static TestHost GameOver(TestHost host)
+	{
+		host.Type("click Button_SkipSaveMe", "wait 1.5");
+		if (Shown("Button_BackFromLevelUp")) host.Type("click Button_BackFromLevelUp");
+		return host;
 	}
 
 	public static T Find<T>(string name) where T : Component => GameObject.Find(name)?.GetComponent<T>();
