@@ -492,17 +492,17 @@ public class Player_Controller : MonoBehaviour {
 		if (protection || invincible || revive) {
 			return;
 		}
-		// only a barrier or a laser lets the runner through after its blow: each restores the pair
-		// when laid again, where an enemy, spikes or fire would stay harmless for good
-		if (hazard.GetComponent<DeathObstacle>() != null || hazard.GetComponent<Laser>() != null) {
-			Physics.IgnoreCollision(hazard, character_controller, true);
-		}
 		Player_Life.instance.lifeCount--;
 		if (kind == DeathObstacleType.Death || Player_Life.instance.lifeCount <= 0) {
 			EmitTrail(false);
 			state = "Dead";
 			Player_Life.instance.StartCoroutine("OnDeath");
 			return;
+		}
+		// only a barrier or a laser lets the runner through after a blow he lives through: each
+		// restores the pair when laid again, where an enemy, spikes or fire would stay harmless for good
+		if (hazard.GetComponent<DeathObstacle>() != null || hazard.GetComponent<Laser>() != null) {
+			Physics.IgnoreCollision(hazard, character_controller, true);
 		}
 		PlaySound(kind == DeathObstacleType.Dazed ? AudioSound.instance.playerDazed : AudioSound.instance.playerStumble);
 	}

@@ -324,6 +324,17 @@ public class RunTests
 	}
 
 	[Fact]
+	public void ATutorialRetryAtTheBarrierMeetsItAgain()
+	{
+		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
+		RunUntil(host, () => Runner.state == "Dead", pilot: false);
+		PiecePrefab piece = Runner.current_piece;
+		RunUntil(host, () => Runner.state == "Running", pilot: false);
+		RunUntil(host, () => Runner.state == "Dead", pilot: false);
+		Assert.Equal(piece, Runner.current_piece);
+	}
+
+	[Fact]
 	public void AnAttackedChestPaysOnce()
 	{
 		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
