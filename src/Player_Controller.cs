@@ -327,7 +327,7 @@ public class Player_Controller : MonoBehaviour {
 					Slide();
 				}
 			}
-		} else if (state == "Running" && current_piece != null && IsTurn(current_piece) && node <= CornerNode(current_piece)) {
+		} else if (state == "Running" && current_piece != null && IsTurn(current_piece) && node >= 0 && node <= CornerNode(current_piece)) {
 			turnDirection = delta.x < 0 ? -1 : 1;
 			turnPiece = current_piece;
 			inTurn = true;

@@ -310,12 +310,14 @@ public class RunTests
 	}
 
 	[Fact]
-	public void EveryFallInTheTutorialEndsAndPutsTheRunnerBack()
+	public void EveryFallInTheTutorialEndsAndPutsTheRunnerBackWithoutTheTurnSwipedInTheFall()
 	{
 		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
 		for (int fall = 0; fall < 2; fall++)
 		{
 			RunUntil(host, () => Runner.current_piece.type == TriggerState.turnLeft && Runner.node <= 1);
+			RunUntil(host, () => Runner.node < 0, pilot: false);
+			host.Type("swipe left");
 			RunUntil(host, () => Runner.state == "Dead", pilot: false);
 			Assert.True(Runner.fall_off_cliff);
 			host.Type("wait 4.5");
