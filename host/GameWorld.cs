@@ -282,6 +282,8 @@ static class GameWorld
 		Transform first = track.Levels[0].Sections[0].transform;
 		first.position = start;
 		first.gameObject.SetActive(true);
+		// the level-0 rival leaps just ahead of his spawn point, cheers and vanishes
+		TriggerBox("NimusJumpTrigger", first, new Vector3(0, 1, 36), new Vector3(10, 6, 2)).gameObject.Add<Nimus_JumpTrigger>().nimus = GameObject.Find("Nimus1").GetComponent<Collider>();
 	}
 
 	// Level 0 is plain running; later levels mix gems, hazards, enemies, turns and a rope.

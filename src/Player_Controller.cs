@@ -121,6 +121,8 @@ public class Player_Controller : MonoBehaviour {
 			Animate();
 		} else if (state == "Idle" && Hero().gameObject.activeInHierarchy) {
 			PlayClip("Idle", "L_BattleIdle");
+			// the level-0 rival sets off a second before the runner, so the track ahead is laid already
+			QueueTrack();
 		}
 	}
 

@@ -48,6 +48,22 @@ public class RivalTests
 	}
 
 	[Fact]
+	public void TheFirstRivalRunsAheadAndVanishesInLevel0OfEveryRun()
+	{
+		TestHost host = TestHost.Title().Type("click Button_Play");
+		Nimus_Controller rival = GameObject.Find("Nimus1").GetComponent<Nimus_Controller>();
+		Vector3 spawn = rival.transform.position;
+		for (int run = 0; run < 2; run++)
+		{
+			RunUntil(host, () => rival.state == "Running" && rival.transform.position.z > Runner.transform.position.z, seconds: 10);
+			RunUntil(host, () => !rival.gameObject.activeSelf, seconds: 10);
+			Assert.Equal(0, TrackPool.instance.RealLevel);
+			Assert.Equal(spawn, rival.transform.position);
+			GameOver(Die(host)).Type("click Button_RunAgain");
+		}
+	}
+
+	[Fact]
 	public void InNightmareModeTheThiefOnlyLaughs()
 	{
 		TestHost host = Playing();
