@@ -280,7 +280,7 @@ public class RunTests
 	[Fact]
 	public void TheTutorialTeachesStepByStepAndEndsByItself()
 	{
-		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
+		TestHost host = Playing(("Tutorial", null));
 		Assert.True(GameManager.instance.tutorial);
 		Assert.True(TestHost.Shown("Tutorial0"));
 		host.Type("wait 4");
@@ -312,7 +312,7 @@ public class RunTests
 	[Fact]
 	public void EveryFallInTheTutorialEndsAndPutsTheRunnerBackWithoutTheTurnSwipedInTheFall()
 	{
-		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
+		TestHost host = Playing(("Tutorial", null));
 		for (int fall = 0; fall < 2; fall++)
 		{
 			RunUntil(host, () => Runner.current_piece.type == TriggerState.turnLeft && Runner.node <= 1);
@@ -328,7 +328,7 @@ public class RunTests
 	[Fact]
 	public void ATutorialRetryAtTheBarrierMeetsItAgain()
 	{
-		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
+		TestHost host = Playing(("Tutorial", null));
 		RunUntil(host, () => Runner.state == "Dead", pilot: false);
 		PiecePrefab piece = Runner.current_piece;
 		RunUntil(host, () => Runner.state == "Running", pilot: false);
@@ -339,7 +339,7 @@ public class RunTests
 	[Fact]
 	public void AnAttackedChestPaysOnce()
 	{
-		TestHost host = TestHost.Title(("Tutorial", null)).Type("click Button_Play", "wait 5");
+		TestHost host = Playing(("Tutorial", null));
 		RunUntil(host, () => Runner.current_piece.GetComponentInChildren<TreasureBox>() is TreasureBox chest
 			&& Vector3.Distance(chest.transform.position, Runner.transform.position) < 6);
 		host.Type("tap", "wait 1.5");
