@@ -23,12 +23,11 @@ public class Button_Collect : MonoBehaviour {
         // payout, and the collider stays disabled.
         switch(this.transform.parent.name) {
             case "Challenge1":
-                // The target total is computed now, from the stored value. The stored total is
-                // only written when the count-up ends, so it stays at the old value for the whole
-                // animation. With 1200 stored, this would count from 1200 to 1450.
+                // The target total is computed now, from the stored value, and the count-up saves
+                // it before it animates. With 1200 stored, this would count from 1200 to 1450.
                 coin = PlayerPrefs.GetInt("CoinTotal") + 250;
-                // The lifetime coin statistic is written at once, but the spendable total waits
-                // for the coroutine.
+                // The lifetime coin statistic is written here, the spendable total by the
+                // coroutine.
                 PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 250);
                 // Storing the key under its own name marks this reward as collected. Challenge N
                 // uses key index N-1.
@@ -156,11 +155,20 @@ public class Button_Collect : MonoBehaviour {
     }
 
     /// <summary>
-    /// The reward label shrinks to zero over half a second. Then the main coin label counts up to c
-    /// over another half second. Finally the total is saved and the label is restored.
+    /// The total is saved first. The reward label shrinks to zero over half a second, then the main
+    /// coin label counts up to c over another half second, and the label is restored.
     /// </summary>
     private IEnumerator CountUpCoin(int c) {
         UILabel mainCoin = ChallengesManager.instance.coinLabel;
+
+        // The total is saved before the animation, so a second collect reads it and leaving the
+        // screen mid-count loses nothing; the label counts up from the total before this reward.
+        int startCoin = PlayerPrefs.GetInt("CoinTotal");
+        PlayerPrefs.SetInt("CoinTotal", c);
+        // The in-memory coin manager is updated together with PlayerPrefs so the two do not
+        // differ.
+        CoinManager.instance.coinTotal = c;
+        StatsManager.instance.totalCoins = PlayerPrefs.GetInt("TotalCoinsStat");
 
         Vector3 startScale = visibleLabel.transform.localScale;
         Vector3 endScale = Vector3.zero;
@@ -178,20 +186,13 @@ public class Button_Collect : MonoBehaviour {
 
         for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
             float scale = sizeTime / 0.5f;
-            // The start value is read from PlayerPrefs on every frame. This only works because
-            // CoinTotal is not written until after this loop.
-            int coinCounter = (int)Mathf.Lerp((float)PlayerPrefs.GetInt("CoinTotal"), (float)c, scale);
+            int coinCounter = (int)Mathf.Lerp((float)startCoin, (float)c, scale);
             mainCoin.text = coinCounter.ToString();
             yield return null;
         }
 
         // The frame-stepped loop can stop short of t = 1, so the exact final value is set here.
         mainCoin.text = c.ToString();
-        PlayerPrefs.SetInt("CoinTotal", c);
-        // The in-memory coin manager is updated together with PlayerPrefs so the two do not
-        // differ.
-        CoinManager.instance.coinTotal = c;
-        StatsManager.instance.totalCoins = PlayerPrefs.GetInt("TotalCoinsStat");
 
         AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsMenu);
         // The label's original scale comes back at the end, so the label must not be destroyed
@@ -208,6 +209,10 @@ public class Button_Collect : MonoBehaviour {
     private IEnumerator CountUpGem(int g) {
         UILabel mainGem = ChallengesManager.instance.gemLabel;
 
+        int startGem = PlayerPrefs.GetInt("GemTotal");
+        PlayerPrefs.SetInt("GemTotal", g);
+        CoinManager.instance.gemCount = g;
+
         Vector3 startScale = visibleLabel.transform.localScale;
         Vector3 endScale = Vector3.zero;
 
@@ -224,15 +229,12 @@ public class Button_Collect : MonoBehaviour {
 
         for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
             float scale = sizeTime / 0.5f;
-            // The start value is read from GemTotal, which stays unchanged until the loop ends.
-            int gemCounter = (int)Mathf.Lerp((float)PlayerPrefs.GetInt("GemTotal"), (float)g, scale);
+            int gemCounter = (int)Mathf.Lerp((float)startGem, (float)g, scale);
             mainGem.text = gemCounter.ToString();
             yield return null;
         }
 
         mainGem.text = g.ToString();
-        PlayerPrefs.SetInt("GemTotal", g);
-        CoinManager.instance.gemCount = g;
 
         AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsMenu);
         visibleLabel.transform.localScale = startScale;

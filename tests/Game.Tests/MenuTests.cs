@@ -131,6 +131,17 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void RewardsCollectedQuicklyOrLeftMidCountAreAllKept()
+	{
+		// challenges 1 and 2 pay 250 coins each, challenge 3 five gems
+		TestHost host = Menu(("CoinTotal", 100), ("GemTotal", 5), ("ChallengeScore", 10000000), ("TotalKills", 1000), ("TotalGames", 1000));
+		host.Type("click Button_Challenges", "click Button_Collect", "wait 0.2", "click Button_Collect", "wait 1.5");
+		Assert.Equal((600, 600), (Pref("CoinTotal"), CoinManager.instance.coinTotal));
+		host.Type("click Button_Collect", "click Button_BackChallenges", "wait 1.5");
+		Assert.Equal((10, 10), (Pref("GemTotal"), CoinManager.instance.gemCount));
+	}
+
+	[Fact]
 	public void CharacterSelectTakesAnOwnedHeroAndSendsALockedOneToTheStore()
 	{
 		TestHost host = Menu(("Lioness", 1)).Type("click Button_Characters", "click Button_MoveCharacterRight", "wait 1.2");
