@@ -20,7 +20,7 @@ public class Nimus_Animation : MonoBehaviour
 	private void Update() 
 	{
 		//Running
-		if(nimusController.state == "Running" && !nimusController.isJumping && !NimusBattleManager.instance.isBombing && !nimusController.nimusHit || nimusController.state == "Intro" && !nimusController.isJumping || nimusController.state == "Hub")
+		if(nimusController.state == "Running" && !nimusController.isJumping && !nimusController.isCheering && !NimusBattleManager.instance.isBombing && !nimusController.nimusHit || nimusController.state == "Intro" && !nimusController.isJumping || nimusController.state == "Hub")
 		{
 			GetComponent<Animation>().CrossFade("NimusRun");
 		}

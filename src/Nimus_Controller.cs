@@ -241,7 +241,7 @@ public class Nimus_Controller : MonoBehaviour
 				//Gravity
 				if(!controller.isGrounded)
 				{
-					// Gravity builds up each frame in the air and is added to moveDirection,
+					// Gravity builds up each frame in the air and is added to the forward move,
 					// giving a falling arc.
 					gravity += Physics.gravity * Time.deltaTime;
 				}
@@ -260,8 +260,7 @@ public class Nimus_Controller : MonoBehaviour
 					}
 				}
 				
-				moveDirection += gravity;
-				controller.Move(moveDirection * Time.deltaTime);
+				controller.Move((moveDirection + gravity) * Time.deltaTime);
 			}
 
 			else if(state == "Intro")
@@ -301,8 +300,7 @@ public class Nimus_Controller : MonoBehaviour
 					}
 				}
 				
-				moveDirection += gravity;
-				controller.Move(moveDirection * Time.deltaTime);
+				controller.Move((moveDirection + gravity) * Time.deltaTime);
 			}
 				
 			//Set the Rotation Path

@@ -52,9 +52,16 @@ public class RivalTests
 	{
 		TestHost host = TestHost.Title().Type("click Button_Play");
 		Nimus_Controller rival = GameObject.Find("Nimus1").GetComponent<Nimus_Controller>();
+		Animation model = rival.GetComponentInChildren<Nimus_Animation>().GetComponent<Animation>();
 		Vector3 spawn = rival.transform.position;
 		for (int run = 0; run < 2; run++)
 		{
+			// his leap rises only as high as its speed carries him (v²/2g), then he cheers
+			float top = spawn.y;
+			RunUntil(host, () => { top = Math.Max(top, rival.transform.position.y); return rival.isCheering; }, seconds: 10);
+			Assert.InRange(top - spawn.y, 0.1f, rival.jumpHeight * rival.jumpHeight / (2 * 9.81f) + 0.1f);
+			host.Run(0.1f);
+			Assert.True(model["NimusCheer"].enabled);
 			RunUntil(host, () => rival.state == "Running" && rival.transform.position.z > Runner.transform.position.z, seconds: 10);
 			RunUntil(host, () => !rival.gameObject.activeSelf, seconds: 10);
 			Assert.Equal(0, TrackPool.instance.RealLevel);
