@@ -140,10 +140,6 @@ public class CutsceneManager : MonoBehaviour
 		// Wait for the sound
 		yield return new WaitForSeconds(2f);
 
-		// The trigger is turned back on only after the intro, so it cannot restart the cutscene
-		// while it plays.
-		triggerCutscene.enabled = true;
-
 		StartCoroutine("FinishingBlow");
 	}
 	
@@ -536,6 +532,10 @@ public class CutsceneManager : MonoBehaviour
 		
 		// Now that the player is back on a track, we can count again
 		ScoreManager.instance.canCount = true;
+
+		// The trigger is turned back on only now, so it cannot restart the cutscene while it
+		// plays; the boss is defeated, so it next opens nightmare mode.
+		triggerCutscene.enabled = true;
 	}
 
 	/// <summary>

@@ -116,6 +116,8 @@ public class RivalTests
 		RunUntil(host, () => Runner.state == null);
 		host.Type("wait 10");
 		Assert.Contains("sprites: SwipeDown\n", host.Screen());
+		// the cutscene's trigger stays off until the runner is back on the track
+		Assert.False(CutsceneManager.instance.triggerCutscene.enabled);
 		host.Type("swipe up", "wait 1");
 		Assert.False(PlayerPrefs.HasKey("KillNimus"));
 		host.Type("swipe down", "wait 13");
@@ -126,6 +128,7 @@ public class RivalTests
 		Assert.True(Battle.nimusDefeated);
 		Assert.Equal("Running", Runner.state);
 		Assert.InRange(Runner.running_speed, 40, 41);
+		Assert.True(CutsceneManager.instance.triggerCutscene.enabled);
 	}
 
 	[Fact]
