@@ -105,7 +105,8 @@ public class BombExplode : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Disables a bomb after 2 s if it is still active, regardless of whether it exploded.
+    /// Disables a bomb after 2 s if it is still active, regardless of whether it exploded, and
+    /// returns it to the boss as the end of an explosion does.
     /// </summary>
     IEnumerator SafetyDisable(float time)
     {
@@ -113,6 +114,11 @@ public class BombExplode : MonoBehaviour {
 
         if (gameObject.activeSelf)
         {
+            transform.parent = parent;
+            transform.localPosition = spawnPos;
+            bombTrigger.localScale = Vector3.zero;
+            GetComponent<Rigidbody>().useGravity = false;
+
             gameObject.SetActive(false);
         }
     }
