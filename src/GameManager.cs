@@ -443,8 +443,9 @@ public class GameManager : MonoBehaviour {
 		if (cur != TrackPool.instance.Levels[TrackPool.instance.RealLevel].Sections[TrackPool.instance.Levels[TrackPool.instance.RealLevel].Sections.Count-1]) {
 			StartCoroutine(DeactivatePiece(cur.gameObject, 5.0f));
 		}
-		// check if there is more than two paths coming from the track piece
-		if (cur.type == TriggerState.turnLeftOrRight) {
+		// check if there is more than two paths coming from the track piece (TrackPool leaves the
+		// second out when it runs out of pieces)
+		if (cur.type == TriggerState.turnLeftOrRight && cur.NextPathRight != null) {
 			PiecePrefab secondNextPath = cur.NextPathRight.GetComponent<PiecePrefab>();
 			for (int i=0;i<4;i++) {
 				secondNextPath.gameObject.SetActive(false);

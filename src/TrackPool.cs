@@ -1020,21 +1020,23 @@ public class TrackPool : MonoBehaviour
 								
 								//pseudo piece to avoid creating a new selected piece
 								PiecePrefab p = selectedPiece;
-								p.NextPathRight = GetNextPiece(p, true).transform;
-								p = p.NextPathRight.GetComponent<PiecePrefab>();
+								// GetNextPiece may answer null (out of time or pieces): the branch
+								// then ends where it got to.
+								p.NextPathRight = GetNextPiece(p, true)?.transform;
+								p = p.NextPathRight?.GetComponent<PiecePrefab>();
 								
 								//make sure following pieces are set as not to break the track to much
 								//just make sure track doesn't split too * times at the very begining
-								for(int i = 0; i < 3; i++)
+								for(int i = 0; i < 3 && p != null; i++)
 								{
 									// A piece may already have its NextPath from an earlier call.
 									// Keeping that link avoids overwriting part of the track that
 									// already exists.
 									if(p.NextPath == null)
 									{
-										p.NextPath = instance.GetNextPiece(p, false).transform;
+										p.NextPath = instance.GetNextPiece(p, false)?.transform;
 									}
-									p = p.NextPath.GetComponent<PiecePrefab>();
+									p = p.NextPath?.GetComponent<PiecePrefab>();
 									
 								}
 								
