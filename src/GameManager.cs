@@ -851,15 +851,13 @@ public class GameManager : MonoBehaviour {
 		// check if current piece name is Part05 of new player tutorial level enable enemies
 		if (cur.gameObject.name == "Part05") {
 			foreach (Transform enemy in tutorialEnemies) {
-				// Only enemies that are still alive are reset; ones already killed stay dead.
-				if (!enemy.GetComponent<Enemy>().Dead) {
-					enemy.GetComponent<Enemy>().state = "Idle";
-					enemy.localPosition = enemy.GetComponent<Enemy>().LocalStart;
-					enemy.localRotation = enemy.GetComponent<Enemy>().savedRotation;
-					enemy.GetComponent<Enemy>().Init();
-					enemy.GetComponent<Collider>().enabled = true;
-					Physics.IgnoreCollision(enemy.GetComponent<Collider>(), player.GetComponent<Collider>(), false);
-				}
+				// Killed enemies are reset too, so the retry meets every enemy again.
+				enemy.GetComponent<Enemy>().state = "Idle";
+				enemy.localPosition = enemy.GetComponent<Enemy>().LocalStart;
+				enemy.localRotation = enemy.GetComponent<Enemy>().savedRotation;
+				enemy.GetComponent<Enemy>().Init();
+				enemy.GetComponent<Collider>().enabled = true;
+				Physics.IgnoreCollision(enemy.GetComponent<Collider>(), player.GetComponent<Collider>(), false);
 			}
 		}
 		// check if part01, call intro grass
