@@ -189,8 +189,7 @@ public class TrackPool : MonoBehaviour
 		countdown = true;
 
 
-		// RealLevel keeps the level whose environment is currently set. GetStartPiece reads it for
-		// defined levels.
+		// RealLevel keeps the level whose environment is currently set.
 		RealLevel = CurrentLevel;
 		switch(RealLevel)
 		{
@@ -1145,9 +1144,8 @@ public class TrackPool : MonoBehaviour
 	}
 	
 /// <summary>
-/// Places the first piece at pos with zero rotation. The tutorial skip runs before anything else.
-/// Note that the Defined check reads RealLevel, while the random branch takes pieces from
-/// CurrentLevel.
+/// Places the first piece at pos with zero rotation. The tutorial skip runs before anything else,
+/// and both branches then take the piece from CurrentLevel.
 /// </summary>
 public PiecePrefab	GetStartPiece(Vector3 pos)
 	{
@@ -1159,7 +1157,7 @@ public PiecePrefab	GetStartPiece(Vector3 pos)
 		}
 		
 		// IF THE LEVEL ISN'T DEFINED- CUSTOM PATTERN PIECES
-		if(!Levels[RealLevel].Defined)
+		if(!Levels[CurrentLevel].Defined)
 		{
 			PiecePrefab selectedPiece = null;
 			
@@ -1206,18 +1204,18 @@ public PiecePrefab	GetStartPiece(Vector3 pos)
 			PiecePrefab selectedPiece = null;
 			
 			//start with one of our pattern pieces out 
-			Levels[RealLevel].Sections[Index].NextPath = null;
+			Levels[CurrentLevel].Sections[Index].NextPath = null;
 			
-			Levels[RealLevel].Sections[Index].gameObject.SetActive(true);
+			Levels[CurrentLevel].Sections[Index].gameObject.SetActive(true);
 			
 			//parentage and positioning
-			Levels[RealLevel].Sections[Index].StartNode.transform.parent = null;
-			Levels[RealLevel].Sections[Index].transform.parent = Levels[RealLevel].Sections[Index].StartNode.transform;
-			Levels[RealLevel].Sections[Index].StartNode.transform.position = pos;
-			Levels[RealLevel].Sections[Index].StartNode.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
-			Levels[RealLevel].Sections[Index].transform.parent = null;
-			Levels[RealLevel].Sections[Index].StartNode.transform.parent = Levels[RealLevel].Sections[Index].transform;
-			selectedPiece = Levels[RealLevel].Sections[Index];
+			Levels[CurrentLevel].Sections[Index].StartNode.transform.parent = null;
+			Levels[CurrentLevel].Sections[Index].transform.parent = Levels[CurrentLevel].Sections[Index].StartNode.transform;
+			Levels[CurrentLevel].Sections[Index].StartNode.transform.position = pos;
+			Levels[CurrentLevel].Sections[Index].StartNode.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
+			Levels[CurrentLevel].Sections[Index].transform.parent = null;
+			Levels[CurrentLevel].Sections[Index].StartNode.transform.parent = Levels[CurrentLevel].Sections[Index].transform;
+			selectedPiece = Levels[CurrentLevel].Sections[Index];
 			
 			//deactivate the second piece if we're not at level 1;
 			if(CurrentLevel > 0 && !HasStarted)
@@ -1240,7 +1238,7 @@ public PiecePrefab	GetStartPiece(Vector3 pos)
 
 			// The threshold here is Count-1, unlike the Count used in GetNextPiece. The fixed
 			// sequence therefore moves to the next level one entry earlier.
-			if(Index >= Levels[RealLevel].Sections.Count-1)
+			if(Index >= Levels[CurrentLevel].Sections.Count-1)
 			{
 				Index = 0;
 				CurrentLevel++;
