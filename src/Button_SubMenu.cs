@@ -196,10 +196,10 @@ public class Button_SubMenu : MonoBehaviour
 				// Makes sure the upgrade popup is closed whenever the armor screen is entered.
 				UIManager.instance.armorUpgrades[0].SetActive(false);
 				
-				// Re-enables and whitens armorUpgrades[10] each time the screen opens, in case an
-				// earlier visit left it disabled.
-				UIManager.instance.armorUpgrades[10].GetComponent<Collider>().enabled = true;
-				UIManager.instance.armorUpgrades[10].transform.GetChild(0).GetComponent<UISprite>().color = Color.white;
+				// Re-enables and whitens the buy button, armorUpgrades[9], each time the screen opens,
+				// in case a maxed slot on an earlier visit left it disabled and grey.
+				UIManager.instance.armorUpgrades[9].GetComponent<Collider>().enabled = true;
+				UIManager.instance.armorUpgrades[9].transform.GetChild(0).GetComponent<UISprite>().color = Color.white;
 				
 				// Sting's armor icons are iconArmor[0..2] and Lioness's are iconArmor[3..5]. The
 				// saved CurrentArmor value (0–2) is an offset within that character's block.
