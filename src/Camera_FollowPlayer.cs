@@ -15,6 +15,7 @@ public class Camera_FollowPlayer : MonoBehaviour {
     public Transform bossPosition;
 
     private float _velocity;
+    private float _pitchVelocity;
     public float yVelocity;
 
 	public float distance = 16.0f;
@@ -43,8 +44,7 @@ public class Camera_FollowPlayer : MonoBehaviour {
             wantedPosition += Quaternion.Euler(0, theta, 0) * new Vector3(0, height, -distance);
             _transform.position = wantedPosition;
 
-            // Only level index 0 smooths the look rotation; both angles share one velocity ref, so
-            // retuning one damping affects the other.
+            // Only level index 0 smooths the look rotation; each angle keeps its own velocity.
             if (TrackPool.instance.RealLevel == 0)
             {
 
@@ -54,7 +54,7 @@ public class Camera_FollowPlayer : MonoBehaviour {
                // Gradually move camera towards it
                Vector3 currentAngle = _transform.rotation.eulerAngles;
                _transform.rotation = Quaternion.Euler(
-                   Mathf.SmoothDampAngle(currentAngle.x, relativePos.x, ref _velocity, 0.1f, 100),
+                   Mathf.SmoothDampAngle(currentAngle.x, relativePos.x, ref _pitchVelocity, 0.1f, 100),
                    Mathf.SmoothDampAngle(currentAngle.y, relativePos.y, ref _velocity, 0.01f, 1000),
                    currentAngle.z);
             }
