@@ -118,8 +118,9 @@ public class Camera_IntroFlyBy : MonoBehaviour {
 		if (Input.GetMouseButtonDown(0) && canEndIntro)
 		{
 
-            // Stop playing coroutine
+            // Stop playing coroutines
 			StopCoroutine("Intro");
+			StopCoroutine("FadeIn");
 
             // Stop playing main intro path
 			iTween.Stop(this.gameObject);
@@ -153,8 +154,8 @@ public class Camera_IntroFlyBy : MonoBehaviour {
 
             // Make logos visible
 			UIManager.instance.mainUIAssets[2].GetComponent<UITexture>().enabled = true;
-			// Colour is forced to white since FadeIn may be mid-fade or not started; it is not
-			// stopped here.
+			// Colour is forced to white since FadeIn, stopped above, may be mid-fade or not
+			// started.
 			UIManager.instance.mainUIAssets[2].GetComponent<UITexture>().color = Color.white;
 
 			UIManager.instance.mainUIAssets[4].GetComponent<UISprite>().enabled = true;
