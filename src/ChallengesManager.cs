@@ -70,7 +70,7 @@ public class ChallengesManager : MonoBehaviour
         if (PlayerPrefs.HasKey("ChallengeScore"))
             if (PlayerPrefs.GetInt("ChallengeScore") >= 10000000) { challenge[0] = true; }
             else challenge[0] = false;
-        else { PlayerPrefs.SetInt("Challenge0", 0); challenge[0] = false; }
+        else { PlayerPrefs.SetInt("ChallengeScore", 0); challenge[0] = false; }
 
         //Kills
         if (PlayerPrefs.HasKey("TotalKills"))
