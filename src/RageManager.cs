@@ -100,13 +100,13 @@ public class RageManager : MonoBehaviour
 		// A double tap only counts while the player is in the Running state.
 		if (this.canDoubleTap && Player_Controller.instance.state == "Running" && Input.touchCount > 0)
 		{
-			for (int i = 0; i < Input.touches.Length; i++)
+			for (int i = 0; i < Input.touches.Length && this.canDoubleTap; i++)
 			{
 				if (Input.touches[i].tapCount >= 2)
 				{
 					base.StartCoroutine("ActivateAbility");
-					// Cleared right after starting, but any further touch in this same loop that
-					// also has tapCount 2 or more starts another copy of the coroutine.
+					// Cleared right after starting, which also ends the loop, so a second touch
+					// with tapCount 2 or more in the same frame starts no second copy.
 					this.canDoubleTap = false;
 				}
 			}
