@@ -63,8 +63,9 @@ public class RopeSwing : MonoBehaviour
 		
 		//Play the rope animation
 		animatedRope.GetComponent<Animation>().Play("Swing1");
-		// Releases the player halfway through the swing clip, which already runs at double speed.
-		yield return new WaitForSeconds(animatedRope.GetComponent<Animation>()["Swing1"].length / 2);	//wait for half the animation
+		// Releases the player halfway through the swing clip, which runs at double speed, so half
+		// its length is divided by that speed.
+		yield return new WaitForSeconds(animatedRope.GetComponent<Animation>()["Swing1"].length / 2 / animatedRope.GetComponent<Animation>()["Swing1"].speed);	//wait for half the animation
 		
 		//Sting
 		if(GameManager.instance.activePlayer == "Sting")
