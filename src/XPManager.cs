@@ -76,7 +76,8 @@ public class XPManager : MonoBehaviour
             }
             else
             {
-                xpSlider.sliderValue = 0.1f;
+                xp = 0;
+                xpSlider.sliderValue = xp;
             }
         }
         else if (GameManager.instance.activePlayer == "Lioness") // Lioness levels & xp.
@@ -98,7 +99,8 @@ public class XPManager : MonoBehaviour
             }
             else
             {
-                xpSlider.sliderValue = 0.1f;
+                xp = 0;
+                xpSlider.sliderValue = xp;
             }
 
         }
