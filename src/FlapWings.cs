@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class FlapWings : MonoBehaviour {
     /// <summary>
-    /// The wing-sound event is added only for the dragon intro object.
+    /// The wing-sound event is added only for the dragon intro object, and only once.
     /// </summary>
     void OnEnable()
     {
-        if (transform.parent.name == "DragonIntro")
+        if (transform.parent.name == "DragonIntro" && GetComponent<Animation>()["Fly"].clip.events.Length == 0)
         {
             WingFlap();
         }
@@ -19,8 +19,7 @@ public class FlapWings : MonoBehaviour {
         animEvent.functionName = "WingSound";
         animEvent.time = 0;
 
-        // AddEvent changes the shared clip and runs on every enable, so repeated enables can stack
-        // events.
+        // AddEvent changes the shared clip, so OnEnable adds it only while the clip has none.
         GetComponent<Animation>()["Fly"].clip.AddEvent(animEvent);
     }
 
