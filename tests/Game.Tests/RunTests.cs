@@ -27,7 +27,9 @@ public class RunTests
 	[Fact]
 	public void ThePilotedRunnerJumpsSlidesTurnsAndChangesLevel()
 	{
-		TestHost host = Playing();
+		// in armor that takes six hits: some layouts lay a blow no jump avoids (a barrier just
+		// before a hydra's fire)
+		TestHost host = Playing(("Life_Sting", 6));
 		host.Run(50);
 		Assert.Equal("Running", Runner.state);
 		Assert.True(TrackPool.instance.RealLevel >= 3);
@@ -44,7 +46,7 @@ public class RunTests
 	public void AMissedTurnEndsInTheSafetyNet()
 	{
 		TestHost host = Playing();
-		RunUntil(host, () => Runner.current_piece.type == TriggerState.turnLeft && Runner.node <= 1);
+		RunUntil(host, () => (Runner.current_piece.type == TriggerState.turnLeft || Runner.current_piece.type == TriggerState.turnRight) && Runner.node <= 1);
 		RunUntil(host, () => Runner.state == "Dead", pilot: false);
 		Assert.True(Runner.fall_off_cliff);
 		Assert.True(Runner.transform.position.y < -30);
@@ -55,10 +57,10 @@ public class RunTests
 	public void ATurnMissedOnceIsTakenWhenItsPieceComesRound()
 	{
 		TestHost host = Playing();
-		RunUntil(host, () => Runner.current_piece.type == TriggerState.turnLeft);
+		RunUntil(host, () => Runner.current_piece.type == TriggerState.turnLeft || Runner.current_piece.type == TriggerState.turnRight);
 		PiecePrefab turn = Runner.current_piece;
 		GameOver(Die(host)).Type("click Button_RunAgain", "wait 5");
-		RunUntil(host, () => Runner.current_piece == turn);
+		UntilOn(host, turn.transform);
 		RunUntil(host, () => Runner.current_piece != turn);
 		Assert.Equal("Running", Runner.state);
 	}
@@ -109,7 +111,7 @@ public class RunTests
 	static void FoughtAgain(TestHost host, Enemy goblin)
 	{
 		RunUntil(host, () => !goblin.gameObject.activeInHierarchy);
-		RunUntil(host, () => goblin.gameObject.activeInHierarchy);
+		UntilOn(host, goblin.transform.parent);
 		RunUntil(host, () => goblin.Dead || !goblin.gameObject.activeInHierarchy);
 		Assert.True(goblin.Dead);
 	}
@@ -387,9 +389,10 @@ public class RunTests
 		host = Playing(("Life_Sting", 3));
 		RunInto<KillTrigger>();
 		Assert.Equal("Dead", Runner.state);
-		// the same spikes kill again in the next run
+		// the same spikes kill again in a later run
 		KillTrigger spikes = Runner.current_piece.GetComponentInChildren<KillTrigger>();
 		GameOver(host.Type("wait 2.5")).Type("click Button_RunAgain", "wait 5");
+		UntilOn(host, spikes.transform.parent);
 		RunInto(spikes);
 		Assert.Equal("Dead", Runner.state);
 	}

@@ -15,8 +15,9 @@ class TestHost
 {
 	public readonly HostPlayer player;
 	public readonly StringWriter output = new StringWriter();
-	// what the pilot has answered, until when (pieces come round again)
-	readonly Dictionary<UnityEngine.Object, float> handled = new Dictionary<UnityEngine.Object, float>();
+	// what the pilot has answered, where and until when (pieces come round again, soon where a
+	// level has few of them: a piece laid again elsewhere is answered again)
+	readonly Dictionary<UnityEngine.Object, (float until, Vector3 at)> handled = new Dictionary<UnityEngine.Object, (float, Vector3)>();
 
 	/// <summary>What a player who has been through the first run has saved.</summary>
 	public static readonly (string, object)[] Returning =
@@ -90,19 +91,19 @@ class TestHost
 		return this;
 	}
 
-	static string Pilot(Player_Controller pc, Dictionary<UnityEngine.Object, float> handled)
+	static string Pilot(Player_Controller pc, Dictionary<UnityEngine.Object, (float until, Vector3 at)> handled)
 	{
-		bool Answer(UnityEngine.Object thing)
+		bool Answer(UnityEngine.Object thing, Vector3 at)
 		{
-			if (handled.TryGetValue(thing, out float until) && Time.time < until) return false;
-			handled[thing] = Time.time + 3;
+			if (handled.TryGetValue(thing, out var h) && Time.time < h.until && Vector3.Distance(h.at, at) < 10) return false;
+			handled[thing] = (Time.time + 3, at);
 			return true;
 		}
 		// the boss is struck whenever he can be hit
 		if (pc.canHitNimus && NimusBattleManager.instance.nimus.GetComponent<Nimus_Controller>().vulnerable) return "tap";
 		PiecePrefab piece = pc.current_piece;
 		if (piece == null) return null;
-		if ((piece.type == TriggerState.turnLeft || piece.type == TriggerState.turnRight || piece.type == TriggerState.turnLeftOrRight) && Answer(piece))
+		if ((piece.type == TriggerState.turnLeft || piece.type == TriggerState.turnRight || piece.type == TriggerState.turnLeftOrRight) && Answer(piece, piece.transform.position))
 		{
 			return piece.type == TriggerState.turnRight ? "swipe right" : "swipe left";
 		}
@@ -114,11 +115,11 @@ class TestHost
 			{
 				DeathObstacle bar = c.GetComponent<DeathObstacle>();
 				bool hazard = bar != null || c.GetComponent<KillTrigger>() != null || c.GetComponent<Laser>() != null || c.name == "FireBreath";
-				if (hazard && c.enabled && Ahead(pc, c.transform.position, 13) && Answer(c)) return bar != null && bar.dot == DeathObstacleType.Dazed ? "swipe down" : "swipe up";
+				if (hazard && c.enabled && Ahead(pc, c.transform.position, 13) && Answer(c, c.transform.position)) return bar != null && bar.dot == DeathObstacleType.Dazed ? "swipe down" : "swipe up";
 			}
 			foreach (Enemy e in p.GetComponentsInChildren<Enemy>())
 			{
-				if (e.Alive && Ahead(pc, e.transform.position, 14) && Answer(e)) return "tap";
+				if (e.Alive && Ahead(pc, e.transform.position, 14) && Answer(e, p.transform.position)) return "tap";
 			}
 		}
 		return null;
@@ -157,6 +158,21 @@ class TestHost
 	{
 		RunUntil(host, () => Player_Controller.instance.state == "Dead", pilot: false);
 		return host.Type("wait 2.5");
+	}
+
+	/// <summary>
+	/// Plays on until the runner is on that piece: a run that reaches the boss without it, or ends
+	/// before, ends in a death, and the next run tries again (each run lays its levels afresh).
+	/// </summary>
+	public static void UntilOn(TestHost host, Transform piece)
+	{
+		bool On() => Player_Controller.instance.current_piece?.transform == piece;
+		for (int run = 0; run < 5 && !On(); run++)
+		{
+			if (run > 0) GameOver(Die(host)).Type("click Button_RunAgain", "wait 5");
+			RunUntil(host, () => On() || TrackPool.instance.RealLevel == 5 || Player_Controller.instance.state == "Dead");
+		}
+		Assert.True(On());
 	}
 
 	/// <summary>Past the save-me offer to the game-over buttons (a level-up in the run shows its panel first).</summary>
