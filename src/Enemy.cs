@@ -132,6 +132,8 @@ public class Enemy : MonoBehaviour
         StatsManager.instance.killCount++;
         Alive = false;
         Dead = true;
+        // Re-armed for the death sound, which a charger's cry has already used.
+        playSound = true;
         enemyTarget.SetActive(false);
         enemyTrigger.enabled = false;
 
@@ -350,8 +352,8 @@ public class Enemy : MonoBehaviour
 		                    // tilts the model.
 		                    _transform.rotation = Quaternion.Euler(new Vector3(0, transform.eulerAngles.y, 0));
 
-		                    // playSound is cleared after the first charge sound and only re-armed
-		                    // by OnEnable, so the cry plays once per life.
+		                    // playSound is cleared after the first charge sound and re-armed by
+		                    // OnEnable and by Die, so the cry plays once per life.
 		                    if (playSound)
 		                    {
 		                        switch (gameObject.name)
