@@ -147,6 +147,8 @@ public class GameManager : MonoBehaviour {
 		PlayerPrefs.SetInt("TotalGames", StatsManager.instance.totalGames);
 		// reset killCount
 		StatsManager.instance.killCount = 0;
+		// reset the revive count: the no-revive challenges count one run
+		ChallengesManager.instance.reviveCount = 0;
 		mainCam.GetComponent<Camera_IntroFlyBy>().enabled = true;
 		// enable pause btns - pro version or ad version
 		if (PlayerPrefs.HasKey("ProVersion")) {

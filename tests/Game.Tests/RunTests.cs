@@ -171,6 +171,17 @@ public class RunTests
 	}
 
 	[Fact]
+	public void ARunAfterARevivedOneCanStillWinTheNoReviveChallenges()
+	{
+		TestHost host = Die(Playing(("GemTotal", 5)));
+		host.Type("click Button_GemRevive", "wait 3.5");
+		GameOver(Die(host)).Type("click Button_RunAgain", "wait 5");
+		Assert.False(PlayerPrefs.HasKey("SwampKing"));
+		RunUntil(host, () => TrackPool.instance.RealLevel == 3);
+		Assert.True(PlayerPrefs.HasKey("SwampKing"));
+	}
+
+	[Fact]
 	public void ADeathOnTheFrameTheRunnerReachesAPieceIsRevived()
 	{
 		TestHost host = Playing(("GemTotal", 5));
