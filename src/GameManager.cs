@@ -834,6 +834,8 @@ public class GameManager : MonoBehaviour {
 	// revive player - tutorial new player mode
 	public IEnumerator ReviveTutorial() {
 		TrackPool.instance.Frozen = false;
+		// a tutorial death is revived for free, so it does not raise the price of a later revive
+		Player_Life.instance.deathCount = 0;
 		Player_Controller.instance.node = 1;
 		Player_Controller.instance.state = "Idle";
 		Player_Controller.instance.sub_state = "Grounded";

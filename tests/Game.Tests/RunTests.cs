@@ -320,6 +320,9 @@ public class RunTests
 		host.Run(30);
 		Assert.True(PlayerPrefs.HasKey("Tutorial"));
 		Assert.False(GameManager.instance.tutorial);
+		// the tutorial's free revives do not raise the price of the first paid one
+		Die(host);
+		Assert.Equal("x2", TestHost.Label("GemCostLabel"));
 	}
 
 	[Fact]
