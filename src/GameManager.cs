@@ -727,6 +727,8 @@ public class GameManager : MonoBehaviour {
 		iTween.Stop();
 		// stop the track
 		TrackPool.instance.Frozen = true;
+		// a swing cut short by the pause leaves the player on the rope of a piece reset below
+		player.transform.parent = null;
 		// reset track
 		TrackPool.instance.Reset();
 		TrackPool.instance.SetupNewLevel();

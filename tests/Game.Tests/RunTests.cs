@@ -278,6 +278,12 @@ public class RunTests
 		Assert.True(TestHost.Shown("Button_Armor"));
 		Assert.Equal(100, Pref("CoinTotal"));
 		Assert.Equal(1f, Time.timeScale);
+		// a restart from a pause in the middle of a rope swing lets go of the rope
+		host.Type("click Button_PlayGameFromMenu", "wait 5");
+		RunUntil(host, () => Runner.state == "Swing");
+		host.Type("wait 0.4", "click Button_Pause", "click Button_Restart", "click Button_YesRestart", "wait 5");
+		Assert.True(Runner.gameObject.activeInHierarchy);
+		Assert.Equal("Running", Runner.state);
 	}
 
 	[Fact]
