@@ -65,7 +65,8 @@ public class GameManager : MonoBehaviour {
 			if (Player_Controller.instance != null) {
 				if (Player_Controller.instance.state != null) {
 					// not on state idle
-					if (Player_Controller.instance.state != "Idle" && Player_Controller.instance.state != "Dead" && Player_Controller.instance.state != "None") {
+					// and, as Button_Pause, only from normal speed: not during the resume count-down
+					if (Player_Controller.instance.state != "Idle" && Player_Controller.instance.state != "Dead" && Player_Controller.instance.state != "None" && Time.timeScale == 1f) {
 						// A tiny scale rather than zero: one real second now moves scaled time by
 						// only 0.0001 seconds, so the run is effectively frozen.
 						Time.timeScale = 0.0001f;
@@ -820,7 +821,8 @@ public class GameManager : MonoBehaviour {
 			if (Player_Controller.instance != null) {
 				if (Player_Controller.instance.state != null) {
 					// not on state idle
-					if (Player_Controller.instance.state != "Idle" && Player_Controller.instance.state != "Dead" && Player_Controller.instance.state != "None") {
+					// and, as Button_Pause, only from normal speed: not during the resume count-down
+					if (Player_Controller.instance.state != "Idle" && Player_Controller.instance.state != "Dead" && Player_Controller.instance.state != "None" && Time.timeScale == 1f) {
 						Time.timeScale = 0.0001f;
 						// disable all pause buttons with ad banner or without ad banner
 						foreach (GameObject pause in UIManager.instance.pauseButtons) {

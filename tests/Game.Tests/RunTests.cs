@@ -253,6 +253,10 @@ public class RunTests
 		Assert.True(Vector3.Distance(at, Runner.transform.position) < 0.1f);
 		host.Type("click Button_Resume", "wait 1");
 		Assert.Equal("2", TestHost.Label("CountDownNumber"));
+		// leaving the app during the count-down does not open the pause menu over the run that
+		// resumes behind it
+		host.Type("background", "foreground");
+		Assert.False(TestHost.Shown("Button_Resume"));
 		host.Type("wait 2.2");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("Running", Runner.state);
