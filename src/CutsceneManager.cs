@@ -518,6 +518,8 @@ public class CutsceneManager : MonoBehaviour
 		Player_Controller.instance.running_speed = 40;
 		// Player can start running
 		Player_Controller.instance.state = "Running";
+		// and steer by tilt again, which the cutscene turned off
+		Player_Controller.instance.canTilt = true;
 		
 		// Fade the other way
 		CameraFade.instance.SetScreenOverlayColor(new Color(0,0,0,1));

@@ -129,6 +129,11 @@ public class RivalTests
 		Assert.Equal("Running", Runner.state);
 		Assert.InRange(Runner.running_speed, 40, 41);
 		Assert.True(CutsceneManager.instance.triggerCutscene.enabled);
+		// tilt steers again
+		Transform piece = Runner.current_piece.transform;
+		float before = piece.InverseTransformPoint(Runner.transform.position).x;
+		host.Type("tilt 1", "wait 0.4", "tilt 0");
+		Assert.True(piece.InverseTransformPoint(Runner.transform.position).x - before > 1f);
 	}
 
 	[Fact]
