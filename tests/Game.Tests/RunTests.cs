@@ -132,12 +132,21 @@ public class RunTests
 	public void AFullRageBarAndADoubleTapFireTheSavedAbility()
 	{
 		// gems fill the bar: 50 of them at the highest multiplier
-		TestHost host = Playing(("RageAbility", "FrenziedBlade"), ("RageMultiplier_Sting", 4));
+		TestHost host = Playing(("RageAbility", "FrenziedBlade"), ("RageMultiplier_Sting", 4), ("GemTotal", 2));
 		RunUntil(host, () => RageManager.instance.rageSlider.sliderValue >= 1 && Runner.state == "Running");
 		host.Type("tap");
 		Assert.False(Runner.frenziedBlade);
 		host.Type("doubletap");
 		Assert.True(Runner.frenziedBlade);
+		// a death ends the drain: after a revive the bar only fills
+		Die(host).Type("click Button_GemRevive", "wait 3.5");
+		float before = RageManager.instance.rageSlider.sliderValue;
+		for (int i = 0; i < 12; i++)
+		{
+			host.Run(1);
+			Assert.True(RageManager.instance.rageSlider.sliderValue >= before);
+			before = RageManager.instance.rageSlider.sliderValue;
+		}
 	}
 
 	[Fact]
