@@ -279,7 +279,6 @@ public class GameManager : MonoBehaviour {
 		}
 		// reset the material if player didn't fade back from rage mode - interupted by game pause
 		RageManager.instance.StopCoroutine ("PlayerColor");
-		RageManager.instance.StopCoroutine("DecreaseSlider");
 		// re-activate collision with nimus
 		Physics.IgnoreLayerCollision(9, 10, false);
 		// ignore collision with poke/roach
@@ -385,8 +384,6 @@ public class GameManager : MonoBehaviour {
 		if (PluginsManager.instance != null) {
 			PluginsManager.instance.EnableBannerAds();
 		}
-		// an ability's drain still running would overwrite the bar and reset it after the revive
-		RageManager.instance.StopCoroutine("DecreaseSlider");
 		RageManager.instance.ResetRage();
 		// reset the material if player didn't fade back from rage mode - interupted by game pause
 		RageManager.instance.StopCoroutine ("PlayerColor");

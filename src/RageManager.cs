@@ -316,6 +316,9 @@ public class RageManager : MonoBehaviour
 	/// </summary>
 	public void ResetRage()
 	{
+		// an ability's drain still running (the player died) would overwrite the bar and reset it
+		// again when its time ran out
+		base.StopCoroutine("DecreaseSlider");
 		this.rageSlider.sliderValue = 0f;
 		this.rageParticle.emit = false;
 		this.canAddRage = true;
