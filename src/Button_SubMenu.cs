@@ -46,12 +46,12 @@ public class Button_SubMenu : MonoBehaviour
 				// is set, it stays where it was.
 				if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 				{
-					UIManager.instance.abilityViewCam.localPosition = new Vector3 (UIManager.instance.abilityViewCam.localPosition.x, (float)2829, UIManager.instance.abilityViewCam.localPosition.z);
+					UIManager.instance.abilityViewCam.localPosition = new Vector3 (UIManager.instance.abilityViewCam.localPosition.x, 2829f, UIManager.instance.abilityViewCam.localPosition.z);
 				}
 				
 				else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 				{
-					UIManager.instance.abilityViewCam.localPosition = new Vector3 (UIManager.instance.abilityViewCam.localPosition.x, (float)2700, UIManager.instance.abilityViewCam.localPosition.z);
+					UIManager.instance.abilityViewCam.localPosition = new Vector3 (UIManager.instance.abilityViewCam.localPosition.x, 2700f, UIManager.instance.abilityViewCam.localPosition.z);
 				}
 				
 				UpdateCollectibles();
@@ -104,11 +104,11 @@ public class Button_SubMenu : MonoBehaviour
 				
 				if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 				}
 				else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 				}
 				
 				UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -137,12 +137,12 @@ public class Button_SubMenu : MonoBehaviour
 				
 				if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 				}
 				
 				else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 				}
 								
 				UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -167,12 +167,12 @@ public class Button_SubMenu : MonoBehaviour
 				
 				if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 				}
 				
 				else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 				}
 				
 				UIManager.instance.storeAssets[2].gameObject.SetActive(false);
@@ -950,12 +950,12 @@ public class Button_SubMenu : MonoBehaviour
 				
 				if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4980, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4980f, viewCam.localPosition.z);
 				}
 				
 				else if (UIManager.instance.is1024x768 || UIManager.instance.is960x640)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)5375, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 5375f, viewCam.localPosition.z);
 				}
 				
 				UIManager.instance.challengePanel[2].transform.GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -998,12 +998,12 @@ public class Button_SubMenu : MonoBehaviour
 				
 				if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4980, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4980f, viewCam.localPosition.z);
 				}
 				
 				else if (UIManager.instance.is1024x768 || UIManager.instance.is960x640)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)5375, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 5375f, viewCam.localPosition.z);
 				}
 				
 				UIManager.instance.challengePanel[2].transform.GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -1027,12 +1027,12 @@ public class Button_SubMenu : MonoBehaviour
 				{
 					// The bonus tab uses a different camera height than the legendary tab on the
 					// 1136x640 group (5285 vs 4980). The 1024x768 group uses 5375 for both.
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)5285, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 5285f, viewCam.localPosition.z);
 				}
 				
 				else if (UIManager.instance.is1024x768 || UIManager.instance.is960x640)
 				{
-					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)5375, viewCam.localPosition.z);
+					viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 5375f, viewCam.localPosition.z);
 				}
 				
 				UIManager.instance.challengePanel[1].SetActive(false);
@@ -1159,12 +1159,12 @@ public class Button_SubMenu : MonoBehaviour
 						
 						if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 						{
-							viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+							viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 						}
 						
 						else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 						{
-							viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+							viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 						}
 						
 						UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -1207,12 +1207,12 @@ public class Button_SubMenu : MonoBehaviour
 						
 						if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 						{
-							viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+							viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 						}
 						
 						else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 						{
-							viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+							viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 						}
 						
 						UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -1302,7 +1302,7 @@ public class Button_SubMenu : MonoBehaviour
 				GameObject.FindWithTag("Player").GetComponent<Player_Life>().StartLife();
 				UIManager.instance.choosePlayer.GetComponent<PlayerSelect>().canAttack = true;
 				UIManager.instance.choosePlayer.GetComponent<PlayerSelect>().StartCoroutine ("PlayerAudio");
-				UIManager.instance.choosePlayer.GetComponent<PlayerSelect>().StartCoroutine ("Move2", (float)15f);
+				UIManager.instance.choosePlayer.GetComponent<PlayerSelect>().StartCoroutine ("Move2", 15f);
 				
 				if (GameManager.instance.activePlayer == "Sting")
 				{
@@ -2173,12 +2173,12 @@ public class Button_SubMenu : MonoBehaviour
 										// across every place the store is opened.
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2228,12 +2228,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2290,12 +2290,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2345,12 +2345,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2411,12 +2411,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2466,12 +2466,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2534,12 +2534,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2589,12 +2589,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2651,12 +2651,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2706,12 +2706,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2768,12 +2768,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2823,12 +2823,12 @@ public class Button_SubMenu : MonoBehaviour
 										
 										if (UIManager.instance.is960x640 || UIManager.instance.is1024x768)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4809, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4809f, viewCam.localPosition.z);
 										}
 										
 										else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
 										{
-											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, (float)4470, viewCam.localPosition.z);
+											viewCam.localPosition = new Vector3 (viewCam.localPosition.x, 4470f, viewCam.localPosition.z);
 										}
 										
 										UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
