@@ -1346,8 +1346,7 @@ public class Button_SubMenu : MonoBehaviour
 				
 				// Read once and shown as "have/need". For example, 600 coins with a 250 price
 				// shows "600/250" in green, and 120 coins shows "120/250" in red.
-				int coinTotal = PlayerPrefs.GetInt ("CoinTotal");
-				string coinTotalStr = coinTotal.ToString();
+				string coinTotalStr = PlayerPrefs.GetInt ("CoinTotal").ToString();
 				
 				if (GameManager.instance.activePlayer == "Sting")
 				{
