@@ -119,7 +119,7 @@ public class AudioSound : MonoBehaviour
             // A volume of 1 is full volume for an AudioSource, which takes values from 0 to 1. It
             // is stored only when no saved value exists, so a setting the player has changed is
             // never overwritten here.
-            PlayerPrefs.SetFloat("SoundVolume", (float)1);
+            PlayerPrefs.SetFloat("SoundVolume", 1f);
         }
 
         //Set the volume to SoundVolume
