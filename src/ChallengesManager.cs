@@ -281,8 +281,7 @@ public class ChallengesManager : MonoBehaviour
                 // The int is cast to float so the division is not integer division. For example,
                 // 2,500,000 / 10,000,000 = 0.25.
                 float progress = PlayerPrefs.GetInt("ChallengeScore");
-                float temp = progress / 10000000;
-                progressBar[0].sliderValue = temp;
+                progressBar[0].sliderValue = progress / 10000000;
             }
             else
                 progressBar[0].sliderValue = 0;
@@ -326,8 +325,7 @@ public class ChallengesManager : MonoBehaviour
             {
                 float progress = PlayerPrefs.GetInt("TotalKills");
                 // For example, 250 kills / 1000 = 0.25 of the bar.
-                float temp = progress / 1000;
-                progressBar[1].sliderValue = temp;
+                progressBar[1].sliderValue = progress / 1000;
             }
             else
                 progressBar[1].sliderValue = 0;
@@ -371,8 +369,7 @@ public class ChallengesManager : MonoBehaviour
             {
                 float progress = PlayerPrefs.GetInt("TotalGames");
                 // For example, 400 games / 1000 = 0.4.
-                float temp = progress / 1000;
-                progressBar[2].sliderValue = temp;
+                progressBar[2].sliderValue = progress / 1000;
             }
             else
                 progressBar[2].sliderValue = 0;
@@ -723,8 +720,7 @@ public class ChallengesManager : MonoBehaviour
             {
                 float progress = PlayerPrefs.GetInt("TotalKills");
                 // For example, 2,500 kills / 10,000 = 0.25.
-                float temp = progress / 10000;
-                progressBar[8].sliderValue = temp;
+                progressBar[8].sliderValue = progress / 10000;
             }
             else
                 progressBar[8].sliderValue = 0;
@@ -768,8 +764,7 @@ public class ChallengesManager : MonoBehaviour
             {
                 float progress = PlayerPrefs.GetInt("ChallengeScore");
                 // For example, 25,000,000 / 100,000,000 = 0.25.
-                float temp = progress / 100000000;
-                progressBar[9].sliderValue = temp;
+                progressBar[9].sliderValue = progress / 100000000;
             }
             else
                 progressBar[9].sliderValue = 0;
