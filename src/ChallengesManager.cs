@@ -131,11 +131,11 @@ public class ChallengesManager : MonoBehaviour
         }
 
         //All abilities
-        string[] checker = { "FrenziedBlade", "SwiftRunner", "KingOfThieves", "FavorOfGods", "Faedora" };
+        string[] abilities = { "FrenziedBlade", "SwiftRunner", "KingOfThieves", "FavorOfGods", "Faedora" };
         // Starts as true and any missing ability key clears it, so all five keys are needed.
         challenge[7] = true;
-        foreach (string s in checker)
-            if (!PlayerPrefs.HasKey(s))
+        foreach (string ability in abilities)
+            if (!PlayerPrefs.HasKey(ability))
                 challenge[7] = false;
 
         //10,000 Kills
