@@ -6,7 +6,7 @@ public class ChallengesManager : MonoBehaviour
     /// ---Make sure you do the following---
     /// Add new challenge bool
     /// Modify DetermineMenu() to account for new challenge bool
-    /// In Initialize(), create a test for the desired achivement
+    /// In Initialize(), create a test for the desired achievement
     /// In DisplayUpdates, add a progress bar as well as a "challenge complete" test for the new achievement
     /// </summary>
 
