@@ -201,7 +201,7 @@ public class CoinManager : MonoBehaviour
 		{
 			coinCount += (50);
 			coinTotal += (50);
-			// Rewarad sound
+			// Reward sound
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.equipSound);
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsBattle);
 			// Reflect the change instantly
@@ -224,7 +224,7 @@ public class CoinManager : MonoBehaviour
 					int randomCoin = Random.Range(10, 50);
 					coinCount = coinCount + randomCoin;
 					coinTotal = coinTotal + randomCoin;
-					// Rewarad sound
+					// Reward sound
 					AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.equipSound);
 					AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsBattle);
 					// Reflect the change instantly
@@ -240,7 +240,7 @@ public class CoinManager : MonoBehaviour
 				gemCount += 1;
 				// Save value
 				PlayerPrefs.SetInt("GemTotal", gemCount);
-				// Rewarad sound
+				// Reward sound
 				AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.gemPowerup);
 				yield return new WaitForSeconds(1);
 				Player_Particles.instance.DisableGem();
@@ -258,7 +258,7 @@ public class CoinManager : MonoBehaviour
 		Player_Particles.instance.EnableCoins();
 		coinCount = coinCount + treasure;
 		coinTotal = coinTotal + treasure;
-		// Rewarad sound
+		// Reward sound
 		AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.equipSound);
 		AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsBattle);
 		// Reflect the change instantly
@@ -270,7 +270,7 @@ public class CoinManager : MonoBehaviour
 		gemCount = gemCount + gem;
 		// Save value
 		PlayerPrefs.SetInt("GemTotal", gemCount);
-		// Rewarad sound
+		// Reward sound
 		AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.gemPowerup);
 		yield return new WaitForSeconds(1);
 		Player_Particles.instance.DisableGem();
