@@ -82,7 +82,7 @@ public class FreeOffersManager : MonoBehaviour
 				IAP_Manager.instance.storeViewCam.localPosition = new Vector3(IAP_Manager.instance.storeViewCam.localPosition.x, 4407, IAP_Manager.instance.storeViewCam.localPosition.z);
 			}
 			
-			// INform the player
+			// Inform the player
 			UIManager.instance.purchaseTitle[0].text = Localization.instance.Get("store63");
 			
 			// Turn the offer back off
@@ -96,7 +96,7 @@ public class FreeOffersManager : MonoBehaviour
 	/// </summary>
 	void CompleteRewardedVideoEvent(int reward)
 	{
-		// Revard lets announce this
+		// Reward, let's announce this
 		StartCoroutine(RewardCoin(true));
 
 		// Verify that the audio was on
