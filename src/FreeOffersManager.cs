@@ -107,9 +107,9 @@ public class FreeOffersManager : MonoBehaviour
 		// Turn the game play back on
 		Time.timeScale = 1;
 
-		foreach(Transform s in socialButtons)
+		foreach(Transform button in socialButtons)
 		{
-			s.GetComponent<Collider>().enabled = true;
+			button.GetComponent<Collider>().enabled = true;
 		}
 	}
 }
