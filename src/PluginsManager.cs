@@ -69,10 +69,10 @@ public class PluginsManager : MonoBehaviour {
 		{ 
 			PlayerPrefs.SetInt("GemTotal", CoinManager.instance.gemCount+1);
 			CoinManager.instance.gemCount++;
-			foreach(UILabel l in UIManager.instance.freeGemLabels)
+			foreach(UILabel label in UIManager.instance.freeGemLabels)
 			{
-				if(l.gameObject.activeInHierarchy)
-				    l.text = CoinManager.instance.gemCount.ToString();
+				if(label.gameObject.activeInHierarchy)
+				    label.text = CoinManager.instance.gemCount.ToString();
 			}
 		}
         };
@@ -90,9 +90,9 @@ public class PluginsManager : MonoBehaviour {
 	    }
 	}
 	
-	private void Quit(string quit)
+	private void Quit(string button)
 	{
-		if(quit == "Yes")
+		if(button == "Yes")
 		    Application.Quit();
 	}
 	
