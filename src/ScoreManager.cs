@@ -69,15 +69,15 @@ public class ScoreManager : MonoBehaviour
 		{
 			if (!this.invincible && !this.swift)
 			{
-				this.score += (float)Mathf.FloorToInt(Time.deltaTime * this.decimals * (float)this.multiplier);
+				this.score += Mathf.FloorToInt(Time.deltaTime * this.decimals * this.multiplier);
 			}
 			else if (this.swift)
 			{
-				this.score += (float)Mathf.FloorToInt(Time.deltaTime * (this.decimals * (float)this.multiplier * 2f));
+				this.score += Mathf.FloorToInt(Time.deltaTime * (this.decimals * this.multiplier * 2f));
 			}
 			else if (this.invincible)
 			{
-				this.score += (float)Mathf.FloorToInt(Time.deltaTime * (this.decimals * (float)this.multiplier * 3f));
+				this.score += Mathf.FloorToInt(Time.deltaTime * (this.decimals * this.multiplier * 3f));
 			}
 			this.scoreLabel.text = this.score.ToString();
 			// Each threshold fires once per run, guarded by its flag until ResetScore.
@@ -211,11 +211,11 @@ public class ScoreManager : MonoBehaviour
 	public void ReportScore(int s)
 	{
 		PlayerPrefs.SetInt("Score", s);
-		Social.ReportScore((long)s, "Score", success => { });
+		Social.ReportScore(s, "Score", success => { });
 	}
 
 	public void ReportScoreNR(int s)
 	{
-		Social.ReportScore((long)s, "ScoreNR", success => { });
+		Social.ReportScore(s, "ScoreNR", success => { });
 	}
 }
