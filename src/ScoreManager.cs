@@ -208,14 +208,14 @@ public class ScoreManager : MonoBehaviour
 		}
 	}
 
-	public void ReportScore(int s)
+	public void ReportScore(int best)
 	{
-		PlayerPrefs.SetInt("Score", s);
-		Social.ReportScore(s, "Score", success => { });
+		PlayerPrefs.SetInt("Score", best);
+		Social.ReportScore(best, "Score", success => { });
 	}
 
-	public void ReportScoreNR(int s)
+	public void ReportScoreNR(int best)
 	{
-		Social.ReportScore(s, "ScoreNR", success => { });
+		Social.ReportScore(best, "ScoreNR", success => { });
 	}
 }
