@@ -156,18 +156,18 @@ public class Button_Collect : MonoBehaviour {
 
     /// <summary>
     /// The total is saved first. The reward label shrinks to zero over half a second, then the main
-    /// coin label counts up to c over another half second, and the label is restored.
+    /// coin label counts up to total over another half second, and the label is restored.
     /// </summary>
-    private IEnumerator CountUpCoin(int c) {
+    private IEnumerator CountUpCoin(int total) {
         UILabel mainCoin = ChallengesManager.instance.coinLabel;
 
         // The total is saved before the animation, so a second collect reads it and leaving the
         // screen mid-count loses nothing; the label counts up from the total before this reward.
         int startCoin = PlayerPrefs.GetInt("CoinTotal");
-        PlayerPrefs.SetInt("CoinTotal", c);
+        PlayerPrefs.SetInt("CoinTotal", total);
         // The in-memory coin manager is updated together with PlayerPrefs so the two do not
         // differ.
-        CoinManager.instance.coinTotal = c;
+        CoinManager.instance.coinTotal = total;
         StatsManager.instance.totalCoins = PlayerPrefs.GetInt("TotalCoinsStat");
 
         Vector3 startScale = visibleLabel.transform.localScale;
@@ -186,13 +186,13 @@ public class Button_Collect : MonoBehaviour {
 
         for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
             float scale = sizeTime / 0.5f;
-            int coinCounter = (int)Mathf.Lerp((float)startCoin, (float)c, scale);
+            int coinCounter = (int)Mathf.Lerp((float)startCoin, (float)total, scale);
             mainCoin.text = coinCounter.ToString();
             yield return null;
         }
 
         // The frame-stepped loop can stop short of t = 1, so the exact final value is set here.
-        mainCoin.text = c.ToString();
+        mainCoin.text = total.ToString();
 
         AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsMenu);
         // The label's original scale comes back at the end, so the label must not be destroyed
@@ -206,12 +206,12 @@ public class Button_Collect : MonoBehaviour {
     /// Mirrors CountUpCoin for gems: the saved total and the coin manager's gem count are updated
     /// together.
     /// </summary>
-    private IEnumerator CountUpGem(int g) {
+    private IEnumerator CountUpGem(int total) {
         UILabel mainGem = ChallengesManager.instance.gemLabel;
 
         int startGem = PlayerPrefs.GetInt("GemTotal");
-        PlayerPrefs.SetInt("GemTotal", g);
-        CoinManager.instance.gemCount = g;
+        PlayerPrefs.SetInt("GemTotal", total);
+        CoinManager.instance.gemCount = total;
 
         Vector3 startScale = visibleLabel.transform.localScale;
         Vector3 endScale = Vector3.zero;
@@ -229,12 +229,12 @@ public class Button_Collect : MonoBehaviour {
 
         for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
             float scale = sizeTime / 0.5f;
-            int gemCounter = (int)Mathf.Lerp((float)startGem, (float)g, scale);
+            int gemCounter = (int)Mathf.Lerp((float)startGem, (float)total, scale);
             mainGem.text = gemCounter.ToString();
             yield return null;
         }
 
-        mainGem.text = g.ToString();
+        mainGem.text = total.ToString();
 
         AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.coinsMenu);
         visibleLabel.transform.localScale = startScale;
