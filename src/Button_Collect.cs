@@ -186,7 +186,7 @@ public class Button_Collect : MonoBehaviour {
 
         for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
             float scale = sizeTime / 0.5f;
-            int coinCounter = (int)Mathf.Lerp((float)startCoin, (float)total, scale);
+            int coinCounter = (int)Mathf.Lerp(startCoin, total, scale);
             mainCoin.text = coinCounter.ToString();
             yield return null;
         }
@@ -229,7 +229,7 @@ public class Button_Collect : MonoBehaviour {
 
         for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
             float scale = sizeTime / 0.5f;
-            int gemCounter = (int)Mathf.Lerp((float)startGem, (float)total, scale);
+            int gemCounter = (int)Mathf.Lerp(startGem, total, scale);
             mainGem.text = gemCounter.ToString();
             yield return null;
         }
