@@ -176,8 +176,7 @@ public class Button_Collect : MonoBehaviour {
         AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.weaponSwoosh);
 
         for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
-            float scale = sizeTime / 0.5f;
-            visibleLabel.transform.localScale = Vector3.Lerp(startScale, endScale, scale);
+            visibleLabel.transform.localScale = Vector3.Lerp(startScale, endScale, sizeTime / 0.5f);
             yield return null;
         }
 
@@ -185,8 +184,7 @@ public class Button_Collect : MonoBehaviour {
         AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.enemyBlock);
 
         for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
-            float scale = sizeTime / 0.5f;
-            int coinCounter = (int)Mathf.Lerp(startCoin, total, scale);
+            int coinCounter = (int)Mathf.Lerp(startCoin, total, sizeTime / 0.5f);
             mainCoin.text = coinCounter.ToString();
             yield return null;
         }
@@ -219,8 +217,7 @@ public class Button_Collect : MonoBehaviour {
         AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.weaponSwoosh);
 
         for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
-            float scale = sizeTime / 0.5f;
-            visibleLabel.transform.localScale = Vector3.Lerp(startScale, endScale, scale);
+            visibleLabel.transform.localScale = Vector3.Lerp(startScale, endScale, sizeTime / 0.5f);
             yield return null;
         }
 
@@ -228,8 +225,7 @@ public class Button_Collect : MonoBehaviour {
         AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.enemyBlock);
 
         for(float sizeTime = 0; sizeTime < 0.5f; sizeTime += Time.deltaTime) {
-            float scale = sizeTime / 0.5f;
-            int gemCounter = (int)Mathf.Lerp(startGem, total, scale);
+            int gemCounter = (int)Mathf.Lerp(startGem, total, sizeTime / 0.5f);
             mainGem.text = gemCounter.ToString();
             yield return null;
         }
