@@ -105,7 +105,7 @@ public class TrackPool : MonoBehaviour
 				//if piece is active
 				if(section.gameObject.activeSelf)
 				{
-					//deactivate piec
+					//deactivate piece
 					section.gameObject.SetActive(false);
 				}
 				
@@ -556,7 +556,7 @@ public class TrackPool : MonoBehaviour
 		// Piece selection gets a real-time budget of 0.033 seconds, about one frame at 30 fps. If
 		// the budget runs out, the method returns null so the caller can try again on a later
 		// frame instead of stalling this one.
-		float start = Time.realtimeSinceStartup;//goingg to give this thing a time limit 1 frame is 0.033f
+		float start = Time.realtimeSinceStartup;//going to give this thing a time limit 1 frame is 0.033f
 		PiecePrefab selectedPiece = null;
 		int whilelimit = 0;
 		while(selectedPiece == null)
@@ -591,13 +591,13 @@ public class TrackPool : MonoBehaviour
 			{
 				if(gotstartpiece) 
 				{
-					//if we're on the appropriate level time and we've got a start piece active get the appropriate patteren piece
+					//if we're on the appropriate level time and we've got a start piece active get the appropriate pattern piece
 					//OR MUST END ON THE SECOND HIT TO THE BOSS PIECE
 					if((CurrentLevel != 5 && CurrentTime > Levels[CurrentLevel].TimeLength)|| (CurrentLevel == 5 && NimusBattleManager.instance.hitCount >= 2))
 					{
 						
 						// ---------------------------------------------------------------------------- PATTERN PIECE -------------------------------------------------------------------
-						//--------------------------------------- PATERN PIECE ALWAY GOES AT END CHANGE LEVEL/NIMUS HIT -------------------------------------------------------
+						//--------------------------------------- PATTERN PIECE ALWAYS GOES AT END CHANGE LEVEL/NIMUS HIT -------------------------------------------------------
 						
 						
 						index = Levels[CurrentLevel].Sections.Count-1;
@@ -617,7 +617,7 @@ public class TrackPool : MonoBehaviour
 						Levels[CurrentLevel].Sections[index].StartNode.transform.parent = Levels[CurrentLevel].Sections[index].transform;
 						selectedPiece = Levels[CurrentLevel].Sections[index];
 						
-						//initiallise our start node and keep active ammount
+						//initialise our start node and keep active amount
 						selectedPiece.Init();
 						
 						
@@ -752,7 +752,7 @@ public class TrackPool : MonoBehaviour
 												ready = false;
 											}
 											
-											//TURN TURNLEFTORRIGHT must be done seperatly as there are two possibilities
+											//TURN TURNLEFTORRIGHT must be done separately as there are two possibilities
 											
 											else if(p.type == TriggerState.turnLeft && Levels[CurrentLevel].Sections[rnd].type == TriggerState.turnLeftOrRight)
 											{
@@ -769,7 +769,7 @@ public class TrackPool : MonoBehaviour
 											{
 												ready = false;
 											}
-											//TURN TURNLEFTORRIGHT must be done seperatly as there are two possibilities
+											//TURN TURNLEFTORRIGHT must be done separately as there are two possibilities
 											else if(p.type == TriggerState.turnRight && Levels[CurrentLevel].Sections[rnd].type == TriggerState.turnLeftOrRight)
 											{
 												ready = false;
@@ -850,7 +850,7 @@ public class TrackPool : MonoBehaviour
 												ready = false;
 											}
 											
-											//TURN TURNLEFTORRIGHT must be done seperatly as there are two possibilities
+											//TURN TURNLEFTORRIGHT must be done separately as there are two possibilities
 											
 											else if(p.type == TriggerState.turnLeft && Levels[CurrentLevel].Sections[rnd].type == TriggerState.turnLeftOrRight)
 											{
@@ -867,7 +867,7 @@ public class TrackPool : MonoBehaviour
 											{
 												ready = false;
 											}
-											//TURN TURNLEFTORRIGHT must be done seperatly as there are two possibilities
+											//TURN TURNLEFTORRIGHT must be done separately as there are two possibilities
 											else if(p.type == TriggerState.turnRight && Levels[CurrentLevel].Sections[rnd].type == TriggerState.turnLeftOrRight)
 											{
 												ready = false;
@@ -941,7 +941,7 @@ public class TrackPool : MonoBehaviour
 													ready = false;
 												}
 												
-												//TURN TURNLEFTORRIGHT must be done seperatly as there are two possibilities
+												//TURN TURNLEFTORRIGHT must be done separately as there are two possibilities
 												
 												else if(p.type == TriggerState.turnLeft && Levels[CurrentLevel].Sections[rnd].type == TriggerState.turnLeftOrRight)
 												{
@@ -958,7 +958,7 @@ public class TrackPool : MonoBehaviour
 												{
 													ready = false;
 												}
-												//TURN TURNLEFTORRIGHT must be done seperatly as there are two possibilities
+												//TURN TURNLEFTORRIGHT must be done separately as there are two possibilities
 												else if(p.type == TriggerState.turnRight && Levels[CurrentLevel].Sections[rnd].type == TriggerState.turnLeftOrRight)
 												{
 													ready = false;
@@ -1008,7 +1008,7 @@ public class TrackPool : MonoBehaviour
 							//selected piece designated to the method caller
 							selectedPiece = Levels[CurrentLevel].Sections[rnd];
 							
-							//initiallise our start node and keep active ammount
+							//initialise our start node and keep active amount
 							selectedPiece.Init();
 							
 
@@ -1025,7 +1025,7 @@ public class TrackPool : MonoBehaviour
 								p = p.NextPathRight?.GetComponent<PiecePrefab>();
 								
 								//make sure following pieces are set as not to break the track to much
-								//just make sure track doesn't split too * times at the very begining
+								//just make sure track doesn't split too * times at the very beginning
 								for(int i = 0; i < 3 && p != null; i++)
 								{
 									// A piece may already have its NextPath from an earlier call.
@@ -1070,7 +1070,7 @@ public class TrackPool : MonoBehaviour
 						Levels[CurrentLevel].Sections[0].StartNode.transform.parent = Levels[CurrentLevel].Sections[0].transform;
 						selectedPiece = Levels[CurrentLevel].Sections[0];
 						
-						//initiallise our start node and keep active ammount
+						//initialise our start node and keep active amount
 						selectedPiece.Init();
 
 				}
@@ -1104,7 +1104,7 @@ public class TrackPool : MonoBehaviour
 				selectedPiece = Levels[CurrentLevel].Sections[Index];
 				
 				
-				//initiallise our start node and keep active ammount
+				//initialise our start node and keep active amount
 				selectedPiece.Init();
 
 				
@@ -1187,7 +1187,7 @@ public PiecePrefab	GetStartPiece(Vector3 pos)
 			{
 				selectedPiece.gameObject.SetActive(true);
 			}
-			//initiallise our start node and keep active ammount
+			//initialise our start node and keep active amount
 			selectedPiece.Init();
 			
 			
@@ -1198,7 +1198,7 @@ public PiecePrefab	GetStartPiece(Vector3 pos)
 			
 			return selectedPiece;
 		}
-		//ELSE IT'S THE DEFAULT TO LOAD IN A FIJXED LEVEL PATTERN
+		//ELSE IT'S THE DEFAULT TO LOAD IN A FIXED LEVEL PATTERN
 		else
 		{
 			PiecePrefab selectedPiece = null;
@@ -1226,7 +1226,7 @@ public PiecePrefab	GetStartPiece(Vector3 pos)
 			{
 				selectedPiece.gameObject.SetActive(true);
 			}
-			//initiallise our start node and keep active ammount
+			//initialise our start node and keep active amount
 			selectedPiece.Init();
 			
 			
