@@ -32,8 +32,8 @@ public class TrackPool : MonoBehaviour
 	public Color FogColor;
 	public Color AmbienceColor;
 
-	private Renderer skyBoxGO;
-	private Renderer backgroundGO;
+	private Renderer skyBoxRenderer;
+	private Renderer backgroundRenderer;
 	
 
 	public bool Frozen;
@@ -118,7 +118,7 @@ public class TrackPool : MonoBehaviour
 		Levels[0].skyBox = Resources.Load("Skyboxes/Materials/Skybox_Castle") as Material;
 		Levels[1].skyBox = Levels[0].skyBox;
 		Levels[2].skyBox = Levels[0].skyBox;
-		skyBoxGO.material = Levels[0].skyBox;
+		skyBoxRenderer.material = Levels[0].skyBox;
 
 	
 			//unload 3 and 4 skyboxes
@@ -141,7 +141,7 @@ public class TrackPool : MonoBehaviour
 		if(Levels[0].background == null)
 		{
 			Levels[0].background = Resources.Load("Backgrounds/Materials/Castle") as Material;
-			backgroundGO.material = Levels[0].background;
+			backgroundRenderer.material = Levels[0].background;
 			//all levels can use 0 for time being
 			Levels[1].background = Levels[0].background;
 			Levels[2].background = Levels[0].background;
@@ -170,10 +170,10 @@ public class TrackPool : MonoBehaviour
 	{
 		instance = this;
 
-		skyBoxGO = GameObject.FindWithTag("SkyBox").GetComponent<Renderer>();
+		skyBoxRenderer = GameObject.FindWithTag("SkyBox").GetComponent<Renderer>();
 
 		BG = GameObject.FindWithTag("Background");
-		backgroundGO = BG.GetComponent<Renderer>();
+		backgroundRenderer = BG.GetComponent<Renderer>();
 
 		SetupNewLevel();
 	}
@@ -199,14 +199,14 @@ public class TrackPool : MonoBehaviour
 			if(Levels[CurrentLevel].skyBox == null)
 			{
 				Levels[CurrentLevel].skyBox = Resources.Load("Skyboxes/Materials/Skybox_Castle") as Material;
-				skyBoxGO.material = Levels[CurrentLevel].skyBox;
+				skyBoxRenderer.material = Levels[CurrentLevel].skyBox;
 			}
 			
 			//set background
 			if(Levels[CurrentLevel].background == null)
 			{
 				Levels[CurrentLevel].background = Resources.Load("Backgrounds/Materials/Castle") as Material;
-				backgroundGO.material = Levels[CurrentLevel].background;
+				backgroundRenderer.material = Levels[CurrentLevel].background;
 			}
 			break;
 		case 2:
@@ -249,7 +249,7 @@ public class TrackPool : MonoBehaviour
 				if(Levels[CurrentLevel].skyBox == null)
 				{
 					Levels[CurrentLevel].skyBox = Resources.Load("Skyboxes/Materials/Skybox_Castle") as Material;
-					skyBoxGO.material = Levels[CurrentLevel].skyBox;
+					skyBoxRenderer.material = Levels[CurrentLevel].skyBox;
 				}
 
 			}
@@ -258,7 +258,7 @@ public class TrackPool : MonoBehaviour
 				if(Levels[CurrentLevel].skyBox == null)
 				{
 					Levels[CurrentLevel].skyBox = Resources.Load("Skyboxes/Materials/Skybox_Nightmare") as Material;
-					skyBoxGO.material = Levels[CurrentLevel].skyBox;
+					skyBoxRenderer.material = Levels[CurrentLevel].skyBox;
 				}
 			}
 
@@ -270,7 +270,7 @@ public class TrackPool : MonoBehaviour
 			}
 			//setting background
 			Levels[CurrentLevel].background = Resources.Load("Backgrounds/Materials/Castle") as Material;
-			backgroundGO.material = Levels[CurrentLevel].background;
+			backgroundRenderer.material = Levels[CurrentLevel].background;
 			
 			break;
 		case 3:
@@ -311,7 +311,7 @@ public class TrackPool : MonoBehaviour
 				if(Levels[CurrentLevel].skyBox == null)
 				{
 					Levels[CurrentLevel].skyBox = Resources.Load("Skyboxes/Materials/Skybox_Swamp") as Material;
-					skyBoxGO.material = Levels[CurrentLevel].skyBox;
+					skyBoxRenderer.material = Levels[CurrentLevel].skyBox;
 				}
 			}
 			else
@@ -319,7 +319,7 @@ public class TrackPool : MonoBehaviour
 				if(Levels[CurrentLevel].skyBox == null)
 				{
 					Levels[CurrentLevel].skyBox = Resources.Load("Skyboxes/Materials/Skybox_NightmareSwamp") as Material;
-					skyBoxGO.material = Levels[CurrentLevel].skyBox;
+					skyBoxRenderer.material = Levels[CurrentLevel].skyBox;
 				}
 			}
 			
@@ -343,7 +343,7 @@ public class TrackPool : MonoBehaviour
 			}
 			//setting background
 			Levels[CurrentLevel].background = Resources.Load("Backgrounds/Materials/Swamp") as Material;
-			backgroundGO.material = Levels[CurrentLevel].background;
+			backgroundRenderer.material = Levels[CurrentLevel].background;
 			break;
 		case 4:
 			//deactivate water
@@ -391,7 +391,7 @@ public class TrackPool : MonoBehaviour
 				{
 					
 					Levels[CurrentLevel].skyBox = Resources.Load("Skyboxes/Materials/Skybox_Castle") as Material;
-					skyBoxGO.material = Levels[CurrentLevel].skyBox;
+					skyBoxRenderer.material = Levels[CurrentLevel].skyBox;
 				}
 				
 				
@@ -402,7 +402,7 @@ public class TrackPool : MonoBehaviour
 				if(Levels[CurrentLevel].skyBox == null)
 				{
 					Levels[CurrentLevel].skyBox = Resources.Load("Skyboxes/Materials/Skybox_NightmareClock") as Material;
-					skyBoxGO.material = Levels[CurrentLevel].skyBox;
+					skyBoxRenderer.material = Levels[CurrentLevel].skyBox;
 				}
 			}
 			//unload skyboxes
@@ -419,7 +419,7 @@ public class TrackPool : MonoBehaviour
 			}
 			//setting background
 			Levels[CurrentLevel].background = Resources.Load("Backgrounds/Materials/Clockland") as Material;
-			backgroundGO.material = Levels[CurrentLevel].background;
+			backgroundRenderer.material = Levels[CurrentLevel].background;
 			break;
 		case 5:
 			//set speed back to normal
@@ -457,8 +457,8 @@ public class TrackPool : MonoBehaviour
 			}
 			
 			//setting skybox and background
-			skyBoxGO.material = Levels[CurrentLevel].skyBox;
-			backgroundGO.material = Levels[CurrentLevel].background;
+			skyBoxRenderer.material = Levels[CurrentLevel].skyBox;
+			backgroundRenderer.material = Levels[CurrentLevel].background;
 
 			//unload skyboxes 3
 			if(Levels[4].skyBox != null)
@@ -498,8 +498,8 @@ public class TrackPool : MonoBehaviour
 			
 			
 			//setting skybox and background
-			skyBoxGO.material = Levels[CurrentLevel].skyBox;
-			backgroundGO.material = Levels[CurrentLevel].background;
+			skyBoxRenderer.material = Levels[CurrentLevel].skyBox;
+			backgroundRenderer.material = Levels[CurrentLevel].background;
 			break;
 			
 		}
