@@ -277,7 +277,7 @@ public class GameManager : MonoBehaviour {
 				armor.GetComponent<Renderer>().material.color = Color.white;
 			}
 		}
-		// reset the material if player didn't fade back from rage mode - interupted by game pause
+		// reset the material if player didn't fade back from rage mode - interrupted by game pause
 		RageManager.instance.StopCoroutine ("PlayerColor");
 		// re-activate collision with nimus
 		Physics.IgnoreLayerCollision(9, 10, false);
@@ -385,7 +385,7 @@ public class GameManager : MonoBehaviour {
 			PluginsManager.instance.EnableBannerAds();
 		}
 		RageManager.instance.ResetRage();
-		// reset the material if player didn't fade back from rage mode - interupted by game pause
+		// reset the material if player didn't fade back from rage mode - interrupted by game pause
 		RageManager.instance.StopCoroutine ("PlayerColor");
 		foreach (GameObject armor in Player_RageManager.instance.armorMaterial) {
 			if (armor.activeSelf) {
@@ -595,7 +595,7 @@ public class GameManager : MonoBehaviour {
 		// run revive turn on invincibility for 5 secs
 		if (TrackPool.instance.RealLevel != 6) {
 			Player_Controller.instance.running_speed = 30;
-			// speedup player for normal invicible modes
+			// speedup player for normal invincible modes
 			StartCoroutine("LerpSpeed");
 			// disable invincibility after 5 secs
 			Invoke("CancelRevive", 5f);
@@ -735,7 +735,7 @@ public class GameManager : MonoBehaviour {
 		TrackPool.instance.SetupNewLevel();
 		// reset and stop the coroutines
 		StopAllCoroutines();
-		// reset the material if player didn't fade back from rage mode - interupted by game pause
+		// reset the material if player didn't fade back from rage mode - interrupted by game pause
 		foreach (GameObject armor in Player_RageManager.instance.armorMaterial) {
 			if (armor.activeSelf) {
 				armor.GetComponent<Renderer>().material.color = Color.white;
