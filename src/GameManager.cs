@@ -882,11 +882,11 @@ public class GameManager : MonoBehaviour {
 		}
 		// enable story part
 		UIManager.instance.tutorialObjects[10].SetActive(true);
-		foreach (GameObject obj in UIManager.instance.tutorialObjects) {
+		foreach (GameObject tutorialObject in UIManager.instance.tutorialObjects) {
 			// ReferenceEquals compares the objects themselves rather than going through Unity's
 			// overloaded equality, so only object 10 is left active.
-			if (!ReferenceEquals(obj, UIManager.instance.tutorialObjects[10])) {
-				obj.SetActive(false);
+			if (!ReferenceEquals(tutorialObject, UIManager.instance.tutorialObjects[10])) {
+				tutorialObject.SetActive(false);
 			}
 		}
 		// enable pause btns - pro version or ad version
@@ -938,9 +938,9 @@ public class GameManager : MonoBehaviour {
 	}
 
 	// function to reset backwards paths after revive
-	IEnumerator DeactivatePiece(GameObject p, float time) {
+	IEnumerator DeactivatePiece(GameObject piece, float time) {
 		yield return new WaitForSeconds (time);
-		p.SetActive(false);
+		piece.SetActive(false);
 	}
 
 }
