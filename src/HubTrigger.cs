@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class HubTrigger : MonoBehaviour {
-    private Transform _transform;
+    private Transform player;
 
     public Camera[] cameras;
     public Transform cameraWaypoint;
@@ -10,7 +10,7 @@ public class HubTrigger : MonoBehaviour {
 
     Vector3 camPos;
     void Awake () {
-        _transform = GameObject.FindWithTag ("Player").transform;
+        player = GameObject.FindWithTag ("Player").transform;
         camPos = cameras[1].transform.localPosition;
     }
 
@@ -90,7 +90,7 @@ public class HubTrigger : MonoBehaviour {
         // each frame and eases in; movement stops after 5 seconds of hub time.
         if (this.gameObject.name == "HubTrigger1" && Player_Controller.instance.state == "Hub") {
 
-            cameras[1].transform.LookAt(_transform);
+            cameras[1].transform.LookAt(player);
 
             t += Time.deltaTime;
 
