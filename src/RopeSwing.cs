@@ -34,14 +34,14 @@ public class RopeSwing : MonoBehaviour
 		}
 		
 		//Move the player to the middle
-		float d = 0;
+		float elapsed = 0;
 		// Lerp from the current position with t up to 0.5 eases the player toward the node over a
 		// quarter second; the snap below covers the rest.
-		while(d < 0.25f)
+		while(elapsed < 0.25f)
 		{
-			player.position = Vector3.Lerp(player.position, ropeNode.position, d / (0.5f));
+			player.position = Vector3.Lerp(player.position, ropeNode.position, elapsed / (0.5f));
 			yield return null;
-			d += Time.deltaTime;
+			elapsed += Time.deltaTime;
 		}
 		
 		//Set the new position and parent
