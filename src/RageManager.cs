@@ -189,62 +189,62 @@ public class RageManager : MonoBehaviour
 			GameObject[] armorMaterial = Player_RageManager.instance.armorMaterial;
 			for (int i = 0; i < armorMaterial.Length; i++)
 			{
-				GameObject gameObject = armorMaterial[i];
-				if (gameObject.activeSelf)
+				GameObject armor = armorMaterial[i];
+				if (armor.activeSelf)
 				{
-					if (gameObject == Player_RageManager.instance.armorMaterial[0])
+					if (armor == Player_RageManager.instance.armorMaterial[0])
 					{
-						gameObject.GetComponent<Renderer>().material = this.armorGod[0];
+						armor.GetComponent<Renderer>().material = this.armorGod[0];
 					}
-					if (gameObject == Player_RageManager.instance.armorMaterial[1])
+					if (armor == Player_RageManager.instance.armorMaterial[1])
 					{
-						Material[] materials = gameObject.GetComponent<Renderer>().materials;
+						Material[] materials = armor.GetComponent<Renderer>().materials;
 						materials[0] = RageManager.instance.armorGod[1];
 						materials[1] = RageManager.instance.hairGod[0];
-						gameObject.GetComponent<Renderer>().materials = materials;
+						armor.GetComponent<Renderer>().materials = materials;
 					}
-					if (gameObject == Player_RageManager.instance.armorMaterial[2])
+					if (armor == Player_RageManager.instance.armorMaterial[2])
 					{
-						Material[] materials2 = gameObject.GetComponent<Renderer>().materials;
-						materials2[0] = RageManager.instance.armorGod[2];
-						materials2[1] = RageManager.instance.hairGod[0];
-						gameObject.GetComponent<Renderer>().materials = materials2;
+						Material[] materials = armor.GetComponent<Renderer>().materials;
+						materials[0] = RageManager.instance.armorGod[2];
+						materials[1] = RageManager.instance.hairGod[0];
+						armor.GetComponent<Renderer>().materials = materials;
 					}
-					if (gameObject == Player_RageManager.instance.armorMaterial[3])
+					if (armor == Player_RageManager.instance.armorMaterial[3])
 					{
-						gameObject.GetComponent<Renderer>().material = this.armorGod[3];
+						armor.GetComponent<Renderer>().material = this.armorGod[3];
 					}
-					if (gameObject == Player_RageManager.instance.armorMaterial[4])
+					if (armor == Player_RageManager.instance.armorMaterial[4])
 					{
-						gameObject.GetComponent<Renderer>().material = this.armorGod[4];
+						armor.GetComponent<Renderer>().material = this.armorGod[4];
 					}
-					if (gameObject == Player_RageManager.instance.armorMaterial[5])
+					if (armor == Player_RageManager.instance.armorMaterial[5])
 					{
-						gameObject.GetComponent<Renderer>().material = this.armorGod[5];
+						armor.GetComponent<Renderer>().material = this.armorGod[5];
 					}
 				}
 			}
 			GameObject[] hairMaterial = Player_RageManager.instance.hairMaterial;
 			for (int j = 0; j < hairMaterial.Length; j++)
 			{
-				GameObject gameObject2 = hairMaterial[j];
-				if (gameObject2.activeSelf)
+				GameObject hair = hairMaterial[j];
+				if (hair.activeSelf)
 				{
-					if (gameObject2 == Player_RageManager.instance.hairMaterial[0])
+					if (hair == Player_RageManager.instance.hairMaterial[0])
 					{
-						gameObject2.GetComponent<Renderer>().material = this.hairGod[0];
+						hair.GetComponent<Renderer>().material = this.hairGod[0];
 					}
-					if (gameObject2 == Player_RageManager.instance.hairMaterial[3])
+					if (hair == Player_RageManager.instance.hairMaterial[3])
 					{
-						gameObject2.GetComponent<Renderer>().material = this.hairGod[1];
+						hair.GetComponent<Renderer>().material = this.hairGod[1];
 					}
-					if (gameObject2 == Player_RageManager.instance.hairMaterial[4])
+					if (hair == Player_RageManager.instance.hairMaterial[4])
 					{
-						gameObject2.GetComponent<Renderer>().material = this.hairGod[1];
+						hair.GetComponent<Renderer>().material = this.hairGod[1];
 					}
-					if (gameObject2 == Player_RageManager.instance.hairMaterial[5])
+					if (hair == Player_RageManager.instance.hairMaterial[5])
 					{
-						gameObject2.GetComponent<Renderer>().material = this.hairGod[1];
+						hair.GetComponent<Renderer>().material = this.hairGod[1];
 					}
 				}
 			}
@@ -365,12 +365,12 @@ public class RageManager : MonoBehaviour
 		}
 		if (TrackPool.instance.CurrentLevel != TrackPool.instance.RealLevel)
 		{
-			foreach (PiecePrefab piecePrefab2 in TrackPool.instance.Levels[TrackPool.instance.CurrentLevel].Sections)
+			foreach (PiecePrefab piecePrefab in TrackPool.instance.Levels[TrackPool.instance.CurrentLevel].Sections)
 			{
-				if (piecePrefab2.gameObject.activeSelf && piecePrefab2.GetComponent<SpawnAssets>() != null && piecePrefab2.GetComponent<SpawnAssets>().invincibleCollider != null)
+				if (piecePrefab.gameObject.activeSelf && piecePrefab.GetComponent<SpawnAssets>() != null && piecePrefab.GetComponent<SpawnAssets>().invincibleCollider != null)
 				{
-					piecePrefab2.GetComponent<SpawnAssets>().invincibleCollider.GetComponent<Renderer>().enabled = false;
-					piecePrefab2.GetComponent<SpawnAssets>().invincibleCollider.GetComponent<Collider>().enabled = false;
+					piecePrefab.GetComponent<SpawnAssets>().invincibleCollider.GetComponent<Renderer>().enabled = false;
+					piecePrefab.GetComponent<SpawnAssets>().invincibleCollider.GetComponent<Collider>().enabled = false;
 				}
 			}
 		}
@@ -389,62 +389,62 @@ public class RageManager : MonoBehaviour
 		GameObject[] armorMaterial = Player_RageManager.instance.armorMaterial;
 		for (int i = 0; i < armorMaterial.Length; i++)
 		{
-			GameObject gameObject = armorMaterial[i];
-			if (gameObject.activeSelf)
+			GameObject armor = armorMaterial[i];
+			if (armor.activeSelf)
 			{
-				if (gameObject == Player_RageManager.instance.armorMaterial[0])
+				if (armor == Player_RageManager.instance.armorMaterial[0])
 				{
-					gameObject.GetComponent<Renderer>().material = this.armorNormal[0];
+					armor.GetComponent<Renderer>().material = this.armorNormal[0];
 				}
-				if (gameObject == Player_RageManager.instance.armorMaterial[1])
+				if (armor == Player_RageManager.instance.armorMaterial[1])
 				{
-					Material[] materials = gameObject.GetComponent<Renderer>().materials;
+					Material[] materials = armor.GetComponent<Renderer>().materials;
 					materials[0] = RageManager.instance.armorNormal[1];
 					materials[1] = RageManager.instance.hairNormal[0];
-					gameObject.GetComponent<Renderer>().materials = materials;
+					armor.GetComponent<Renderer>().materials = materials;
 				}
-				if (gameObject == Player_RageManager.instance.armorMaterial[2])
+				if (armor == Player_RageManager.instance.armorMaterial[2])
 				{
-					Material[] materials2 = gameObject.GetComponent<Renderer>().materials;
-					materials2[0] = RageManager.instance.armorNormal[2];
-					materials2[1] = RageManager.instance.hairNormal[0];
-					gameObject.GetComponent<Renderer>().materials = materials2;
+					Material[] materials = armor.GetComponent<Renderer>().materials;
+					materials[0] = RageManager.instance.armorNormal[2];
+					materials[1] = RageManager.instance.hairNormal[0];
+					armor.GetComponent<Renderer>().materials = materials;
 				}
-				if (gameObject == Player_RageManager.instance.armorMaterial[3])
+				if (armor == Player_RageManager.instance.armorMaterial[3])
 				{
-					gameObject.GetComponent<Renderer>().material = this.armorNormal[3];
+					armor.GetComponent<Renderer>().material = this.armorNormal[3];
 				}
-				if (gameObject == Player_RageManager.instance.armorMaterial[4])
+				if (armor == Player_RageManager.instance.armorMaterial[4])
 				{
-					gameObject.GetComponent<Renderer>().material = this.armorNormal[4];
+					armor.GetComponent<Renderer>().material = this.armorNormal[4];
 				}
-				if (gameObject == Player_RageManager.instance.armorMaterial[5])
+				if (armor == Player_RageManager.instance.armorMaterial[5])
 				{
-					gameObject.GetComponent<Renderer>().material = this.armorNormal[5];
+					armor.GetComponent<Renderer>().material = this.armorNormal[5];
 				}
 			}
 		}
 		GameObject[] hairMaterial = Player_RageManager.instance.hairMaterial;
 		for (int j = 0; j < hairMaterial.Length; j++)
 		{
-			GameObject gameObject2 = hairMaterial[j];
-			if (gameObject2.activeSelf)
+			GameObject hair = hairMaterial[j];
+			if (hair.activeSelf)
 			{
-				if (gameObject2 == Player_RageManager.instance.hairMaterial[0])
+				if (hair == Player_RageManager.instance.hairMaterial[0])
 				{
-					gameObject2.GetComponent<Renderer>().material = this.hairNormal[0];
+					hair.GetComponent<Renderer>().material = this.hairNormal[0];
 				}
-				if (gameObject2 == Player_RageManager.instance.hairMaterial[3])
+				if (hair == Player_RageManager.instance.hairMaterial[3])
 				{
-					gameObject2.GetComponent<Renderer>().material = this.hairNormal[1];
+					hair.GetComponent<Renderer>().material = this.hairNormal[1];
 				}
-				if (gameObject2 == Player_RageManager.instance.hairMaterial[4])
+				if (hair == Player_RageManager.instance.hairMaterial[4])
 				{
-					gameObject2.GetComponent<Renderer>().material = this.hairNormal[1];
+					hair.GetComponent<Renderer>().material = this.hairNormal[1];
 				}
-				if (gameObject2 == Player_RageManager.instance.hairMaterial[5])
+				if (hair == Player_RageManager.instance.hairMaterial[5])
 				{
-					gameObject2.GetComponent<Renderer>().material = this.hairNormal[1];
+					hair.GetComponent<Renderer>().material = this.hairNormal[1];
 				}
 			}
 		}
@@ -512,10 +512,10 @@ public class RageManager : MonoBehaviour
 		GameObject[] armorMaterial = Player_RageManager.instance.armorMaterial;
 		for (int i = 0; i < armorMaterial.Length; i++)
 		{
-			GameObject gameObject = armorMaterial[i];
-			if (gameObject.activeSelf)
+			GameObject armor = armorMaterial[i];
+			if (armor.activeSelf)
 			{
-				Material body = gameObject.GetComponent<Renderer>().material;
+				Material body = armor.GetComponent<Renderer>().material;
 				base.StartCoroutine(this.PlayerColor(0.25f, body));
 			}
 		}
