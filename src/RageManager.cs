@@ -82,7 +82,7 @@ public class RageManager : MonoBehaviour
 	{
 		if (this.canAddRage)
 		{
-			this.rageSlider.sliderValue += 0.005f * (float)this.rageMultiplier;
+			this.rageSlider.sliderValue += 0.005f * this.rageMultiplier;
 			// Once full, further calls do nothing until ResetRage sets canAddRage again, so the
 			// meter cannot overfill while armed.
 			if (this.rageSlider.sliderValue >= 1f)
