@@ -515,8 +515,7 @@ public class RageManager : MonoBehaviour
 			GameObject armor = armorMaterial[i];
 			if (armor.activeSelf)
 			{
-				Material body = armor.GetComponent<Renderer>().material;
-				base.StartCoroutine(this.PlayerColor(0.25f, body));
+				base.StartCoroutine(this.PlayerColor(0.25f, armor.GetComponent<Renderer>().material));
 			}
 		}
 	}
