@@ -21,8 +21,7 @@ public class NimusBattleManager : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		GameObject[] tempArray = GameObject.FindGameObjectsWithTag("Laser");
-		foreach(GameObject temp in tempArray)
+		foreach(GameObject temp in GameObject.FindGameObjectsWithTag("Laser"))
 		{
 			lasers.Add(temp.transform.GetChild(0).gameObject);
 		}
@@ -206,8 +205,7 @@ public class NimusBattleManager : MonoBehaviour
 					// Active lasers are hidden by turning off their renderers; the objects stay
 					// active.
 					laser.GetComponent<Renderer>().enabled = false;
-					Renderer[] tempArray = laser.GetComponentsInChildren<Renderer>();
-					foreach(Renderer temp in tempArray)
+					foreach(Renderer temp in laser.GetComponentsInChildren<Renderer>())
 					{
 						temp.enabled = false;
 					}
