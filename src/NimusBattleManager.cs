@@ -21,9 +21,9 @@ public class NimusBattleManager : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		foreach(GameObject temp in GameObject.FindGameObjectsWithTag("Laser"))
+		foreach(GameObject laserGate in GameObject.FindGameObjectsWithTag("Laser"))
 		{
-			lasers.Add(temp.transform.GetChild(0).gameObject);
+			lasers.Add(laserGate.transform.GetChild(0).gameObject);
 		}
 		nimusDefeated = false;
 	}
@@ -32,7 +32,7 @@ public class NimusBattleManager : MonoBehaviour
 	{
 		// Starts at a random bomb and walks the array in a circle for one that is not active.
 		int i = Random.Range(0, bombs.Length);
-		int a = i;
+		int start = i;
 		bool inLoop = false;
 
 		while(inLoop == false)
@@ -48,7 +48,7 @@ public class NimusBattleManager : MonoBehaviour
 			}
 			// When the walk comes back to the start index, every other bomb is active and the
 			// starting bomb is reused as is.
-			if(i == a)
+			if(i == start)
 			{
 				break;
 			}
@@ -205,9 +205,9 @@ public class NimusBattleManager : MonoBehaviour
 					// Active lasers are hidden by turning off their renderers; the objects stay
 					// active.
 					laser.GetComponent<Renderer>().enabled = false;
-					foreach(Renderer temp in laser.GetComponentsInChildren<Renderer>())
+					foreach(Renderer rend in laser.GetComponentsInChildren<Renderer>())
 					{
-						temp.enabled = false;
+						rend.enabled = false;
 					}
 				}
 			}
