@@ -46,13 +46,13 @@ public class Cutscene_Play : MonoBehaviour {
     /// </summary>
     IEnumerator Play()
     {
-        foreach (GameObject g in buttons)
+        foreach (GameObject button in buttons)
         {
-            if (g != null)
+            if (button != null)
             {
                 // Deactivate buttons
-                g.transform.GetChild(0).GetComponent<UISprite>().enabled = false;
-                g.transform.GetChild(1).GetComponent<UILabel>().text = null;
+                button.transform.GetChild(0).GetComponent<UISprite>().enabled = false;
+                button.transform.GetChild(1).GetComponent<UILabel>().text = null;
             }
         }
 
@@ -121,12 +121,12 @@ public class Cutscene_Play : MonoBehaviour {
         // Normal speed
         Time.timeScale = 1.0f;
 
-        foreach (GameObject g in buttons)
+        foreach (GameObject button in buttons)
         {
-            if (g != null)
+            if (button != null)
             {
                 // Activate buttons
-                g.transform.GetChild(0).GetComponent<UISprite>().enabled = true;
+                button.transform.GetChild(0).GetComponent<UISprite>().enabled = true;
             }
         }
 

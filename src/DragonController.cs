@@ -81,11 +81,11 @@ public class DragonController : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
 
         // Deactivate fire
-        foreach (GameObject g in fireObstacle)
+        foreach (GameObject obstacle in fireObstacle)
         {
-            if (g != null)
+            if (obstacle != null)
             {
-                g.SetActive(false);
+                obstacle.SetActive(false);
             }
         }
     }
