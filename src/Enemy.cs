@@ -146,8 +146,7 @@ public class Enemy : MonoBehaviour
         // death.
         if (gameObject.name == "ClockGnome")
         {
-            GameObject[] enemyFX = GetComponent<EnemyFX>().enemyFX;
-            foreach (GameObject GO in enemyFX)
+            foreach (GameObject GO in GetComponent<EnemyFX>().enemyFX)
             {
                 GO.SetActive(false);
             }
@@ -387,8 +386,7 @@ public class Enemy : MonoBehaviour
 		                                }
 		                                break;
 		                            case "ClockGnome":
-		                                GameObject[] enemyFX = GetComponent<EnemyFX>().enemyFX;
-		                                foreach (GameObject GO in enemyFX)
+		                                foreach (GameObject GO in GetComponent<EnemyFX>().enemyFX)
 		                                {
 		                                    GO.SetActive(true);
 		                                }
