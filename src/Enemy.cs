@@ -146,9 +146,9 @@ public class Enemy : MonoBehaviour
         // death.
         if (gameObject.name == "ClockGnome")
         {
-            foreach (GameObject GO in GetComponent<EnemyFX>().enemyFX)
+            foreach (GameObject fx in GetComponent<EnemyFX>().enemyFX)
             {
-                GO.SetActive(false);
+                fx.SetActive(false);
             }
         }
     }
@@ -386,9 +386,9 @@ public class Enemy : MonoBehaviour
 		                                }
 		                                break;
 		                            case "ClockGnome":
-		                                foreach (GameObject GO in GetComponent<EnemyFX>().enemyFX)
+		                                foreach (GameObject fx in GetComponent<EnemyFX>().enemyFX)
 		                                {
-		                                    GO.SetActive(true);
+		                                    fx.SetActive(true);
 		                                }
 
 		                                randomSound = Random.Range(0, 2);
