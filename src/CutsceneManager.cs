@@ -98,7 +98,7 @@ public class CutsceneManager : MonoBehaviour
 			}
 		}
 		
-		// Reset the transtion rotation
+		// Reset the transition rotation
 		player.transform.position = playerStart.position;
 		player.transform.rotation = playerStart.rotation;
 		
