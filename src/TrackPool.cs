@@ -27,7 +27,7 @@ public class TrackPool : MonoBehaviour
 	public float yrot;//what angle the parties are coming at us
 
 	//attempt to lerp environments
-	public new Light DirectionalLight;
+	public Light DirectionalLight;
 	public Color SunColor;
 	public Color FogColor;
 	public Color AmbienceColor;
